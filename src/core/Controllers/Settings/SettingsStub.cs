@@ -1,0 +1,15 @@
+/*
+ * Disabled placeholder element with ID -1 and an empty title, used to pad lists.
+ */
+using core.Controllers.Settings.Definition;
+
+
+namespace core.Controllers.Settings
+{
+	class SettingsStub : SettingsElement
+	{
+		public SettingsStub() : base(-1, string.Empty, false)
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace core.Services
+{
+    /// <summary>
+    /// Carries only the shared base fields.
+    /// </summary>
+    class GetAppSessionRequest : Request
+    {
+    }
+}

@@ -1,0 +1,212 @@
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using core.Enums.Utils;
+using core.Interfaces.Controllers;
+using core.Interfaces.Navigation;
+using core.Utils;
+using lorbevik.Droid.UIElements;
+using lorbevik.Droid.Utils;
+using ZXing;
+using ZXing.Mobile;
+using static core.PCL;
+
+namespace lorbevik.Droid.Controllers.Scanner
+{
+    /// <summary>
+    /// Tablet and phone variants differ only in the layout resource they inflate.
+    /// </summary>
+    internal sealed class ScannerView_T : ScannerView
+    {
+        protected override int Layout { get { return 2131427394; } }
+    }
+
+    internal sealed class ScannerView_P : ScannerView
+    {
+        protected override int Layout { get { return 2131427393; } }
+    }
+
+    /// <summary>
+    /// Full-screen camera scanner with its own close button; the shared toolbar is detached rather
+    /// than reused.
+    /// </summary>
+    internal abstract class ScannerView : View<ScannerController>, IScannerView, IToolbarHidden
+    {
+        protected abstract int Layout { get; }
+
+        protected ZXingSurfaceView ZXingSurfaceView { get; private set; }
+
+        protected FrameLayout SurfaceContainerView { get; private set; }
+
+        protected RelativeLayout BottomView { get; private set; }
+
+        protected UITouchableView FlashLightTouchableView { get; private set; }
+
+        protected ImageView FlashLightTouchableImageView { get; private set; }
+
+        protected TextView InformationsTextView { get; private set; }
+
+        protected UITouchableView ToolbarLeftActionTouchableView { get; private set; }
+
+        protected ImageView ToolbarLeftActionTouchableImageView { get; private set; }
+
+        protected ScannerView()
+        {
+            RemoteDataRequired = false;
+        }
+
+        /// <summary>
+        /// Theming reads the views found in InflateView, so it must run after inflation has filled
+        /// them in.
+        /// </summary>
+        protected override void InflateViewTheme()
+        {
+            base.InflateViewTheme();
+
+            InflateToolbarViewTheme();
+            InflateBottomViewTheme();
+            InflateZXingSurfaceViewTheme();
+        }
+
+        protected override void InflateView(LayoutInflater inflater, ViewGroup container)
+        {
+            // Runs before the layout is inflated so the status bar turns black and the shared
+            // toolbar is removed first.
+            InflateToolbar();
+
+            Content = inflater.Inflate(Layout, container, false);
+
+            InflateToolbarView();
+            InflateBottomView();
+            // Started last because scanning needs the container and the controller's scanning
+            // options already in place.
+            InflateZXingSurfaceView();
+
+            // The base call comes after the views are found, so anything it triggers can use them.
+            base.InflateView(inflater, container);
+        }
+
+        protected override void ManageData()
+        {
+        }
+
+        protected override void ManageView()
+        {
+        }
+
+        #region Bottom View
+
+        private void InflateBottomViewTheme()
+        {
+            BottomView.SetBackgroundColor(theme.ScannerViewActionsViewBackgroundPrimary.ToColor());
+
+            InformationsTextView.SetTextColor(theme.ScannerViewActionsViewTextPrimary.ToColor());
+
+            FlashLightTouchableView.Radius = 20.ToDP();
+            FlashLightTouchableView.TopRoundedCorners = FlashLightTouchableView.BottomRoundedCorners = true;
+            FlashLightTouchableView.DefaultColor = FlashLightTouchableView.HighlightColor = theme.ScannerViewActionsViewIconContainerBackgroundPrimary.ToColor();
+            FlashLightTouchableImageView.SetImageDrawable(EImage.Icon_Flash_Off_Black.GetDrawable(Context, theme.ScannerViewActionsViewIconPrimary.ToColor()));
+        }
+
+        private void InflateBottomView()
+        {
+            BottomView = Content.FindViewById<RelativeLayout>(2131230730);
+            FlashLightTouchableView = Content.FindViewById<UITouchableView>(2131230757);
+            FlashLightTouchableImageView = Content.FindViewById<ImageView>(2131230756);
+            InformationsTextView = Content.FindViewById<TextView>(2131230765);
+
+            InformationsTextView.Text = "ScannerInformations".Translate();
+
+            FlashLightTouchableView.UserInteractionEnabled = true;
+            FlashLightTouchableView.Callback = () => Controller.OnFlashlightClick();
+        }
+
+        private void ManageBottomView()
+        {
+        }
+
+        /// <summary>
+        /// The icon is chosen from the torch state before toggling, so it shows the state the torch
+        /// is about to enter.
+        /// </summary>
+        public void ToogleFlashLight()
+        {
+            if (ZXingSurfaceView.IsTorchOn == true)
+            {
+                FlashLightTouchableImageView.SetImageDrawable(EImage.Icon_Flash_Off_Black.GetDrawable(Context, theme.ScannerViewActionsViewIconPrimary.ToColor()));
+            }
+            else
+            {
+                FlashLightTouchableImageView.SetImageDrawable(EImage.Icon_Flash_On_Black.GetDrawable(Context, theme.ScannerViewActionsViewIconPrimary.ToColor()));
+            }
+            ZXingSurfaceView.ToggleTorch();
+        }
+
+        #endregion
+
+        #region ZXingSurfaceView
+
+        private void InflateZXingSurfaceViewTheme()
+        {
+        }
+
+        private void InflateZXingSurfaceView()
+        {
+            SurfaceContainerView = Content.FindViewById<FrameLayout>(2131230797);
+
+            // The surface is created in code and added to the layout container, not declared in
+            // the layout.
+            ZXingSurfaceView = new ZXingSurfaceView(PCL.CurrentActivity, Controller.MobileBarcodeScanningOptions);
+
+            SurfaceContainerView.AddView(ZXingSurfaceView);
+
+            // Every decoded result is forwarded to the controller; this view does not stop
+            // scanning after a hit.
+            ZXingSurfaceView.StartScanning((Result result) => Controller.OnScan(result));
+        }
+
+        public void StopScanning()
+        {
+            ZXingSurfaceView.StopScanning();
+        }
+
+        #endregion
+
+        /// <summary>
+        /// The camera is released before normal back handling leaves the screen.
+        /// </summary>
+        internal override bool BackButtonWasPressed()
+        {
+            StopScanning();
+
+            return base.BackButtonWasPressed();
+        }
+
+        #region Toolbar
+
+        protected override void InflateToolbar()
+        {
+            PCL.CurrentActivity.Window.SetStatusBarColor(Android.Graphics.Color.Black);
+
+            if (PCL.CurrentActivity.Toolbar != null)
+                PCL.CurrentActivity.Toolbar.Dettach();
+        }
+
+        private void InflateToolbarViewTheme()
+        {
+            ToolbarLeftActionTouchableImageView.SetImageDrawable(EImage.Icon_Close_Black.GetDrawable(Context, theme.ScannerViewToolbarLeftActionIconPrimary.ToColor()));
+        }
+
+        private void InflateToolbarView()
+        {
+            ToolbarLeftActionTouchableView = Content.FindViewById<UITouchableView>(2131230807);
+            ToolbarLeftActionTouchableImageView = Content.FindViewById<ImageView>(2131230806);
+
+            ToolbarLeftActionTouchableView.UserInteractionEnabled = true;
+            // The close button goes through the same back path, so scanning also stops there.
+            ToolbarLeftActionTouchableView.Callback = () => OnBackButtonPressed();
+        }
+
+        #endregion
+    }
+}

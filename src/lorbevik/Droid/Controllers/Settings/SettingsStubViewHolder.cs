@@ -1,0 +1,19 @@
+using Android.Views;
+using AndroidX.RecyclerView.Widget;
+using core.Controllers.Settings;
+
+namespace lorbevik.Droid.Controllers.Settings
+{
+    /// <summary>
+    /// Sub view for the settings view. Stub
+    /// </summary>
+    internal class SettingsStubViewHolder: RecyclerView.ViewHolder
+    {
+        /// <summary>
+        /// A placeholder holder that binds no data.
+        /// </summary>
+        public SettingsStubViewHolder(View pView) : base(pView)
+        {
+        }
+    }
+}

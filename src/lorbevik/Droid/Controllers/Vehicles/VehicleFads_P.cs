@@ -1,0 +1,24 @@
+using core.Models;
+using lorbevik.Droid.Controllers.Vehicles.Modals;
+
+namespace lorbevik.Droid.Controllers.Vehicles
+{
+    /// <summary>
+    /// Phone variant of the rescue sheet view, using the phone layout and phone information modal.
+    /// </summary>
+    internal sealed class VehicleFads_P : VehicleFadsView
+    {
+        #region Properties
+        protected override int Layout => Resource.Layout.VehicleFADsView_P;
+        #endregion
+        
+        #region Methods
+        public override void InflateModalsView()
+        {
+            // Built only once, so inflating again keeps the same modal instance.
+            if (this.VehicleInformationsModalView == null)
+                this.VehicleInformationsModalView = new VehicleInformationsModalView_P(this.Controller.Vehicle, this.Controller.Brand, this);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Threading.Tasks;
+using LorbeVik.Utils;
+using ZXing.Mobile;
+using ZXing;
+using Xamarin.Forms;
+
+namespace LorbeVik.Droid.Utils
+{
+    public class BarcodeScanner : IBarcodeScanner
+    {
+        public async Task<string> ScanAsync()
+        {
+            var mScannerView = new MobileBarcodeScanner(Xamarin.Forms.Forms.Context);
+            mScannerView.UseCustomOverlay = false;
+
+            var scanner = mScannerView;
+            Result result = await scanner.Scan();
+            return result?.ToString();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Threading.Tasks;
+
+namespace LorbeVik.Utils
+{
+    public interface IBarcodeScanner
+    {
+        Task<String> ScanAsync();
+    }
+}

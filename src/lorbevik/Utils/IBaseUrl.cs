@@ -1,0 +1,7 @@
+namespace LorbeVik.Utils
+{
+    public interface IBaseUrl
+    {
+        string Get();
+    }
+}
