@@ -2,7 +2,6 @@ using System;
 using core.Events;
 using core.Context;
 using core.Interfaces.Controllers;
-using core.Exceptions;
 using core.Services;
 using core.Interfaces.Context;
 

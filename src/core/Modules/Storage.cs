@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Android.Content;
 using System.IO;
-using Android.Preferences;
 using SQLite;
 using core.Models;
 using core.Utils;

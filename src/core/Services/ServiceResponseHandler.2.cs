@@ -1,9 +1,7 @@
 /*
  * Recasts the base handler's stored request and response as the specific types T and V.
  */
-using core.Helpers;
 using core.Models;
-using core.Settings;
 using Newtonsoft.Json;
 using Xamarin.Essentials;
 

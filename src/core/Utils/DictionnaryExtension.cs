@@ -8,7 +8,7 @@ namespace core.Utils
 		#region Methods
 
 		// Récupération de la valeur correspondante à une clé dans un dictionaire si présente, defaultValue sinon
-		internal static TValue GetElementOrDefault<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue defaultValue)
+		internal static TValue GetElementOrDefault<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue defaultValue = default)
 		{
 			// Returns defaultValue when the key is absent, instead of the indexer's
 			// KeyNotFoundException.

@@ -1,5 +1,6 @@
 using System;
 using core.Enums.Controllers;
+using core.Enums.Utils;
 
 namespace core.Utils
 {
@@ -34,6 +35,24 @@ namespace core.Utils
                     return String.Empty;
             }
         }
+
+		// Méthode retournant l'icône de l'élément souhaité
+		internal static EImage GetEImage(this EHomeMenu pElement)
+		{
+			switch (pElement)
+			{
+				case EHomeMenu.Vehicles:
+					return EImage.Icon_List_Black;
+				case EHomeMenu.ScannerHistory:
+					return EImage.Icon_History_Black;
+				case EHomeMenu.VehiclesFavorites:
+					return EImage.Icon_Favorited_Black;
+				case EHomeMenu.Settings:
+					return EImage.Icon_Settings_Black;
+				default:
+					return EImage.Undefined;
+			}
+		}
 
 		#endregion
 	}

@@ -17,11 +17,9 @@ using core.Events;
 using core.Interfaces.Controllers;
 using core.Popups;
 using core.Services;
-using core.Services.Data;
 using core.Utils;
-using device;
 using Newtonsoft.Json;
-using PCL;
+using static core.PCL;
 using static core.Services.ServiceHandler;
 
 
@@ -137,7 +135,7 @@ namespace core.Controllers.Home
 			UpdateStopWatch.Start();
 
 			RequestHandler<GetAppSessionRequest, GetAppSessionResponse>()
-			.OnExecute(ServiceHandler.GetAppSession)
+			.OnExecute(PCL.ServiceHandler.GetAppSession)
 			.OnSuccess(OnGetAppSessionSuccess)
 			.OnBusinessError(OnGetAppSessionBusinessError)
 			.OnTechnicalError(OnGetAppSessionTechnicalError)
@@ -203,7 +201,7 @@ namespace core.Controllers.Home
 			RequestHandler<GetAppUpdateRequest, GetAppUpdateResponse>()
 			.OnExecute((ServiceContext context, ResultHandler<GetAppUpdateRequest, GetAppUpdateResponse> handler) =>
 			{
-				ServiceHandler.GetAppUpdate(
+				PCL.ServiceHandler.GetAppUpdate(
 					context,
 					handler,
 					OnGetUpdateProgress
@@ -299,7 +297,7 @@ namespace core.Controllers.Home
 
 		void OnGetAppUpdateTechnicalError(String pError)
 		{
-			logger.Debug(nameof(OnGetUpdateProgress) + ": " + pError + "%");
+			logger.Debug(nameof(OnGetAppUpdateTechnicalError) + ": " + pError);
 
 			// The error is shown inside the modal, and IsUpdateModalOpen stays true until the user
 			// cancels it.
@@ -365,7 +363,7 @@ namespace core.Controllers.Home
 					},
 					delegate
 					{
-						AbortRequest();
+						AbortRequest(pSilently: true);
 						IsUpdateModalOpen = false;
 					}
 				);
@@ -381,7 +379,7 @@ namespace core.Controllers.Home
 
 				var popup = new LorbevikErrorPopup(null)
 				{
-					FirstAction = "LorbevikErrorPopupCancel"
+					FirstAction = "LorbevikErrorPopupCancel".Translate()
 				};
 
 				// Only an lorbevik that exists and whose VehicleId is in Vehicles opens that

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
-using core.Enums.Views;
 using core.Events;
 using core.Interfaces.Controllers;
 using core.Interfaces.Popups;
@@ -19,7 +18,7 @@ namespace core.Controllers.Scanner {
     /// Shared scanner logic; the platform subclass supplies flashlight handling and the location
     /// start and stop.
     /// </summary>
-    internal abstract class ScannerController : Controller<IScannerView>, IScannerController {
+    internal abstract class ScannerController : Controller<Interfaces.Controllers.IScannerView>, IScannerController {
         public const int ACTION_POST_SCAN = 1;
 
         /// <summary>

@@ -1,4 +1,3 @@
-using core.Controllers.General;
 using core.Enums.Controllers;
 using core.Events;
 using core.Interfaces.Controllers;

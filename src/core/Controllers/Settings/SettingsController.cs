@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using core.Controllers.General;
 using core.Enums.Controllers;
 using core.Enums.Utils;
 using core.Events;
 using core.Interfaces.Controllers;
 using core.Utils;
-using static core.Enums.Utils.EColor;
 
 namespace core.Controllers.Settings {
     internal abstract class SettingsController : Controller<ISettingsView>, ISettingsController {
@@ -33,7 +31,7 @@ namespace core.Controllers.Settings {
             // IDs are per-type positions, not unique: sections and the first item both use 0, and
             // item 5 is absent.
             this.Elements = new List<SettingsElement> {
-                new SettingsImageDescriptionItem(0, "SettingsInnovationDescription".Translate(), EImage.Image_Innovation, PCL.theme.SettingsImageInnovationPrimaryColor, pIsTopSection: true, pIsBottomSection: true),
+                new SettingsImageDescriptionItem(0, "SettingsInnovationDescription".Translate(), EImage.Image_Innovation, PCL.theme.SettingsImageInnovationPrimaryColor, false, null, pIsTopSection: true, pIsBottomSection: true),
 
                 new SettingsSection(0, ESettingsSection.General.I18n()),
                 new SettingsNavigationDescriptionItem(1, ESettingsItem.Language.I18n(), $"Localization{PCL.localization.EvaluateCurrentLanguage()}".Translate(), true, pOnClick: () => PCL.navigation.NavigateToSettingsLanguage()),
@@ -82,8 +80,7 @@ namespace core.Controllers.Settings {
             // fail.
             if(!PCL.device.OpenFacebook(PCL.device.GetFacebookUrl())){
                 if(!PCL.device.OpenBrowser("https://www.facebook.com/example-page")){
-                    // This key and the YouTube one below are shown as-is rather than translated.
-                    this.View.DisplaySnackbar("SettingsFacebookUnavailable");
+                    this.View.DisplaySnackbar("SettingsFacebookUnavailable".Translate());
                     return false;
                 }
             }
@@ -93,7 +90,7 @@ namespace core.Controllers.Settings {
         private bool OnYoutubeClick(){
             if(!PCL.device.OpenYoutube(PCL.device.GetYoutubeUrl())){
                 if(!PCL.device.OpenBrowser("https://www.youtube.com/channel/example-channel")){
-                    this.View.DisplaySnackbar("SettingsYoutubeUnavailable");
+                    this.View.DisplaySnackbar("SettingsYoutubeUnavailable".Translate());
                     return false;
                 }
             }
@@ -101,7 +98,7 @@ namespace core.Controllers.Settings {
         }
 
         private bool OnShareClick(){
-            if(!PCL.device.OpenShare("SettingsShareTitle".Translate(), "SettingsShareDescription".Translate("[STORE]", PCL.device.GetStoreUrl()))){
+            if(!PCL.device.OpenShare("SettingsShareTitle".Translate(), "SettingsShareDescription".Translate("STORE", PCL.device.GetStoreUrl()))){
                 this.View.DisplaySnackbar("SettingsShareUnavailable".Translate());
                 return false;
             }

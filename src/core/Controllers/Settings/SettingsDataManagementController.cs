@@ -7,13 +7,12 @@
  */
 using System;
 using System.Collections.Generic;
-using core.Controllers.Settings.Definition;
 using core.Enums.Controllers;
 using core.Enums.Utils;
 using core.Events;
 using core.Interfaces.Controllers;
 using core.Utils;
-using PCL;
+using static core.PCL;
 
 
 namespace core.Controllers.Settings

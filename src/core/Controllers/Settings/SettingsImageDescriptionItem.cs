@@ -4,7 +4,6 @@
  * top-section and bottom-section flags to SettingsDescriptionItem.
  */
 using System;
-using core.Controllers.Settings.Definition;
 using core.Enums.Utils;
 
 namespace core.Controllers.Settings

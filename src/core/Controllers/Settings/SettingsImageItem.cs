@@ -3,7 +3,6 @@
  * the second constructor also forwards the top-section and bottom-section flags to SettingsItem.
  */
 using System;
-using core.Controllers.Settings.Definition;
 using core.Enums.Utils;
 
 

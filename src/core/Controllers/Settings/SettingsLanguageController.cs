@@ -5,7 +5,6 @@ using core.Events;
 using core.Interfaces.Controllers;
 using core.Popups;
 using core.Utils;
-using static core.Enums.Utils.EColor;
 
 namespace core.Controllers.Settings {
     /// <summary>
@@ -97,7 +96,7 @@ namespace core.Controllers.Settings {
             this.Description = pDescription;
         }
 
-        public SettingsDescriptionItem(int pID, string pTitle, string pDescription, bool pEnabled, Action pOnClick, bool pIsTopSection, bool pIsBottomSection): base(pID, pTitle, pEnabled, pOnClick, pIsTopSection, pIsBottomSection) {
+        public SettingsDescriptionItem(int pID, string pTitle, string pDescription, bool pEnabled, Action pOnClick, bool pIsTopSection, bool pIsBottomSection = false): base(pID, pTitle, pEnabled, pOnClick, pIsTopSection, pIsBottomSection) {
             this.Description = pDescription;
         }
     }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using core.Enums.Controllers;
 using core.Interfaces.Controllers;
 using core.Utils;
-using static core.Enums.Utils.EColor;
 
 namespace core.Controllers.Settings {
     /// <summary>

@@ -1,7 +1,6 @@
 /*
  * Disabled placeholder element with ID -1 and an empty title, used to pad lists.
  */
-using core.Controllers.Settings.Definition;
 
 
 namespace core.Controllers.Settings

@@ -1,5 +1,4 @@
 using System;
-using static core.Enums.Utils.EColor;
 
 namespace core.Controllers.Settings {
     /// <summary>

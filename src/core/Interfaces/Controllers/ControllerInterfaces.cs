@@ -31,7 +31,7 @@ namespace core.Interfaces.Controllers
         /// <summary>
         /// The callback is passed so the caller can act after navigation.
         /// </summary>
-        void NavigateToPage(int pItemId, Action pOnNavigateCallback);
+        void NavigateToPage(int pItemId, Action pOnNavigateCallback = null);
         void ShowScannerFloatingActionButton();
         void HideScannerFloatingActionButton();
         void ShowDataUpdateModal(Action pOnShowCallback, Action pOnHideCallback);

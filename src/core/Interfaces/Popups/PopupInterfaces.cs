@@ -27,6 +27,20 @@ namespace core.Interfaces.Popups
         Tuple<int, int, int> SecondActionBackgroundColor { get; }
     }
 
+    /// <summary>
+    /// Image popup with one action.
+    /// </summary>
+    internal interface IImageActionPopup : IActionPopup, IImagePopup
+    {
+    }
+
+    /// <summary>
+    /// Image popup with two actions.
+    /// </summary>
+    internal interface IImageActionsPopup : IActionsPopup, IImagePopup
+    {
+    }
+
     internal interface IImagePopup : IPopup
     {
         Tuple<int, int, int> ImageColor { get; }

@@ -16,7 +16,6 @@ using AndroidX.Fragment.App;
 using lorbevik.Droid.Controllers;
 using lorbevik.Droid.UIElements;
 using core.Enums.Utils;
-using core.Interfaces.Utils;
 using core.Interfaces.Popups;
 
 namespace lorbevik.Droid.Activities

@@ -11,7 +11,7 @@ using Android.Views;
 using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
 using Android.Widget;
-using Rc = Resource;
+using Rc = lorbevik.Droid.Resource;
 using lorbevik.Droid.Controllers;
 using core.Utils;
 using ScreenOrientation = Android.Content.PM.ScreenOrientation;

@@ -17,21 +17,9 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
-using Rc = Resource;
+using Rc = lorbevik.Droid.Resource;
 using core.Interfaces.Controllers;
 using core.Utils;
-using lorbevik.Droid.Controllers.HomePages;
-using lorbevik.Droid.Layout.AboutPage;
-using lorbevik.Droid.Layout.BrandsPage;
-using lorbevik.Droid.Layout.DetailsPage;
-using lorbevik.Droid.Layout.HomePage;
-using lorbevik.Droid.Layout.ScannerHistoryPage;
-using lorbevik.Droid.Layout.ScannerPage;
-using lorbevik.Droid.Layout.SettingsPage;
-using lorbevik.Droid.Layout.VehiclesPage;
-using lorbevik.Droid.Layout.VehiclesSearchPage;
-using lorbevik.Droid.Layout.WalkthroughConfigurationPage;
-using lorbevik.Droid.Layout.WelcomePage;
 using lorbevik.Droid.Modules;
 using lorbevik.Droid.Utils;
 using lorbevik.Droid.UIElements;
@@ -39,6 +27,12 @@ using Android.Graphics;
 
 namespace lorbevik.Droid.Activities
 {
+    [Activity(
+       Exported = true,
+       LaunchMode = LaunchMode.SingleTask,
+       Theme = "@style/AppTheme",
+       ConfigurationChanges = ConfigChanges.ScreenSize | ConfigChanges.Orientation
+    )]
     [IntentFilter(
         new[] { Intent.ActionView },
         Categories = new[] { Intent.CategoryDefault, Intent.CategoryBrowsable },

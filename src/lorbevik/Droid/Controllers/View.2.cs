@@ -1,10 +1,6 @@
 using core.Controllers;
-using core.Enums.Form;
-using core.Enums.Navigation;
-using core.Enums.Popups;
 using core.Enums.Utils;
 using core.Interfaces.Popups;
-using core.Managers;
 using core.Utils;
 using Google.Android.Material.Snackbar;
 using lorbevik.Droid.Interfaces;

@@ -14,25 +14,16 @@ using AndroidX.RecyclerView.Widget;
 using AndroidX.ViewPager.Widget;
 using Com.Airbnb.Lottie;
 using core.Controllers;
-using core.Enums.Popups;
 using core.Enums.Utils;
 using core.Interfaces.Controllers;
-using core.Interfaces.Maps;
 using core.Interfaces.Navigation;
 using core.Interfaces.Popups;
 using core.Models;
 using core.Utils;
 using Google.Android.Material.Snackbar;
-using lorbevik.Droid.Adapters.Recycler;
-using lorbevik.Droid.Animations;
 using lorbevik.Droid.Interfaces;
 using lorbevik.Droid.UIElements;
 using lorbevik.Droid.UIElements.UIModals;
-using lorbevik.Droid.UIElements.UIShadowedView;
-using lorbevik.Droid.UIElements.UIShimmer;
-using lorbevik.Droid.UIElements.UIStoryViewer;
-using lorbevik.Droid.UIElements.UITimeline;
-using lorbevik.Droid.UIElements.UIVideoView;
 using lorbevik.Droid.Utils;
 using Xamarin.Essentials;
 using lorbevik.Droid.UIElements.UIPopup;
@@ -130,7 +121,7 @@ namespace lorbevik.Droid.Controllers
             base.OnDestroy();
         }
 
-        public override Animation OnCreateAnimation(int transit, bool enter, int nextAnim)
+        public override Android.Views.Animations.Animation OnCreateAnimation(int transit, bool enter, int nextAnim)
         {
             if (!enter && this is IPagerView)
             {

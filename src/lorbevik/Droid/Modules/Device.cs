@@ -39,6 +39,7 @@ namespace lorbevik.Droid.Modules
 
         public override void Initialize()
         {
+            base.Initialize();
 
             // GetDimensions caches the first reading, so both calls return the same point.
             Width = GetDimensions().X;
@@ -152,6 +153,11 @@ namespace lorbevik.Droid.Modules
         public override int GetWidth()
         {
             return IsTablet ? Height : Width;
+        }
+
+        public override int GetDensity()
+        {
+            return (int)PCL.Context.Resources.DisplayMetrics.DensityDpi;
         }
 
         public override string GetLanguage()
@@ -359,7 +365,20 @@ namespace lorbevik.Droid.Modules
         public override void RegisterKeyboardObserver()
         {
             ViewGroup root = (ViewGroup)((Activity)PCL.CurrentActivity).FindViewById(Android.Resource.Id.Content);
-            root.ViewTreeObserver.AddOnGlobalLayoutListener(new GlobalLayoutListener(root, OnShowKeyboard, OnHideKeyboard));
+            keyboardObserverRoot = root;
+            keyboardObserver = new GlobalLayoutListener(root, OnShowKeyboard, OnHideKeyboard);
+            root.ViewTreeObserver.AddOnGlobalLayoutListener(keyboardObserver);
+        }
+
+        private ViewGroup keyboardObserverRoot;
+        private GlobalLayoutListener keyboardObserver;
+
+        /// <summary>
+        /// Removes only the layout listener added by the last RegisterKeyboardObserver call.
+        /// </summary>
+        public override void UnregisterKeyboardObserver()
+        {
+            keyboardObserverRoot.ViewTreeObserver.RemoveOnGlobalLayoutListener(keyboardObserver);
         }
 
         public override bool IsKeyboardOpen()

@@ -711,6 +711,10 @@ namespace lorbevik.Droid.Modules
         /// <returns>True in case of success, false instead</returns>
         public override bool NavigateToHome()
         {
+            // Home replaces the walkthrough: the walkthrough leaves the stack and the back stack
+            // first, so Home is the only view left.
+            InternalPop();
+            currentFragmentManager.PopBackStackImmediate();
             return (new HomeController()).Push(IInvokationMode.PUSH_RL);
         }
 

@@ -6,7 +6,6 @@ using Android.Graphics;
 using Android.Util;
 using lorbevik.Droid.Activities;
 using core.Enums.Utils;
-using core.Enums.Common;
 using Android.Graphics.Drawables;
 using Android.Content.Res;
 using System.Diagnostics.Contracts;

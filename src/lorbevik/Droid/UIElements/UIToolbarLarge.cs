@@ -24,8 +24,6 @@ using Google.Android.Material.BottomNavigation;
 using Google.Android.Material.BottomSheet;
 using Newtonsoft.Json;
 using lorbevik.Droid.Activities;
-using lorbevik.Droid.Adapters;
-using lorbevik.Droid.Repository;
 using lorbevik.Droid.Services;
 using lorbevik.Droid.Utils;
 using Xamarin.Essentials;

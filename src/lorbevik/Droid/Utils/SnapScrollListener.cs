@@ -1,7 +1,6 @@
 using System;
 using AndroidX.RecyclerView.Widget;
 using static AndroidX.RecyclerView.Widget.RecyclerView;
-using core.Enums.Common;
 using System.Runtime;
 using Android.Content.Res;
 using System.Diagnostics.Contracts;

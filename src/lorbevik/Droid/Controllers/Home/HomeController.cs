@@ -1,6 +1,6 @@
 using Android.Runtime;
 using core.Interfaces.Controllers;
-using core.PCL;
+using static core.PCL;
 
 namespace lorbevik.Droid.Controllers.Home
 {

@@ -12,7 +12,6 @@ using Com.Airbnb.Lottie;
 using lorbevik.Droid.Utils;
 using lorbevik.Droid.UIElements;
 using lorbevik.Droid.UIElements.UIModals;
-using core.PCL;
 using core.Enums.Utils;
 using core.Utils;
 using System;

@@ -10,40 +10,15 @@ using Android.Widget;
 using Android.Graphics.Drawables;
 using Android.Content.Res;
 
-using core.Models.Scanner;
-using core.Models.VehicleLogs;
-using core.Models.VehicleAssignments;
-using core.Models.Vehicle;
-using core.Models.VehicleFields;
-using core.Models.Files;
-using core.Models.Users;
-using core.Models.Divisions;
-using core.Models.Departments;
-using core.Models.Crew;
-using core.PCL;
-using core.Enums.Database;
-using core.Enums.CrewAssignment;
 using core.Enums.Controllers;
-using core.Enums.Scanner;
-using core.Enums.SortFilter;
-using core.Enums.VehiclesView;
-using core.Enums.VehicleAssignments;
-using core.Enums.VehicleFields;
 using core.Enums.Utils;
-using core.Enums.Users;
-using core.Enums.Divisions;
-using core.Enums.Departments;
-using core.EventDispatcher;
 using core.Interfaces.Controllers;
 using core.Interfaces.Navigation;
 using core.Utils;
 using core.Controllers.Home;
 using core.Controllers.Vehicles;
-using core.Controllers.ScannerHistory;
 using core.Controllers.VehiclesFavorites;
 using core.Controllers.Settings;
-using core.Services.Database;
-using core.Services.Update;
 
 using lorbevik.Droid.Utils;
 using lorbevik.Droid.Controllers.Vehicles;
@@ -52,7 +27,6 @@ using lorbevik.Droid.Controllers.VehiclesFavorites;
 using lorbevik.Droid.Controllers.Settings;
 using lorbevik.Droid.UIElements;
 using lorbevik.Droid.UIElements.UIModals;
-using lorbevik.Droid.UIElements.UIFilters;
 using Android.Runtime;
 
 namespace lorbevik.Droid.Controllers.Home
@@ -203,7 +177,7 @@ namespace lorbevik.Droid.Controllers.Home
         /// <summary>
         /// The callback is never invoked here.
         /// </summary>
-        public void NavigateToPage(int pItemId, Action pCallback)
+        public void NavigateToPage(int pItemId, Action pCallback = null)
         {
             PagerView.SetCurrentItem(pItemId, false);
         }

@@ -50,7 +50,7 @@ namespace lorbevik.Droid.Controllers.Scanner
         /// </summary>
         public override void StartLocation(Action<decimal, decimal> pOnLocationUpdate, Action pOnLocationFailed)
         {
-            locationManager = (LocationManager)PCL.Context.GetSystemService(Context.LocationService);
+            locationManager = (LocationManager)PCL.Context.GetSystemService(Android.Content.Context.LocationService);
 
             if (locationManager != null)
             {

@@ -7,6 +7,7 @@ using static core.PCL;
 
 namespace lorbevik.Droid.Controllers.Scanner
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Expandable adapter over a ScanCollection: groups come from its headers and children are
     /// scans resolved to stored vehicles.

@@ -30,7 +30,7 @@ namespace lorbevik.Droid.Controllers.Scanner
     /// Full-screen camera scanner with its own close button; the shared toolbar is detached rather
     /// than reused.
     /// </summary>
-    internal abstract class ScannerView : View<ScannerController>, IScannerView, IToolbarHidden
+    internal abstract class ScannerView : View<ScannerController>, core.Interfaces.Controllers.IScannerView, IToolbarHidden
     {
         protected abstract int Layout { get; }
 

@@ -8,6 +8,7 @@ using static core.PCL;
 using Android.Widget;
 namespace lorbevik.Droid.Controllers.Settings
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Adapter for every settings list screen. Each element's runtime type picks both the row
     /// layout and the view holder that binds it.

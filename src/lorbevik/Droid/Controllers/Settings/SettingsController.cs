@@ -1,7 +1,7 @@
 using Android.Runtime;
 
 using core.Interfaces.Controllers;
-using core.PCL;
+using static core.PCL;
 
 namespace lorbevik.Droid.Controllers.Settings
 {

@@ -8,6 +8,7 @@ using lorbevik.Droid.Utils;
 
 namespace lorbevik.Droid.Controllers.Settings
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Sub view for the settings view. Description image item
     /// </summary>

@@ -9,6 +9,7 @@ using lorbevik.Droid.Utils;
 
 namespace lorbevik.Droid.Controllers.Settings
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Row with a description and an image. It is tappable only while the element is enabled.
     /// </summary>

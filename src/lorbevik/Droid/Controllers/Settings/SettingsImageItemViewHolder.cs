@@ -9,6 +9,7 @@ using lorbevik.Droid.Utils;
 
 namespace lorbevik.Droid.Controllers.Settings
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Sub view for the settings view. Image item
     /// </summary>

@@ -7,6 +7,7 @@ using lorbevik.Droid.UIElements;
 
 namespace lorbevik.Droid.Controllers.Settings
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Sub view for the settings view. Empty item
     /// </summary>

@@ -9,6 +9,7 @@ using lorbevik.Droid.Utils;
 
 namespace lorbevik.Droid.Controllers.Settings
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Subview for the settings view. Section
     /// </summary>

@@ -4,6 +4,7 @@ using core.Controllers.Settings;
 
 namespace lorbevik.Droid.Controllers.Settings
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Sub view for the settings view. Stub
     /// </summary>

@@ -5,31 +5,17 @@ using Android.Content.Res;
 
 using AndroidX.RecyclerView.Widget;
 
-using core.Models.Settings;
-using core.PCL;
-using core.Enums.CrewAssignment;
-using core.Enums.Settings;
 using core.Enums.Controllers;
-using core.Enums.SortFilter;
-using core.Enums.Vehicles;
 using core.Enums.Utils;
-using core.Enums.Scanner;
-using core.EventDispatcher;
 using core.Interfaces.Controllers;
 using core.Interfaces.Navigation;
 using core.Utils;
-using core.Services.Update;
 
 using lorbevik.Droid.Utils;
 using lorbevik.Droid.Controllers.Scanner;
 using lorbevik.Droid.Controllers.Settings;
 using lorbevik.Droid.UIElements;
-using lorbevik.Droid.BackHandler;
 using lorbevik.Droid.UIElements.UIModals;
-using core.Models.Divisions;
-using core.Models.Departments;
-using core.Enums.Divisions;
-using core.Enums.Departments;
 using Android.Runtime;
 
 namespace lorbevik.Droid.Controllers.Settings

@@ -10,6 +10,7 @@ using lorbevik.Droid.Utils;
 
 namespace lorbevik.Droid.Controllers.Vehicles
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Shows one attribute label inside a rounded, colored chip.
     /// </summary>

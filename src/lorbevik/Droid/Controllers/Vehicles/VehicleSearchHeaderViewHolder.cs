@@ -1,4 +1,4 @@
-using core.PCL;
+using static core.PCL;
 using lorbevik.Droid.Utils;
 using Android.Views;
 using Android.Widget;
@@ -6,6 +6,7 @@ using core.Utils;
 
 namespace lorbevik.Droid.Controllers.Vehicles
 {
+    using View = Android.Views.View;
     using AndroidX.RecyclerView.Widget;
 
     /// <summary>

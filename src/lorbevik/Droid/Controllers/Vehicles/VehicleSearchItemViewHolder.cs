@@ -1,6 +1,6 @@
 using Android.Widget;
 using core.Models;
-using core.PCL;
+using core.Enums.Utils;
 using core.Utils;
 using lorbevik.Droid.Controllers.Vehicles.adapters;
 using lorbevik.Droid.UIElements;
@@ -11,6 +11,7 @@ using AndroidX.RecyclerView.Widget;
 
 namespace lorbevik.Droid.Controllers.Vehicles
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Binds one vehicle row: brand badge, model and years, favourite toggle and a horizontal list
     /// of attributes.
@@ -25,6 +26,7 @@ namespace lorbevik.Droid.Controllers.Vehicles
         protected TextView VehicleYearsTextView { get; private set; }
         protected TextView VehicleModelTextView { get; private set; }
         protected RecyclerView RecyclerView { get; private set; }
+        protected ImageView ChevronImageView { get; private set; }
 
         /// <summary>
         /// One decoration per holder, so it can be removed and added again on each rebind without
@@ -45,6 +47,7 @@ namespace lorbevik.Droid.Controllers.Vehicles
             VehicleYearsTextView = pView.FindViewById <TextView>(Resource.Id.VehicleYearsTextView);
             VehicleModelTextView = pView.FindViewById<TextView>(Resource.Id.VehicleModelTextView);
             RecyclerView = pView.FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(Resource.Id.RecyclerView);
+            ChevronImageView = pView.FindViewById<ImageView>(Resource.Id.ChevronImageView);
         }
 
         /// <summary>
@@ -77,6 +80,15 @@ namespace lorbevik.Droid.Controllers.Vehicles
             InflateVehicleView(pVehicle);
             InflateFavoriteView(pVehicle, pIsFavorited, pFavoriteEnabled);
             InflateRecyclerView(pVehicle);
+        }
+
+        /// <summary>
+        /// Row form of the history and favourites lists: the favourite toggle is shown only for a
+        /// favourite vehicle, and the update callback runs after it is toggled.
+        /// </summary>
+        public void SetData(Vehicle pVehicle, Brand pBrand, Action<Vehicle> pOnElementSelected, bool displayChevron, bool isFavoriteVehicle, Action onFavoriteVehicleUpdate = null) {
+            SetData(pVehicle, pBrand, pOnElementSelected, isFavoriteVehicle, isFavoriteVehicle, null, null, onFavoriteVehicleUpdate);
+            ChevronImageView.Visibility = displayChevron ? ViewStates.Visible : ViewStates.Gone;
         }
 
         #region Brand

@@ -5,6 +5,7 @@ using lorbevik.Droid.Utils;
 
 namespace lorbevik.Droid.Controllers.Vehicles
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Adds spacing after each attribute chip in the list.
     /// </summary>

@@ -6,7 +6,7 @@ using core.Enums.Utils;
 using core.Interfaces.Controllers;
 using core.Interfaces.Navigation;
 using core.Models;
-using core.PCL;
+using static core.PCL;
 using core.Utils;
 using lorbevik.Droid.Controllers.Vehicles.adapters;
 using lorbevik.Droid.UIElements;
@@ -15,6 +15,7 @@ using System;
 
 namespace lorbevik.Droid.Controllers.Vehicles
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Base screen for the vehicle search; subclasses only choose the layout and the ids of the
     /// index list and the search bar, so both layouts must contain every id looked up here.
@@ -70,8 +71,6 @@ namespace lorbevik.Droid.Controllers.Vehicles
         {
             // Order matters: Content must exist before any FindViewById, and each Manage step
             // reads fields set by the Inflate steps above it.
-            SetToolbarTitle(TitleValue);
-
             Content = inflater.Inflate(Layout, container, false);
 
             InflateTitleView();

@@ -1,15 +1,12 @@
 using AndroidX.RecyclerView.Widget;
 using AndroidX.ViewPager.Widget;
 using core.Controllers.VehiclesFavorites;
-using core.Enums.Navigation;
 using core.Enums.Utils;
 using core.Interfaces.Controllers;
 using core.Interfaces.Navigation;
 using core.Models;
 using static core.PCL;
 using core.Utils;
-using lorbevik.Droid.Adapters.Pager;
-using lorbevik.Droid.Adapters.Recycler;
 using lorbevik.Droid.UIElements;
 
 namespace lorbevik.Droid.Controllers.VehiclesFavorites

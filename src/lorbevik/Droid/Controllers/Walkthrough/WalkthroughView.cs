@@ -9,8 +9,8 @@ using core.Interfaces.Controllers.Walkthrough;
 using AndroidX.RecyclerView.Widget;
 using lorbevik.Droid.Controllers.Walkthrough.Adapters;
 using lorbevik.Droid.Controllers.Walkthrough.Listeners;
-using lorbevik.Droid.Controllers.Launcher;
 using core.Models;
+using core.Utils;
 
 namespace lorbevik.Droid.Controllers.Walkthrough
 {

@@ -48,7 +48,7 @@ namespace lorbevik.Droid.UIElements.UIModals
         public Action OnShowCallback { get; set; }
         public Action OnHideCallback { get; set; }
 
-        public UIModalView(Controllers.View pParentView, Action pOnShowCallback, Action pOnHideCallback) : base()
+        public UIModalView(Controllers.View pParentView, Action pOnShowCallback = null, Action pOnHideCallback = null) : base()
         {
             this.ParentView = pParentView;
             this.OnShowCallback = pOnShowCallback;

@@ -95,7 +95,7 @@ namespace lorbevik.Droid.UIElements.UIPopup
                 // The drawable comes from Image with ImageColor applied, and the view is made
                 // visible once it has that drawable.
                 ImageView.SetImageDrawable(actionPopup.Image.GetDrawable(this.Context, actionPopup.ImageColor.ToColor()));
-                ImageView.Visibility = ViewStates.Visible;
+                ImageView.Visibility = Android.Views.ViewStates.Visible;
 
                 DescriptionTextView.SetTextColor(actionPopup.DescriptionColor.ToColor());
 

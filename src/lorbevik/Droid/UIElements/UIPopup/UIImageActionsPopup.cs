@@ -111,7 +111,7 @@ namespace lorbevik.Droid.UIElements.UIPopup
                 // The drawable is built from Image with ImageColor applied, and only then is the
                 // view made visible.
                 ImageView.SetImageDrawable(imageActionsPopup.Image.GetDrawable(this.Context, imageActionsPopup.ImageColor.ToColor()));
-                ImageView.Visibility = ViewStates.Visible;
+                ImageView.Visibility = Android.Views.ViewStates.Visible;
                 
                 TitleTextView.SetTextColor(imageActionsPopup.TitleColor.ToColor());
                 

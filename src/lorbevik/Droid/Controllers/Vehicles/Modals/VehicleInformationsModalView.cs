@@ -20,7 +20,7 @@ namespace lorbevik.Droid.Controllers.Vehicles.Modals
     {
         #region Properties
 
-        protected View ContentView { get; private set; }
+        protected Android.Views.View ContentView { get; private set; }
         protected LinearLayout HeaderView { get; private set; }
         protected UITouchableView CloseTouchableView { get; private set; }
         protected ImageView CloseTouchableImageView { get; private set; }

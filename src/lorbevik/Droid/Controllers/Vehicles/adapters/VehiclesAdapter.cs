@@ -14,6 +14,7 @@ using core.Enums.Utils;
 
 namespace lorbevik.Droid.Controllers.Vehicles.adapters
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Expandable list of vehicles grouped by letter, with a section index for fast scrolling.
     /// Group positions follow VehicleCollection order.

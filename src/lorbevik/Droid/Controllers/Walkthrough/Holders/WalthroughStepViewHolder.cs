@@ -8,6 +8,7 @@ using core;
 
 namespace lorbevik.Droid.Controllers.Walkthrough.Holders
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Shows one onboarding step: title, description and a Lottie animation, sized per device type.
     /// </summary>

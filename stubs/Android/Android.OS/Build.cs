@@ -1,0 +1,21 @@
+// Stand-in for Android.OS.Build (Xamarin.Android binding): an Android 11 (API 30) phone.
+namespace Android.OS
+{
+    public enum BuildVersionCodes
+    {
+        Lollipop = 21,
+        R = 30,
+    }
+
+    public partial class Build
+    {
+        public static string Manufacturer => "StandIn";
+        public static string Model => "StandIn Phone";
+
+        public partial class VERSION
+        {
+            public static BuildVersionCodes SdkInt => BuildVersionCodes.R;
+            public static string Release => "11";
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in placeholder: the app imports namespace Android.Preferences but uses none of its types.
+namespace Android.Preferences
+{
+    internal static class Placeholder
+    {
+    }
+}

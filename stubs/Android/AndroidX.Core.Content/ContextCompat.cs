@@ -1,0 +1,15 @@
+// Stand-in for AndroidX.Core.Content.ContextCompat (AndroidX binding): permissions from StandIn.Device.Granted.
+using Android.Content;
+using Android.Content.PM;
+using Android.Graphics.Drawables;
+
+namespace AndroidX.Core.Content
+{
+    public partial class ContextCompat : Java.Lang.Object
+    {
+        public static Permission CheckSelfPermission(Context context, string permission) => StandIn.Device.Granted.Contains(permission) ? Permission.Granted : Permission.Denied;
+
+        /// <summary>A new drawable per call (drawing is inert); it keeps no resource.</summary>
+        public static Drawable GetDrawable(Context context, int id) => new GradientDrawable();
+    }
+}

@@ -1,0 +1,126 @@
+// Stand-in for AndroidX.ViewPager.Widget.ViewPager (Xamarin binding); pages are child views, only the current one is shown.
+using System;
+using System.Collections.Generic;
+using Android.Content;
+using Android.Util;
+using Android.Views;
+
+namespace AndroidX.ViewPager.Widget
+{
+    public partial class ViewPager : ViewGroup
+    {
+        public const int ScrollStateIdle = 0;
+        public const int ScrollStateDragging = 1;
+        public const int ScrollStateSettling = 2;
+
+        private PagerAdapter adapter;
+        private int currentItem;
+        private bool populatePosted;
+        private readonly List<IOnPageChangeListener> pageChangeListeners = new List<IOnPageChangeListener>();
+        /// <summary>The child views each instantiated page added, by position.</summary>
+        private readonly Dictionary<int, List<View>> pageViews = new Dictionary<int, List<View>>();
+
+        #region Constructors
+        public ViewPager(Context context) : base(context) { }
+        public ViewPager(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        #endregion
+
+        #region Pages
+        public int OffscreenPageLimit { get; set; } = 1;
+
+        /// <summary>Setting it instantiates the pages on the next UI-thread turn, as a layout pass would.</summary>
+        public PagerAdapter Adapter
+        {
+            get { return adapter; }
+            set
+            {
+                adapter?.StandInPagers.Remove(this);
+                RemoveAllViews();
+                pageViews.Clear();
+                adapter = value;
+                currentItem = 0;
+                adapter?.StandInPagers.Add(this);
+                StandInPostPopulate();
+            }
+        }
+
+        public int CurrentItem
+        {
+            get { return currentItem; }
+            set { SetCurrentItem(value, true); }
+        }
+
+        /// <summary>
+        /// Ignored without pages; otherwise clamps to the pages and, when the item changes, shows
+        /// it and raises PageSelected and OnPageSelected.
+        /// </summary>
+        public void SetCurrentItem(int item, bool smoothScroll)
+        {
+            if (adapter == null || adapter.Count <= 0) return;
+            item = Math.Max(0, Math.Min(item, adapter.Count - 1));
+            if (item == currentItem) return;
+            currentItem = item;
+            StandInPopulate();
+            foreach (IOnPageChangeListener vListener in pageChangeListeners.ToArray()) vListener.OnPageSelected(item);
+            PageSelected?.Invoke(this, new PageSelectedEventArgs(item));
+        }
+
+        public event EventHandler<PageSelectedEventArgs> PageSelected;
+
+        public void AddOnPageChangeListener(IOnPageChangeListener listener) { pageChangeListeners.Add(listener); }
+
+        internal void StandInPostPopulate()
+        {
+            if (populatePosted) return;
+            populatePosted = true;
+            StandIn.UiThread.Post(() =>
+            {
+                populatePosted = false;
+                StandInPopulate();
+            });
+        }
+
+        /// <summary>
+        /// Instantiates the missing pages within OffscreenPageLimit of the current item (their
+        /// views become children of the pager) and shows only the current page.
+        /// </summary>
+        private void StandInPopulate()
+        {
+            int vCount = adapter == null ? 0 : adapter.Count;
+            int vLimit = Math.Max(1, OffscreenPageLimit);
+            for (int i = Math.Max(0, currentItem - vLimit); i <= Math.Min(vCount - 1, currentItem + vLimit); i++)
+            {
+                if (pageViews.ContainsKey(i)) continue;
+                int vBefore = ChildCount;
+                pageViews[i] = new List<View>();
+                adapter.InstantiateItem(this, i);
+                for (int c = vBefore; c < ChildCount; c++) pageViews[i].Add(GetChildAt(c));
+            }
+            foreach (KeyValuePair<int, List<View>> vPage in pageViews)
+                foreach (View vView in vPage.Value) vView.Visibility = vPage.Key == currentItem ? ViewStates.Visible : ViewStates.Gone;
+        }
+        #endregion
+
+        #region Nested types
+        public interface IOnPageChangeListener
+        {
+            void OnPageScrollStateChanged(int state);
+            void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels);
+            void OnPageSelected(int position);
+        }
+
+        public partial class SimpleOnPageChangeListener : Java.Lang.Object, IOnPageChangeListener
+        {
+            public virtual void OnPageScrollStateChanged(int state) { }
+            public virtual void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels) { }
+            public virtual void OnPageSelected(int position) { }
+        }
+
+        public partial class PageSelectedEventArgs : EventArgs
+        {
+            public PageSelectedEventArgs(int position) { Position = position; }
+            public int Position { get; private set; }
+        }
+        #endregion
+    }
+}
