@@ -80,6 +80,13 @@ namespace Host
                     try
                     {
                         if (!Do(vLine)) return 0;
+                        if (Device.Activities.Count == 0)
+                        {
+                            // The app finished its last activity: it has exited.
+                            Answer("exited");
+                            Answer("> ok");
+                            return 0;
+                        }
                         Answer("> ok");
                     }
                     catch (ActionException e)
