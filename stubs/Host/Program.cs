@@ -219,6 +219,7 @@ namespace Host
                 else if (!string.IsNullOrEmpty(vText.Hint)) vLine.Append(" hint=\"").Append(vText.Hint).Append('"');
             }
             if (pView is CompoundButton vButton && vButton.Checked) vLine.Append(" [checked]");
+            if (pView is Google.Android.Material.BottomNavigation.BottomNavigationItemView vItem && vItem.StandInChecked) vLine.Append(" [checked]");
             if (!pView.Enabled) vLine.Append(" [disabled]");
             Answer(vLine.ToString());
             if (pView is ViewGroup vGroup)

@@ -12,12 +12,23 @@ namespace AndroidX.Fragment.App
 
         public abstract Fragment GetItem(int position);
 
-        /// <summary>Attaches GetItem(position) to the pager through the adapter's fragment manager, tagged as Android does.</summary>
+        /// <summary>
+        /// The fragment tagged for this page in the adapter's fragment manager, else GetItem(position)
+        /// attached to the pager under that tag, as Android does.
+        /// </summary>
         public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
         {
-            Fragment vFragment = GetItem(position);
-            if (vFragment != null) fragmentManager.StandInAttach(vFragment, container, "android:switcher:" + container.Id + ":" + position);
+            string vTag = "android:switcher:" + container.Id + ":" + position;
+            Fragment vFragment = fragmentManager.FindFragmentByTag(vTag);
+            if (vFragment != null) return vFragment;
+            vFragment = GetItem(position);
+            if (vFragment != null) fragmentManager.StandInAttach(vFragment, container, vTag);
             return vFragment;
+        }
+
+        public override bool IsViewFromObject(View view, Java.Lang.Object @object)
+        {
+            return ((Fragment)@object).View == view;
         }
     }
 }

@@ -14,6 +14,8 @@ namespace AndroidX.ViewPager.Widget
         /// <summary>Creates the page at position, adding its view to container.</summary>
         public virtual Java.Lang.Object InstantiateItem(ViewGroup container, int position) { return null; }
 
+        public abstract bool IsViewFromObject(View view, Java.Lang.Object @object);
+
         public virtual void NotifyDataSetChanged()
         {
             foreach (ViewPager vPager in StandInPagers.ToArray()) vPager.StandInPostPopulate();

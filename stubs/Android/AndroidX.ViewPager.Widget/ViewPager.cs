@@ -17,12 +17,12 @@ namespace AndroidX.ViewPager.Widget
         private int currentItem;
         private bool populatePosted;
         private readonly List<IOnPageChangeListener> pageChangeListeners = new List<IOnPageChangeListener>();
-        /// <summary>The child views each instantiated page added, by position.</summary>
-        private readonly Dictionary<int, List<View>> pageViews = new Dictionary<int, List<View>>();
+        /// <summary>The instantiated pages (InstantiateItem's objects), by position.</summary>
+        private readonly Dictionary<int, Java.Lang.Object> pages = new Dictionary<int, Java.Lang.Object>();
 
         #region Constructors
-        public ViewPager(Context context) : base(context) { }
-        public ViewPager(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public ViewPager(Context context) : base(context) { ChildViewAdded += (sender, e) => StandInShowCurrent(); }
+        public ViewPager(Context context, IAttributeSet attrs) : base(context, attrs) { ChildViewAdded += (sender, e) => StandInShowCurrent(); }
         #endregion
 
         #region Pages
@@ -35,8 +35,7 @@ namespace AndroidX.ViewPager.Widget
             set
             {
                 adapter?.StandInPagers.Remove(this);
-                RemoveAllViews();
-                pageViews.Clear();
+                pages.Clear();
                 adapter = value;
                 currentItem = 0;
                 adapter?.StandInPagers.Add(this);
@@ -90,14 +89,17 @@ namespace AndroidX.ViewPager.Widget
             int vLimit = Math.Max(1, OffscreenPageLimit);
             for (int i = Math.Max(0, currentItem - vLimit); i <= Math.Min(vCount - 1, currentItem + vLimit); i++)
             {
-                if (pageViews.ContainsKey(i)) continue;
-                int vBefore = ChildCount;
-                pageViews[i] = new List<View>();
-                adapter.InstantiateItem(this, i);
-                for (int c = vBefore; c < ChildCount; c++) pageViews[i].Add(GetChildAt(c));
+                if (!pages.ContainsKey(i)) pages[i] = adapter.InstantiateItem(this, i);
             }
-            foreach (KeyValuePair<int, List<View>> vPage in pageViews)
-                foreach (View vView in vPage.Value) vView.Visibility = vPage.Key == currentItem ? ViewStates.Visible : ViewStates.Gone;
+            StandInShowCurrent();
+        }
+
+        /// <summary>Only the views of the current page are shown (others, and views of no page, are Gone).</summary>
+        private void StandInShowCurrent()
+        {
+            pages.TryGetValue(currentItem, out Java.Lang.Object vCurrent);
+            for (int i = 0; i < ChildCount; i++)
+                GetChildAt(i).Visibility = vCurrent != null && adapter.IsViewFromObject(GetChildAt(i), vCurrent) ? ViewStates.Visible : ViewStates.Gone;
         }
         #endregion
 

@@ -33,7 +33,7 @@ namespace StandIn
             strings = null;
             foreach (Type vGroup in pResourceClass.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic))
             {
-                var vIds = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+                var vIds = new Dictionary<string, int>(StringComparer.Ordinal);
                 var vNames = new Dictionary<int, string>();
                 foreach (FieldInfo vField in vGroup.GetFields(BindingFlags.Public | BindingFlags.Static))
                 {
