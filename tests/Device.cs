@@ -72,6 +72,17 @@ namespace lorbevik.Tests
             }
         }
 
+        /// <summary>A first launch that skips the walkthrough and takes the server's data update: Home lists the vehicles.</summary>
+        public static Device OnHomeWithData(Server pServer)
+        {
+            var lDevice = new Device(null, pServer.Url);
+            lDevice.Do("tap walkthrough_action_left_label");
+            lDevice.WaitFor("\"UPDATE\"");
+            lDevice.Do("tap \"UPDATE\"");
+            lDevice.WaitFor("VehicleModelTextView");
+            return lDevice;
+        }
+
         /// <summary>What the device shows now.</summary>
         public string Screen() => Do("screen");
 
