@@ -231,9 +231,23 @@ namespace Host
             }
         }
 
-        /// <summary>A visible view of the surface by id name, or (quoted, or no such id) by its exact text.</summary>
+        /// <summary>
+        /// A visible view of the surface by id name, or (quoted, or no such id) by its exact text;
+        /// `&lt;id-name&gt; in "&lt;text&gt;"` is the view with that id nearest the view with that text (a list row's own toggle).
+        /// </summary>
         static View Find(View pSurface, string pTarget)
         {
+            int vIn = pTarget.IndexOf(" in \"");
+            if (vIn > 0)
+            {
+                int vRowId = ResourceTable.IdOf(pTarget.Substring(0, vIn).Trim());
+                for (View v = Find(pSurface, pTarget.Substring(vIn + 4).Trim()); v != null && vRowId != 0; v = v.Parent)
+                {
+                    View vInRow = Visible(v).FirstOrDefault(c => c.Id == vRowId);
+                    if (vInRow != null) return vInRow;
+                }
+                return null;
+            }
             bool vQuoted = pTarget.Length > 1 && pTarget.StartsWith("\"") && pTarget.EndsWith("\"");
             string vText = vQuoted ? pTarget.Substring(1, pTarget.Length - 2) : pTarget;
             int vId = vQuoted ? 0 : ResourceTable.IdOf(pTarget);
