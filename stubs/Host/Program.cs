@@ -132,6 +132,7 @@ namespace Host
                 case "tap": Tap(vArg); break;
                 case "type": TypeText(vArg); break;
                 case "back": Back(); break;
+                case "swipe": Swipe(vArg); break;
                 case "link": Link(vArg); break;
                 case "scan":
                     if (ZXing.Mobile.ZXingSurfaceView.Active == null) throw new ActionException("no camera is scanning");
@@ -206,7 +207,7 @@ namespace Host
             if (Device.PendingPermission != null) Answer("permission request: " + string.Join(" ", Device.PendingPermission.Value.Permissions));
         }
 
-        /// <summary>One line per visible view: type, id name, "text" or hint, [checked], [disabled]; children indented.</summary>
+        /// <summary>One line per visible view: type, id name, "text" or hint, [checked], [picture] (a bitmap shown), [disabled]; children indented.</summary>
         static void Print(View pView, int pDepth)
         {
             if (pView.Visibility != ViewStates.Visible) return;
@@ -220,6 +221,7 @@ namespace Host
             }
             if (pView is CompoundButton vButton && vButton.Checked) vLine.Append(" [checked]");
             if (pView is Google.Android.Material.BottomNavigation.BottomNavigationItemView vItem && vItem.StandInChecked) vLine.Append(" [checked]");
+            if (pView is ImageView vImage && vImage.ImageBitmap != null) vLine.Append(" [picture]");
             if (!pView.Enabled) vLine.Append(" [disabled]");
             Answer(vLine.ToString());
             if (pView is ViewGroup vGroup)
@@ -309,6 +311,16 @@ namespace Host
             View vView = Find(Surface(), vTarget);
             if (!(vView is TextView vText)) throw new ActionException(vTarget + " is not a text field on screen");
             vText.Text = vSpace < 0 ? "" : pArg.Substring(vSpace + 1);
+        }
+
+        /// <summary>A swipe across the first paging list of the top surface: left shows the next page, right the previous one.</summary>
+        static void Swipe(string pDirection)
+        {
+            if (pDirection != "left" && pDirection != "right") throw new ActionException("usage: swipe <left|right>");
+            View vSurface = Surface();
+            ViewTree.Draw(vSurface);
+            int vPages = pDirection == "left" ? 1 : -1;
+            if (!Visible(vSurface).OfType<AndroidX.RecyclerView.Widget.RecyclerView>().Any(r => r.StandInSwipe(vPages))) throw new ActionException("no pages to swipe on screen");
         }
 
         /// <summary>The back key: cancels the top dialog, else goes to the top activity.</summary>

@@ -58,6 +58,14 @@ namespace AndroidX.RecyclerView.Widget
         public void ScrollToPosition(int position) { StandInScrollTo(position); }
         public void SmoothScrollToPosition(int position) { StandInScrollTo(position); }
 
+        /// <summary>The user swipes a paging list by pPages pages (host hook); false when the list does not page.</summary>
+        public bool StandInSwipe(int pPages)
+        {
+            if (StandInSnapHelper == null) return false;
+            StandInScrollTo(currentPosition + pPages);
+            return true;
+        }
+
         /// <summary>
         /// Makes pPosition the current item at once; the listeners hear of it afterwards on the UI
         /// thread (OnScrolled, then OnScrollStateChanged idle), as after a real scroll.
