@@ -139,6 +139,10 @@ namespace Host
                     break;
                 case "grant": Device.AnswerPermission(Permissions(vArg), true); break;
                 case "deny": Device.AnswerPermission(Permissions(vArg), false); break;
+                case "noapp":
+                    if (vArg.Length == 0) throw new ActionException("usage: noapp <scheme | type | all>");
+                    Device.NoApp.Add(vArg);
+                    break;
                 case "offline": Device.Online = false; break;
                 case "online": Device.Online = true; break;
                 case "location":
@@ -275,7 +279,8 @@ namespace Host
             if (vView != null)
             {
                 View vClickable = vView;
-                while (vClickable != null && !vClickable.HasClickHandler) vClickable = vClickable.Parent;
+                // A switch or check box takes a tap itself (it toggles), like any view with a click handler.
+                while (vClickable != null && !vClickable.HasClickHandler && !(vClickable is CompoundButton)) vClickable = vClickable.Parent;
                 if (vClickable == null) throw new ActionException(pTarget + " does nothing when tapped");
                 vClickable.PerformClick();
                 return;

@@ -74,17 +74,31 @@ namespace Android.Content
 
         public TypedArray ObtainStyledAttributes(IAttributeSet set, int[] attrs) => new TypedArray();
 
-        /// <summary>Explicit intents start the activity (after the current UI message); implicit ones are printed.</summary>
+        /// <summary>
+        /// Explicit intents start the activity (after the current UI message); implicit ones are printed, or throw
+        /// ActivityNotFoundException when no app takes their scheme or type (StandIn.Device.NoApp).
+        /// </summary>
         public virtual void StartActivity(Intent intent)
         {
             if (intent.mClass != null)
             {
                 StandIn.UiThread.Post(() => StandIn.Device.Launch(intent.mClass, intent));
             }
+            else if (StandIn.Device.NoApp.Contains("all") || StandIn.Device.NoApp.Contains(intent.Data?.Scheme ?? "") || StandIn.Device.NoApp.Contains(intent.Type ?? ""))
+            {
+                StandIn.Device.Print("intent (no app): " + intent);
+                throw new ActivityNotFoundException("No Activity found to handle " + intent);
+            }
             else
             {
                 StandIn.Device.Print("intent: " + intent);
             }
         }
+    }
+
+    /// <summary>No installed app takes the intent.</summary>
+    public partial class ActivityNotFoundException : Exception
+    {
+        public ActivityNotFoundException(string message) : base(message) { }
     }
 }

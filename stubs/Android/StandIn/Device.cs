@@ -18,6 +18,8 @@ namespace StandIn
         public static bool Online = true;
         public static HashSet<string> Granted = new HashSet<string>();
         public static (double Latitude, double Longitude)? Location;
+        /// <summary>Link schemes (fb, https...) and content types (message/rfc822...) no installed app takes; "all" for none at all.</summary>
+        public static HashSet<string> NoApp = new HashSet<string>();
 
         /// <summary>The installed package (the host reads them from the app's manifest).</summary>
         public static string PackageName;
