@@ -137,6 +137,10 @@ namespace Android.Views
         public virtual bool OnTouchEvent(MotionEvent e) { return false; }
 
         /// <summary>Raises Touch (then OnTouchEvent when no handler took it).</summary>
+        /// <summary>What the view keeps when its fragment's view is destroyed on the back stack (null: nothing).</summary>
+        public virtual object StandInSaveState() => null;
+        public virtual void StandInRestoreState(object pState) { }
+
         public bool StandInTouch(MotionEvent pEvent)
         {
             if (Touch != null)

@@ -14,6 +14,8 @@ namespace AndroidX.Fragment.App
         internal int mContainerId;
         internal int mBackStackNesting;
         internal bool mAdded, mResumed, mHasOptionsMenu;
+        /// <summary>The state of its views by id, kept while it sits on the back stack without a view.</summary>
+        internal System.Collections.Generic.Dictionary<int, object> mSavedViewState;
 
         public Fragment()
         {

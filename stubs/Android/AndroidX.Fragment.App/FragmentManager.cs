@@ -197,6 +197,9 @@ namespace AndroidX.Fragment.App
             View vView = pFragment.OnCreateView(LayoutInflater.From(mActivity), vContainer, null);
             pFragment.View = vView;
             if (vView != null && vContainer != null) vContainer.AddView(vView);
+            // As on Android, a view made again gets back the state its views had (by id).
+            if (vView != null && pFragment.mSavedViewState != null) StandIn.ViewTree.RestoreState(vView, pFragment.mSavedViewState);
+            pFragment.mSavedViewState = null;
             vDialogFragment?.StandInShowDialog(vView);
             pFragment.mChildManager?.StandInMoveTo(Created);
         }
@@ -223,6 +226,7 @@ namespace AndroidX.Fragment.App
             (pFragment as DialogFragment)?.StandInDestroyDialog();
             if (pFragment.View == null) return;
             pFragment.mChildManager?.StandInMoveTo(Attached);
+            pFragment.mSavedViewState = StandIn.ViewTree.SaveState(pFragment.View);
             pFragment.OnDestroyView();
             (pFragment.View.Parent as ViewGroup)?.RemoveView(pFragment.View);
             pFragment.View = null;

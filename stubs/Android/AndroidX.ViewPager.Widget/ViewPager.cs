@@ -64,6 +64,10 @@ namespace AndroidX.ViewPager.Widget
             PageSelected?.Invoke(this, new PageSelectedEventArgs(item));
         }
 
+        /// <summary>The current page comes back with the view, as ViewPager's saved state does.</summary>
+        public override object StandInSaveState() => currentItem;
+        public override void StandInRestoreState(object pState) => SetCurrentItem((int)pState, false);
+
         public event EventHandler<PageSelectedEventArgs> PageSelected;
 
         public void AddOnPageChangeListener(IOnPageChangeListener listener) { pageChangeListeners.Add(listener); }

@@ -1,5 +1,6 @@
 // Stand-in helper: the draw and layout passes Android runs over a window's view tree (no pixels).
 using System.Collections.Generic;
+using System.Linq;
 using Android.Graphics;
 using Android.Views;
 
@@ -15,6 +16,25 @@ namespace StandIn
 
         private static readonly HashSet<View> pendingRoots = new HashSet<View>();
         private static bool layoutPosted;
+
+        /// <summary>The state of the views under pRoot that have an id and keep a state (Android's saved view hierarchy state).</summary>
+        public static Dictionary<int, object> SaveState(View pRoot)
+        {
+            var vStates = new Dictionary<int, object>();
+            foreach (View vView in Walk(pRoot))
+            {
+                object vState = vView.Id > 0 ? vView.StandInSaveState() : null;
+                if (vState != null) vStates[vView.Id] = vState;
+            }
+            return vStates;
+        }
+
+        /// <summary>Hands each view under pRoot the state saved under its id.</summary>
+        public static void RestoreState(View pRoot, Dictionary<int, object> pStates)
+        {
+            foreach (View vView in Walk(pRoot).ToList())
+                if (vView.Id > 0 && pStates.TryGetValue(vView.Id, out object vState)) vView.StandInRestoreState(vState);
+        }
 
         /// <summary>Every view under pRoot, depth-first, pRoot first, visible or not.</summary>
         public static IEnumerable<View> Walk(View pRoot)
