@@ -259,7 +259,7 @@ namespace lorbevik.Droid.Controllers.Vehicles
 
         protected virtual void InflateSearchView()
         {
-            SearchViewInput = Content.FindViewById<EditText>(Resource.Id.SearchViewInput);
+            SearchViewInput = Content.FindViewById<EditText>(Resource.Id.inputEditText);
             SearchViewSearchImageView = Content.FindViewById<ImageView>(Resource.Id.SearchViewSearchImageView);
             SearchViewCloseImageView = Content.FindViewById<ImageView>(Resource.Id.SearchViewCloseImageView);
 
