@@ -28,10 +28,11 @@ namespace lorbevik.Tests
             lDevice.Do("tap \"SWITCH\"");
             Assert.Contains("\"Langue\"", lDevice.Screen());
             lDevice.Do("back");
-            Assert.Contains("\"Aucun véhicule\"", lDevice.WaitFor("\"METTRE À JOUR\""));
+            lDevice.WaitFor("\"METTRE À JOUR\"");
             lDevice.Do("tap \"PLUS TARD\"");
-            lDevice.Do("tap \"Paramètres\"");
             Assert.Contains("item_settings_button_item_description_text_view \"Français\"", lDevice.Screen());
+            lDevice.Do("tap \"Véhicules\"");
+            Assert.Contains("\"Aucun véhicule\"", lDevice.Screen());
         }
 
         [Fact]
@@ -91,6 +92,7 @@ namespace lorbevik.Tests
                 Assert.DoesNotContain("description_text_view \"7\"", lDevice.Screen());
                 lDevice.Do("back");
                 lDevice.Do("wait 1000");
+                lDevice.Do("tap \"Vehicles\"");
                 string lScreen = lDevice.Screen();
                 Assert.Contains("\"No vehicles\"", lScreen);
                 Assert.DoesNotContain("dialog:", lScreen);
