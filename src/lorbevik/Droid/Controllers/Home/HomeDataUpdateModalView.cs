@@ -12,6 +12,7 @@ using Com.Airbnb.Lottie;
 using lorbevik.Droid.Utils;
 using lorbevik.Droid.UIElements;
 using lorbevik.Droid.UIElements.UIModals;
+using static core.PCL;
 using core.Enums.Utils;
 using core.Utils;
 using System;

@@ -19,6 +19,7 @@ using core.Controllers.Home;
 using core.Controllers.Vehicles;
 using core.Controllers.VehiclesFavorites;
 using core.Controllers.Settings;
+using static core.PCL;
 
 using lorbevik.Droid.Utils;
 using lorbevik.Droid.Controllers.Vehicles;

@@ -10,6 +10,7 @@ using core.Enums.Utils;
 using core.Interfaces.Controllers;
 using core.Interfaces.Navigation;
 using core.Utils;
+using static core.PCL;
 
 using lorbevik.Droid.Utils;
 using lorbevik.Droid.Controllers.Scanner;

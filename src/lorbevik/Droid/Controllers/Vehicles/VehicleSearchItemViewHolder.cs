@@ -1,5 +1,6 @@
 using Android.Widget;
 using core.Models;
+using static core.PCL;
 using core.Enums.Utils;
 using core.Utils;
 using lorbevik.Droid.Controllers.Vehicles.adapters;
