@@ -26,10 +26,11 @@ namespace lorbevik.Tests
         #endregion
 
         #region Constructors
-        public Device(string pDataDir = null, string pServiceUrl = null)
+        /// <summary>pLink: the app is started by opening that link (a cold start) instead of from the launcher.</summary>
+        public Device(string pDataDir = null, string pServiceUrl = null, string pLink = null)
         {
             DataDir = pDataDir ?? Directory.CreateTempSubdirectory("lorbevik-device-").FullName;
-            var lInfo = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Host.dll")}\" \"{DataDir}\"")
+            var lInfo = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Host.dll")}\" \"{DataDir}\"" + (pLink == null ? "" : $" \"{pLink}\""))
             {
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,

@@ -17,8 +17,8 @@ using StandIn;
 namespace Host
 {
     /// <summary>
-    /// `Host &lt;dataDir&gt;`: the data folder is the device's storage (a second run on it is the app's next launch).
-    /// Launches the MainLauncher activity, then reads one action per line and answers, ending each answer with
+    /// `Host &lt;dataDir&gt; [&lt;url&gt;]`: the data folder is the device's storage (a second run on it is the app's next launch).
+    /// Launches the MainLauncher activity (or, with a url, opens that link with the app as its cold start), then reads one action per line and answers, ending each answer with
     /// `> ok` or `> error: ...`. An exception out of the app is a crash: `> crash: ...` and exit code 1.
     /// </summary>
     internal static class Program
@@ -33,9 +33,9 @@ namespace Host
 
         static int Main(string[] pArgs)
         {
-            if (pArgs.Length != 1)
+            if (pArgs.Length != 1 && pArgs.Length != 2)
             {
-                Console.Error.WriteLine("usage: Host <dataDir>");
+                Console.Error.WriteLine("usage: Host <dataDir> [<url>]");
                 return 2;
             }
             Console.OutputEncoding = new UTF8Encoding(false);
@@ -64,7 +64,8 @@ namespace Host
             try
             {
                 Type vLauncher = sApp.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-                Device.Launch(vLauncher, new Intent(Intent.ActionMain));
+                if (pArgs.Length == 2) Link(pArgs[1]);
+                else Device.Launch(vLauncher, new Intent(Intent.ActionMain));
                 UiThread.Pump(100);
                 vReader.Start();
                 while (true)
