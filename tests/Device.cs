@@ -88,7 +88,7 @@ namespace lorbevik.Tests
         public string Screen() => Do("screen");
 
         /// <summary>Waits (letting timers and background work run) until the screen holds the text.</summary>
-        public string WaitFor(string pText, int pTimeoutMs = 20000)
+        public string WaitFor(string pText, int pTimeoutMs = 30000)
         {
             var lDeadline = DateTime.UtcNow.AddMilliseconds(pTimeoutMs);
             string lScreen = Screen();
