@@ -142,21 +142,19 @@ namespace core.Controllers.Scanner {
         }
 
         private void OnShowVehicle(Vehicle pVehicle){
-            // The history row is written in the background; the flag makes OnLostFocus fire
-            // ScanAddedEvent so the history list reloads.
-            Task.Factory.StartNew(() => {
-                var scan = new Scan {
-                    Latitude = this.latitude,
-                    Longitude = this.longitude,
-                    VehicleId = pVehicle.Id,
-                    LorbevikName = this.lorbevik.Name,
-                    CreatedAt = DateTime.Now
-                };
-                PCL.storage.AddScan(scan);
-                // Latitude and longitude are null when location was denied or has not reported
-                // yet; the scan is still stored.
-                this.sendScanAddedEvent = true;
-            });
+            // The history row is written before the navigation below; the flag makes OnLostFocus
+            // (run by that navigation) fire ScanAddedEvent so the history list reloads.
+            var scan = new Scan {
+                Latitude = this.latitude,
+                Longitude = this.longitude,
+                VehicleId = pVehicle.Id,
+                LorbevikName = this.lorbevik.Name,
+                CreatedAt = DateTime.Now
+            };
+            PCL.storage.AddScan(scan);
+            // Latitude and longitude are null when location was denied or has not reported
+            // yet; the scan is still stored.
+            this.sendScanAddedEvent = true;
             this.View.StopScanning();
             PCL.navigation.NavigateToVehicleFads(pVehicle);
         }
