@@ -120,7 +120,7 @@ namespace AndroidX.Fragment.App
                 if (vOp.Replace)
                 {
                     foreach (Fragment vOld in mAdded.Where(f => f.mContainerId == vOp.ContainerId && f != vOp.Fragment).ToList()) vOps.Add(new FragmentTransaction.Op { Fragment = vOld, ContainerId = vOld.mContainerId });
-                    vOps.Add(new FragmentTransaction.Op { Fragment = vOp.Fragment, ContainerId = vOp.ContainerId, Add = true });
+                    vOps.Add(new FragmentTransaction.Op { Fragment = vOp.Fragment, ContainerId = vOp.ContainerId, Tag = vOp.Tag, Add = true });
                 }
                 else vOps.Add(vOp);
             }

@@ -268,7 +268,6 @@ namespace lorbevik.Droid.Modules
             // Get Controllers from all back stack Views.
             for (int vIndex = 0; vIndex < BackStackEntries; vIndex++)
             {
-                // GetViewAt may find no fragment for a back stack tag, so the result can be null.
                 Controller vController = GetViewAt(vIndex)?.GetController();
                 if (vController != null && !vControllers.Contains(vController))
                 {
