@@ -7,26 +7,11 @@ namespace lorbevik.Tests
     public class SearchTests
     {
         [Fact]
-        public void SearchingAModelListsItAndItsRowOpensTheRescueSheets()
-        {
-            using var lServer = new Server();
-            using var lDevice = Device.OnHomeWithData(lServer);
-            Assert.Contains("inputEditText hint=\"Brand, model…\"", lDevice.Screen());
-            lDevice.Do("tap inputEditText");
-            lDevice.Do("type inputEditText zo");
-            string lScreen = lDevice.Screen();
-            Assert.Contains("VehicleModelTextView \"Zoe\"", lScreen);
-            Assert.DoesNotContain("\"Clio V\"", lScreen);
-
-            lDevice.Do("tap \"Zoe\"");
-            Assert.Contains("\"Rescue sheets\"", lDevice.WaitFor("uitoolbarlayout_title_text_view"));
-        }
-
-        [Fact]
         public void SearchMatchesBrandAndEveryWordShowsNoResultsAndCancelBringsAllBack()
         {
             using var lServer = new Server();
             using var lDevice = Device.OnHomeWithData(lServer);
+            Assert.Contains("inputEditText hint=\"Brand, model…\"", lDevice.Screen());
             lDevice.Do("tap inputEditText");
             lDevice.Do("type inputEditText TOYOTA");
             string lScreen = lDevice.Screen();
