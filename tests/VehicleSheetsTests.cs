@@ -24,6 +24,8 @@ namespace lorbevik.Tests
             Assert.Contains(Total + "\"/ 2\"", lScreen);
             Assert.DoesNotContain(NotTranslated, lScreen);
             Assert.DoesNotContain(Ergs, lScreen);
+            lDevice.Do("doubletap scaleImageView");
+            Assert.Contains("scaleImageView [picture] [zoom 3x at 540,1170]", lDevice.Screen());
 
             lDevice.Do("swipe left");
             lScreen = lDevice.Screen();

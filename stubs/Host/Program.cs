@@ -131,6 +131,7 @@ namespace Host
             {
                 case "screen": break;
                 case "tap": Tap(vArg); break;
+                case "doubletap": DoubleTap(vArg); break;
                 case "type": TypeText(vArg); break;
                 case "back": Back(); break;
                 case "swipe": Swipe(vArg); break;
@@ -228,6 +229,7 @@ namespace Host
             if (pView is Google.Android.Material.BottomNavigation.BottomNavigationItemView vItem && vItem.StandInChecked) vLine.Append(" [checked]");
             if (pView is ImageView vImage && vImage.ImageBitmap != null) vLine.Append(" [picture]");
             if (!pView.Enabled) vLine.Append(" [disabled]");
+            if (pView.ScaleX != 1) vLine.Append(FormattableString.Invariant($" [zoom {pView.ScaleX}x at {pView.PivotX},{pView.PivotY}]"));
             Answer(vLine.ToString());
             if (pView is ViewGroup vGroup)
             {
@@ -321,6 +323,17 @@ namespace Host
                 }
             }
             throw new ActionException(pTarget + " is not on screen");
+        }
+
+        /// <summary>Two quick taps at the centre of a view of the top surface: Down, Up, Down, Up to its touch handling, 100 ms apart.</summary>
+        static void DoubleTap(string pTarget)
+        {
+            if (pTarget.Length == 0) throw new ActionException("usage: doubletap <id-name | \"visible text\">");
+            View vSurface = Surface();
+            ViewTree.Draw(vSurface);
+            View vView = Find(vSurface, pTarget) ?? throw new ActionException(pTarget + " is not on screen");
+            long vTime = UiThread.Now;
+            for (int i = 0; i < 4; i++) vView.StandInTouch(MotionEvent.Obtain(vTime, vTime + i * 100, i % 2 == 0 ? MotionEventActions.Down : MotionEventActions.Up, vView.Width / 2, vView.Height / 2, 0));
         }
 
         /// <summary>Sets the text of an edit field of the top surface.</summary>

@@ -81,6 +81,10 @@ namespace Android.Views
         public float Alpha { get; set; } = 1f;
         public float ScaleX { get; set; } = 1f;
         public float ScaleY { get; set; } = 1f;
+        private float? pivotX, pivotY;
+        /// <summary>The point ScaleX/ScaleY scale around, in view pixels: the view's centre until set.</summary>
+        public float PivotX { get => pivotX ?? Width / 2f; set => pivotX = value; }
+        public float PivotY { get => pivotY ?? Height / 2f; set => pivotY = value; }
 
         public virtual void SetBackgroundColor(Color color) { Background = new ColorDrawable(color); }
 

@@ -1,7 +1,7 @@
 /*
  * Image view that zooms on a double tap. Its gesture detector passes the tap to MaxZoomTo, which
  * zooms to MaximumZoomScale around the tapped point; Cutting then keeps the scale between the
- * fitted size and MaximumZoomScale. Only the scale and its centre are kept.
+ * fitted size and MaximumZoomScale. The view shows the scale as its ScaleX/ScaleY around PivotX/PivotY.
  */
 using Android.Util;
 using Android.Views;
@@ -57,6 +57,8 @@ namespace lorbevik.Droid.UIElements
             Scale = MaximumZoomScale;
             FocusX = x;
             FocusY = y;
+            PivotX = x;
+            PivotY = y;
         }
 
         /// <summary>
@@ -66,6 +68,7 @@ namespace lorbevik.Droid.UIElements
         public void Cutting(bool pAnimated)
         {
             Scale = System.Math.Max(1f, System.Math.Min(Scale, MaximumZoomScale));
+            ScaleX = ScaleY = Scale;
         }
     }
 }
