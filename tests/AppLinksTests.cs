@@ -13,11 +13,15 @@ namespace lorbevik.Tests
             using (var lDevice = Device.OnHomeWithData(lServer))
             {
                 lData = lDevice.DataDir;
-                lDevice.Do("link lorbevik://vehicles_search?model=M");
-                string lScreen = lDevice.WaitFor("inputEditText \"M\"");
+                // Two vehicles match, each alone in its letter group: the list shows; one match opens its sheets.
+                lDevice.Do("link lorbevik://vehicles_search?model=toyota");
+                string lScreen = lDevice.WaitFor("inputEditText \"toyota\"");
                 Assert.Contains("VehicleModelTextView \"Mirai\"", lScreen);
-                Assert.Contains("VehicleModelTextView \"Model 3\"", lScreen);
+                Assert.Contains("VehicleModelTextView \"Yaris Hybrid\"", lScreen);
                 Assert.DoesNotContain("\"Zoe\"", lScreen);
+                lDevice.Do("link lorbevik://vehicles_search?model=zoe");
+                lDevice.WaitFor("\"Rescue sheets\"");
+                lDevice.Do("back");
 
                 lDevice.Do("link lorbevik://lorbevik?ref=LV0001");
                 lDevice.WaitFor("\"Rescue sheets\"");

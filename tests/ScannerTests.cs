@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -55,6 +57,20 @@ namespace lorbevik.Tests
 
             lDevice.Do("tap \"Clio V\"");
             lDevice.WaitFor("\"Rescue sheets\"");
+
+            // An update takes the e-208 away: History leaves its scan out, after the update and at the next launch.
+            lDevice.Do("quit");
+            string lVehicles = Path.Combine(lServer.DataDir, "vehicles.json");
+            File.WriteAllText(lVehicles, Regex.Replace(File.ReadAllText(lVehicles), "(\"e-208\".*)true, \"UA\": \"2024", "$1false, \"UA\": \"2025"));
+            foreach (bool lUpdate in new[] { true, false })
+            {
+                using var lNext = new Device(lDevice.DataDir, lServer.Url);
+                if (lUpdate) { lNext.WaitFor("\"UPDATE\""); lNext.Do("tap \"UPDATE\""); lNext.WaitFor("\"100%\""); lNext.Do("wait 5500"); }
+                lNext.Do("tap \"History\"");
+                Assert.DoesNotContain("\"e-208\"", lNext.WaitFor("ExpandableListView"));
+                lNext.Do("tap \"Clio V\"");
+                lNext.WaitFor("\"Rescue sheets\"");
+            }
         }
 
         [Fact]
@@ -73,9 +89,12 @@ namespace lorbevik.Tests
             lDevice.Do("scan rk.mb-qr.com/XYZ");
             Assert.Contains("No vehicle matches this Mercedes-Benz code.", lDevice.WaitFor("Unknown code"));
             lDevice.Do("tap \"CLOSE\"");
-            lDevice.Do("scan http://");
-            Assert.Contains("not a vehicle rescue code.", lDevice.WaitFor("Unknown code"));
-            lDevice.Do("tap \"CLOSE\"");
+            foreach (string lText in new[] { "http://", "hello world" })
+            {
+                lDevice.Do("scan " + lText);
+                Assert.Contains("not a vehicle rescue code.", lDevice.WaitFor("Unknown code"));
+                lDevice.Do("tap \"CLOSE\"");
+            }
 
             lDevice.Do("scan https://other.example/page?x=1");
             lDevice.WaitFor("External link");

@@ -218,7 +218,7 @@ namespace core.Modules
 		// Méthode de vérification si la localisation a besoin d'être mise à jour
 		private bool NeedLocalizationUpdate()
 		{
-			return true;
+			return PCL.storage.GetBooleanValue("LOCALIZATION_VERSION_4_FORCE_UPDATE_KEY") == true;
 		}
 
 		// Evaluation de la langue à utiliser, cache un résultat précédemment calculé si existe

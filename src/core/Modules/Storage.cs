@@ -321,8 +321,8 @@ namespace core.Modules {
             }
 
             try {
-                // Returns at most the 20 most recent scans, newest first.
-                List<Scan> scans = connection.Table<Scan>().OrderByDescending(x => x.CreatedAt).Take(20).ToList();
+                // Returns at most the 20 most recent scans whose vehicle is still stored, newest first.
+                List<Scan> scans = connection.Table<Scan>().OrderByDescending(x => x.CreatedAt).ToList().Where(x => Vehicles.ContainsKey(x.VehicleId)).Take(20).ToList();
 
                 return scans;
             } catch (Exception ex) {

@@ -83,7 +83,8 @@ namespace core.Controllers.Scanner {
             if(pResult == null || string.IsNullOrEmpty(pResult.Text)){ return; }
             string pUrl = pResult.Text;
             // Encoding first lets text with spaces or other characters pass the well-formed URI
-            // checks below; the text is decoded again before the Uri is built.
+            // checks below; the text is decoded again before the Uri is built, and a decoded text
+            // that is no Uri keeps the generic error.
             pUrl = pUrl.EncodeUrl();
             this.popup = new ScannerErrorPopup { Description = "ScannerErrorPopupDescription".Translate() };
             if(Uri.IsWellFormedUriString(pUrl, UriKind.RelativeOrAbsolute)){
@@ -94,8 +95,8 @@ namespace core.Controllers.Scanner {
                 }
 
                 pUrl = pUrl.DecodeUrl();
-                var data = GetUriData(new Uri(pUrl));
-                if(data.Item1){
+                var data = Uri.TryCreate(pUrl, UriKind.Absolute, out var uri) ? GetUriData(uri) : null;
+                if(data?.Item1 == true){
                     this.lorbevik = PCL.storage.GetLorbevik(data.Item2);
                     // The code was recognised but no vehicle matched yet, so the popup switches to
                     // the code-specific not-found text.
@@ -107,7 +108,7 @@ namespace core.Controllers.Scanner {
                         this.popup = new ScannerSuccessPopup(pOnConfirm: () => OnShowVehicle(vehicle)) { Description = data.Item3 };
                     }
                 }
-                else{
+                else if(data != null){
                     // Unrecognised URLs open in the browser only from the popup's cancel action.
                     this.popup = new ScannerWarningPopup(pOnCancel: () => {
                         PCL.device.OpenBrowser(data.Item2);

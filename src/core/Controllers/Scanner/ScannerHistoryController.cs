@@ -26,9 +26,9 @@ namespace core.Controllers.Scanner {
 
         public override void CatchEvent(Event pEvent) {
             base.CatchEvent(pEvent);
-            // New scans, data management and a language change all alter stored scans, so the list
-            // is rebuilt and the view reloaded.
-            if(pEvent is ScanAddedEvent || pEvent is DataManagedEvent || pEvent is LanguageChangedEvent){
+            // New scans, data updates, data management and a language change all alter stored scans
+            // or their vehicles, so the list is rebuilt and the view reloaded.
+            if(pEvent is ScanAddedEvent || pEvent is DataUpdatedEvent || pEvent is DataManagedEvent || pEvent is LanguageChangedEvent){
                 Reload();
             }
         }

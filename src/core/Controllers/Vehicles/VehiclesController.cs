@@ -176,9 +176,8 @@ namespace core.Controllers.Vehicles
                 View.ManageSearchView(true);
                 if (VehiclesFilter.FilteredVehciles != null && VehiclesFilter.FilteredVehciles.Count > 0)
                 {
-                    // The app opens the rescue sheets directly only when the first group holds
-                    // exactly one vehicle.
-                    if (VehiclesFilter.FilteredVehciles.ElementAt(0).Value.Count() == 1)
+                    // The app opens the rescue sheets directly only when exactly one vehicle matches.
+                    if (VehiclesFilter.FilteredVehciles.Sum(x => x.Value.Count()) == 1)
                     {
                         PCL.navigation.NavigateToVehicleFads(VehiclesFilter.FilteredVehciles.ElementAt(0).Value.ElementAt(0));
                     }

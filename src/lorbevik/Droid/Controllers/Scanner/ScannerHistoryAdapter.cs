@@ -63,8 +63,8 @@ namespace lorbevik.Droid.Controllers.Scanner
         }
 
         /// <summary>
-        /// Uses the vehicles indexer, unlike GetChildView which uses GetElementOrDefault, so an
-        /// unknown VehicleId is not tolerated the same way here.
+        /// Uses the vehicles indexer; the rows hold only scans whose vehicle is stored (see
+        /// Storage.GetScans).
         /// </summary>
         public Vehicle GetVehicle(int pChildPosition, int pGroupPosition)
         {
@@ -100,8 +100,7 @@ namespace lorbevik.Droid.Controllers.Scanner
 
             Scan _CurrentScan = Elements.GetElement(groupPosition, childPosition);
             Vehicle _CurrentVehicle = storage.Vehicles.GetElementOrDefault(_CurrentScan.VehicleId);
-            // The brand lookup reads BrandId from the vehicle, so a vehicle missing from storage
-            // fails here.
+            // The brand lookup reads BrandId from the vehicle, which Storage.GetScans keeps stored.
             Brand _CurrentBrand = storage.Brands.GetElementOrDefault(_CurrentVehicle.BrandId);
 
             var vehicleSearchItemViewHolder = (VehicleSearchItemViewHolder)convertView.Tag;
