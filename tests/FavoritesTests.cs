@@ -23,6 +23,7 @@ namespace lorbevik.Tests
             Assert.DoesNotContain(Empty, lScreen);
             Assert.Contains("title_textview \"Favorites\"", lScreen);
             Assert.DoesNotContain("\"e-208\"", lScreen);
+            Assert.Contains("ChevronImageView image=icon_arrow_right_black", lScreen);
             // In the vehicle store's order (by id), not in the order they were added.
             int lClio = lScreen.IndexOf("VehicleModelTextView \"Clio V\""), lZoe = lScreen.IndexOf("VehicleModelTextView \"Zoe\"");
             Assert.True(lClio > 0 && lZoe > lClio, lScreen);

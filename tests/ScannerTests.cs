@@ -98,7 +98,7 @@ namespace lorbevik.Tests
             OpenScanner(lDevice, false);
             lDevice.Do("tap flash_light_touchable_view");
             lDevice.Do("deny flashlight");
-            lDevice.WaitFor("snackbar: \"Flashlight access was denied.\"");
+            Assert.Contains("torch: off", lDevice.WaitFor("snackbar: \"Flashlight access was denied.\""));
 
             // Without location the scan is still posted, with empty coordinates.
             lDevice.Do("scan rk.mb-qr.com/LV0005");

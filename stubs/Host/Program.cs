@@ -187,11 +187,12 @@ namespace Host
             return Device.Top.Window.DecorView;
         }
 
-        /// <summary>Snackbar, dialogs (top first), the top activity's views and options menu, a pending permission request.</summary>
+        /// <summary>Snackbar, toast, dialogs (top first), the top activity's views, the torch while the camera is on screen, options menu, a pending permission request.</summary>
         static void Screen()
         {
             var vSnackbar = Google.Android.Material.Snackbar.Snackbar.Current;
             if (vSnackbar != null) Answer("snackbar: \"" + vSnackbar.Text + "\"" + (vSnackbar.ActionText != null ? " action \"" + vSnackbar.ActionText + "\"" : ""));
+            if (Toast.Current != null) Answer("toast: " + Toast.Current.Text);
             foreach (Dialog d in Enumerable.Reverse(Dialog.Showing.ToList()))
             {
                 Answer("dialog: " + d.GetType().Name);
@@ -203,6 +204,8 @@ namespace Host
             Answer("activity: " + vTop.GetType().Name);
             ViewTree.Draw(vTop.Window.DecorView);
             Print(vTop.Window.DecorView, 1);
+            var vCamera = Visible(vTop.Window.DecorView).OfType<ZXing.Mobile.ZXingSurfaceView>().FirstOrDefault();
+            if (vCamera != null) Answer("torch: " + (vCamera.IsTorchOn ? "on" : "off"));
             for (int i = 0; i < vTop.OptionsMenu.Size(); i++)
             {
                 IMenuItem vItem = vTop.OptionsMenu.GetItem(i);
@@ -212,7 +215,7 @@ namespace Host
             if (Device.PendingPermission != null) Answer("permission request: " + string.Join(" ", Device.PendingPermission.Value.Permissions));
         }
 
-        /// <summary>One line per visible view: type, id name, "text" or hint, [checked], [picture] (a bitmap shown), [disabled]; children indented.</summary>
+        /// <summary>One line per visible view: type, id name, "text" or hint, [checked], [picture] (a bitmap shown), image=&lt;drawable name&gt;, [disabled]; children indented.</summary>
         static void Print(View pView, int pDepth)
         {
             if (pView.Visibility != ViewStates.Visible) return;
@@ -227,6 +230,7 @@ namespace Host
             if (pView is CompoundButton vButton && vButton.Checked) vLine.Append(" [checked]");
             if (pView is Google.Android.Material.BottomNavigation.BottomNavigationItemView vItem && vItem.StandInChecked) vLine.Append(" [checked]");
             if (pView is ImageView vImage && vImage.ImageBitmap != null) vLine.Append(" [picture]");
+            if (pView is ImageView vShown && ImageName(vShown) is string vImageName) vLine.Append(" image=").Append(vImageName);
             if (!pView.Enabled) vLine.Append(" [disabled]");
             Answer(vLine.ToString());
             if (pView is ViewGroup vGroup)
@@ -237,6 +241,9 @@ namespace Host
                 }
             }
         }
+
+        /// <summary>The name of the drawable resource an image view shows (set as a resource or loaded from one), or null.</summary>
+        static string ImageName(ImageView pImage) => ResourceTable.NameOf("Drawable", pImage.ImageResource != 0 ? pImage.ImageResource : pImage.Drawable?.StandInResource ?? 0);
 
         /// <summary>
         /// A visible view of the surface by id name, or (quoted, or no such id) by its exact text;

@@ -3,6 +3,9 @@ namespace Android.Graphics.Drawables
 {
     public abstract partial class Drawable : Java.Lang.Object
     {
+        /// <summary>The drawable resource it was loaded from (ContextCompat.GetDrawable), else 0.</summary>
+        public int StandInResource { get; internal set; }
+
         public Drawable Mutate() { return this; }
         public void SetColorFilter(Color color, PorterDuff.Mode mode) { }
         public void ClearColorFilter() { }

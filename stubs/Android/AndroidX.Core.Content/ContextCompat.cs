@@ -9,7 +9,7 @@ namespace AndroidX.Core.Content
     {
         public static Permission CheckSelfPermission(Context context, string permission) => StandIn.Device.Granted.Contains(permission) ? Permission.Granted : Permission.Denied;
 
-        /// <summary>A new drawable per call (drawing is inert); it keeps no resource.</summary>
-        public static Drawable GetDrawable(Context context, int id) => new GradientDrawable();
+        /// <summary>A new drawable per call (drawing is inert); it keeps its resource id, so the host can name it.</summary>
+        public static Drawable GetDrawable(Context context, int id) => new GradientDrawable { StandInResource = id };
     }
 }

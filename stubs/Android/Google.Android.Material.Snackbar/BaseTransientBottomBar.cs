@@ -22,6 +22,7 @@ namespace Google.Android.Material.Snackbar
         public abstract partial class BaseCallback : Java.Lang.Object
         {
             public const int DismissEventAction = 1;
+            public const int DismissEventTimeout = 2;
             public const int DismissEventManual = 3;
             public const int DismissEventConsecutive = 4;
 

@@ -16,16 +16,18 @@ namespace Google.Android.Material.Snackbar
         public static Snackbar Current { get; private set; }
 
         private Action<View> action;
+        private readonly int duration;
 
-        private Snackbar(string pText, SnackbarLayout pView)
+        private Snackbar(string pText, SnackbarLayout pView, int pDuration)
         {
             Text = pText;
             View = pView;
+            duration = pDuration;
         }
 
         public static Snackbar Make(View view, string text, int duration)
         {
-            return new Snackbar(text, new SnackbarLayout(view?.Context));
+            return new Snackbar(text, new SnackbarLayout(view?.Context), duration);
         }
 
         public string Text { get; private set; }
@@ -43,12 +45,13 @@ namespace Google.Android.Material.Snackbar
 
         public Snackbar SetActionTextColor(int color) { return this; }
 
-        /// <summary>Becomes Current; the one shown before is dismissed.</summary>
+        /// <summary>Becomes Current; the one shown before is dismissed. It times out as on a device: short 1.5 s, long 2.75 s, indefinite never.</summary>
         public void Show()
         {
             if (Current == this) return;
             Current?.StandInDismiss(BaseCallback.DismissEventConsecutive);
             Current = this;
+            if (duration != LengthIndefinite) StandIn.UiThread.Post(() => StandInDismiss(BaseCallback.DismissEventTimeout), duration == LengthShort ? 1500 : 2750);
         }
 
         public void Dismiss() { StandInDismiss(BaseCallback.DismissEventManual); }
