@@ -271,8 +271,7 @@ namespace lorbevik.Droid.Controllers.Vehicles
             UISearchView.OnSearchEnded = OnSearchEnded;
 
             SearchViewInput.Hint = "VehiclesSearchSearchInputHint".Translate();
-            // The language popup's second action is the word Cancel in every language.
-            UISearchView.SetCancelButtonText("SettingsLanguageUpdatePopupSecondActionEN".Translate());
+            UISearchView.SetCancelButtonText("VehiclesSearchCancelButton".Translate());
             SearchViewInput.ImeOptions = Android.Views.InputMethods.ImeAction.Search;
             SearchViewInput.SetOnEditorActionListener(this);
         }
