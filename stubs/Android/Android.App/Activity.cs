@@ -121,8 +121,6 @@ namespace Android.App
 
         public virtual void SetContentView(int layoutResID) => Window.SetContentView(layoutResID);
 
-        public virtual void SetContentView(View view) => Window.SetContentView(view);
-
         public View FindViewById(int id) => Window.DecorView.FindViewById(id);
 
         public T FindViewById<T>(int id) where T : View => Window.DecorView.FindViewById<T>(id);

@@ -35,10 +35,6 @@ namespace Android.App
 
         public virtual void SetContentView(View view) { Window.SetContentView(view); }
 
-        public virtual void SetContentView(int layoutResID) { Window.SetContentView(layoutResID); }
-
-        public View FindViewById(int id) { return Window.DecorView.FindViewById(id); }
-
         public T FindViewById<T>(int id) where T : View { return Window.DecorView.FindViewById<T>(id); }
 
         public void SetCancelable(bool flag) { cancelable = flag; }

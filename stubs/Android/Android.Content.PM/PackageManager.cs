@@ -6,7 +6,6 @@ namespace Android.Content.PM
     public enum ScreenOrientation
     {
         Unspecified = -1,
-        Landscape = 0,
         Portrait = 1,
         Nosensor = 5,
         SensorLandscape = 6,
@@ -21,7 +20,6 @@ namespace Android.Content.PM
 
     public enum LaunchMode
     {
-        Multiple = 0,
         SingleTop = 1,
         SingleTask = 2,
         SingleInstance = 3,

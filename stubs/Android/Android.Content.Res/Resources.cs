@@ -6,18 +6,14 @@ namespace Android.Content.Res
 {
     public enum Orientation
     {
-        Undefined = 0,
         Portrait = 1,
-        Landscape = 2,
     }
 
     [Flags]
     public enum ScreenLayout
     {
-        SizeSmall = 1,
         SizeNormal = 2,
         SizeLarge = 3,
-        SizeXlarge = 4,
         SizeMask = 15,
     }
 

@@ -29,10 +29,6 @@ namespace Android.Content
 
         public virtual Java.IO.File FilesDir => Directory("files");
 
-        public virtual Java.IO.File CacheDir => Directory("cache");
-
-        public virtual Java.IO.File GetExternalFilesDir(string type) => Directory(type == null ? "external" : Path.Combine("external", type));
-
         /// <summary>A folder of the app's storage (under StandIn.Device.DataDir), created if needed.</summary>
         static Java.IO.File Directory(string pName)
         {

@@ -25,7 +25,6 @@ namespace Android.Content
         public const string ActionView = "android.intent.action.VIEW";
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
-        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
         public const string ExtraEmail = "android.intent.extra.EMAIL";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraText = "android.intent.extra.TEXT";
@@ -33,10 +32,6 @@ namespace Android.Content
         /// <summary>The activity class of an explicit intent (null for an implicit one).</summary>
         internal Type mClass;
         readonly Dictionary<string, object> mExtras = new Dictionary<string, object>();
-
-        public Intent()
-        {
-        }
 
         public Intent(string action)
         {
@@ -63,15 +58,8 @@ namespace Android.Content
 
         public string Action { get; set; }
         public Android.Net.Uri Data { get; set; }
-        public string DataString => Data?.ToString();
         public ActivityFlags Flags { get; set; }
         public string Type { get; private set; }
-
-        public Intent SetAction(string action)
-        {
-            Action = action;
-            return this;
-        }
 
         public Intent SetData(Android.Net.Uri data)
         {
@@ -102,8 +90,6 @@ namespace Android.Content
             mExtras[name] = value;
             return this;
         }
-
-        public string GetStringExtra(string name) => mExtras.TryGetValue(name, out object v) ? v as string : null;
 
         /// <summary>action, data, type and extras, e.g. `android.intent.action.VIEW https://x type=text/plain android.intent.extra.TEXT="..."`.</summary>
         public override string ToString()

@@ -7,7 +7,6 @@ namespace Android.Content
 {
     public enum FileCreationMode
     {
-        Private = 0,
         Append = 32768,
     }
 

@@ -12,11 +12,6 @@ namespace Android.Graphics
         public Color(int r, int g, int b) : this(r, g, b, 255) { }
         public Color(int r, int g, int b, int a) { color = (a & 0xff) << 24 | (r & 0xff) << 16 | (g & 0xff) << 8 | (b & 0xff); }
 
-        public byte A => (byte)(color >> 24);
-        public byte R => (byte)(color >> 16);
-        public byte G => (byte)(color >> 8);
-        public byte B => (byte)color;
-
         public static Color Black => new Color(unchecked((int)0xFF000000));
         public static Color White => new Color(unchecked((int)0xFFFFFFFF));
         public static Color Gray => new Color(unchecked((int)0xFF888888));
@@ -46,8 +41,6 @@ namespace Android.Graphics
 
         public override bool Equals(object obj) { return obj is Color c && c.color == color; }
         public override int GetHashCode() { return color; }
-        public static bool operator ==(Color a, Color b) { return a.color == b.color; }
-        public static bool operator !=(Color a, Color b) { return a.color != b.color; }
         public override string ToString() { return "#" + color.ToString("X8"); }
     }
 }

@@ -18,8 +18,6 @@ namespace Android.Net
 
         public string Host => mParsed?.Host;
 
-        public string Path => mParsed?.AbsolutePath;
-
         /// <summary>The query without its '?', still encoded; null when there is none.</summary>
         public string EncodedQuery => string.IsNullOrEmpty(mParsed?.Query) ? null : mParsed.Query.Substring(1);
 

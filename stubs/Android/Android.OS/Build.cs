@@ -3,7 +3,6 @@ namespace Android.OS
 {
     public enum BuildVersionCodes
     {
-        Lollipop = 21,
         R = 30,
     }
 

@@ -19,27 +19,11 @@ namespace Android.OS
         {
         }
 
-        public bool Post(Action action)
-        {
-            StandIn.UiThread.Post(action);
-            return true;
-        }
-
-        public bool PostDelayed(Action action, long delayMillis)
-        {
-            StandIn.UiThread.Post(action, (int)delayMillis);
-            return true;
-        }
-
-        public bool SendMessage(Message msg) => SendMessageDelayed(msg, 0);
-
         public bool SendMessageDelayed(Message msg, long delayMillis)
         {
             StandIn.UiThread.Post(new Delivery(this, msg).Run, (int)Math.Max(0, delayMillis));
             return true;
         }
-
-        public bool SendEmptyMessage(int what) => SendMessage(new Message { What = what });
 
         public bool SendEmptyMessageAtTime(int what, long uptimeMillis) => SendMessageDelayed(new Message { What = what }, uptimeMillis - SystemClock.UptimeMillis());
 

@@ -5,7 +5,7 @@ using Android.Graphics;
 
 namespace Android.Text
 {
-    public enum SpanTypes { ExclusiveExclusive = 33 }
+    public enum SpanTypes { }
 
     public partial class SpannableString : Java.Lang.Object, Java.Lang.ICharSequence
     {

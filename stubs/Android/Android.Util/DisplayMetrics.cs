@@ -8,11 +8,6 @@ namespace Android.Util
 
     public enum DisplayMetricsDensity
     {
-        Xxhigh = 480,
-        Xhigh = 320,
-        High = 240,
-        Medium = 160,
-        Low = 120,
     }
 
     /// <summary>A 6.1" 1080x2340 phone at 420 dpi (density 2.625).</summary>
@@ -23,7 +18,5 @@ namespace Android.Util
         public DisplayMetricsDensity DensityDpi { get; set; } = (DisplayMetricsDensity)420;
         public float Xdpi { get; set; } = 411f;
         public float Ydpi { get; set; } = 411f;
-        public int WidthPixels { get; set; } = 1080;
-        public int HeightPixels { get; set; } = 2340;
     }
 }

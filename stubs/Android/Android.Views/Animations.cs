@@ -17,13 +17,13 @@ namespace Android.Views.Animations
 
 namespace Android.Views.InputMethods
 {
-    public enum ImeAction { Unspecified = 0, None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6 }
+    public enum ImeAction { Search = 3 }
 
     [System.Flags]
-    public enum ShowFlags { Implicit = 1, Forced = 2 }
+    public enum ShowFlags { Forced = 2 }
 
     [System.Flags]
-    public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
+    public enum HideSoftInputFlags { ImplicitOnly = 1 }
 
     /// <summary>Only records whether the soft keyboard is up.</summary>
     public partial class InputMethodManager : Java.Lang.Object

@@ -18,10 +18,10 @@ namespace Android.Views
     public enum SoftInput { StateAlwaysHidden = 3, AdjustPan = 32 }
 
     [Flags]
-    public enum StatusBarVisibility { Visible = 0 }
+    public enum StatusBarVisibility { }
 
     [Flags]
-    public enum SystemUiFlags { Visible = 0, LightStatusBar = 8192 }
+    public enum SystemUiFlags { LightStatusBar = 8192 }
 
-    public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3 }
+    public enum MotionEventActions { Down = 0, Up = 1, Move = 2 }
 }

@@ -21,7 +21,6 @@ namespace Android.Views
         bool IsVisible { get; }
         bool IsEnabled { get; }
         IMenuItem SetTitle(Java.Lang.ICharSequence title);
-        IMenuItem SetTitle(string title);
         IMenuItem SetEnabled(bool enabled);
         IMenuItem SetVisible(bool visible);
         IMenuItem SetIcon(Drawable icon);

@@ -52,7 +52,6 @@ namespace Android.Views
         public interface IOnGestureListener
         {
             bool OnDown(MotionEvent e);
-            bool OnFling(MotionEvent e1, MotionEvent e2, float velocityX, float velocityY);
         }
 
         public partial class SimpleOnGestureListener : Java.Lang.Object, IOnGestureListener

@@ -78,7 +78,6 @@ namespace Android.Views
         public ViewOutlineProvider OutlineProvider { get; set; }
         public bool ClipToOutline { get; set; }
         public StatusBarVisibility SystemUiVisibility { get; set; }
-        public float Alpha { get; set; } = 1f;
         public float ScaleX { get; set; } = 1f;
         public float ScaleY { get; set; } = 1f;
         private float? pivotX, pivotY;
@@ -101,7 +100,6 @@ namespace Android.Views
         public int Width => LayoutParameters != null && LayoutParameters.Width > 0 ? LayoutParameters.Width : (Parent != null ? Parent.Width : StandIn.ViewTree.ScreenWidth);
         public int Height => LayoutParameters != null && LayoutParameters.Height > 0 ? LayoutParameters.Height : (Parent != null ? Parent.Height : StandIn.ViewTree.ScreenHeight);
         public int MeasuredWidth => Width;
-        public int MeasuredHeight => Height;
         public void Measure(int widthMeasureSpec, int heightMeasureSpec) { }
         public void RequestLayout() { }
         public void Invalidate() { }
@@ -197,18 +195,6 @@ namespace Android.Views
         private ViewTreeObserver viewTreeObserver;
         public ViewTreeObserver ViewTreeObserver => viewTreeObserver ?? (viewTreeObserver = new ViewTreeObserver());
         internal ViewTreeObserver StandInObserver => viewTreeObserver;
-
-        public bool Post(Action action)
-        {
-            StandIn.UiThread.Post(action);
-            return true;
-        }
-
-        public bool PostDelayed(Action action, long delayMillis)
-        {
-            StandIn.UiThread.Post(action, (int)delayMillis);
-            return true;
-        }
         #endregion
 
         #region Inflation attributes

@@ -30,12 +30,9 @@ namespace Android.Views
             return index >= 0 && index < children.Count ? children[index] : null;
         }
 
-        public int IndexOfChild(View child) { return children.IndexOf(child); }
-
         public void AddView(View child) { AddView(child, -1); }
         public void AddView(View child, int index) { AddView(child, index, child.LayoutParameters); }
         public void AddView(View child, LayoutParams @params) { AddView(child, -1, @params); }
-        public void AddView(View child, int width, int height) { AddView(child, -1, StandInLayoutParams(width, height)); }
 
         public virtual void AddView(View child, int index, LayoutParams @params)
         {
@@ -106,11 +103,9 @@ namespace Android.Views
         public partial class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
             public const int WrapContent = -2;
 
             public LayoutParams(int width, int height) { Width = width; Height = height; }
-            public LayoutParams(LayoutParams source) : this(source.Width, source.Height) { }
 
             public int Width { get; set; }
             public int Height { get; set; }
@@ -119,17 +114,11 @@ namespace Android.Views
         public partial class MarginLayoutParams : LayoutParams
         {
             public MarginLayoutParams(int width, int height) : base(width, height) { }
-            public MarginLayoutParams(LayoutParams source) : base(source) { }
 
             public int LeftMargin { get; set; }
             public int TopMargin { get; set; }
             public int RightMargin { get; set; }
             public int BottomMargin { get; set; }
-
-            public void SetMargins(int left, int top, int right, int bottom)
-            {
-                LeftMargin = left; TopMargin = top; RightMargin = right; BottomMargin = bottom;
-            }
         }
 
         public partial class ChildViewAddedEventArgs : EventArgs

@@ -32,11 +32,6 @@ namespace Android.Views
 
         public ViewPropertyAnimator ScaleX(float value) { view.ScaleX = value; return this; }
         public ViewPropertyAnimator ScaleY(float value) { view.ScaleY = value; return this; }
-        public ViewPropertyAnimator Alpha(float value) { view.Alpha = value; return this; }
-        public ViewPropertyAnimator SetDuration(long duration) { return this; }
-        public ViewPropertyAnimator WithEndAction(Action runnable) { StandIn.UiThread.Post(runnable); return this; }
-        public void Start() { }
-        public void Cancel() { }
     }
 
     public partial class ViewOutlineProvider : Java.Lang.Object

@@ -39,9 +39,6 @@ namespace Android.Views
             content.AddView(view, new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
         }
 
-        public View FindViewById(int id) { return DecorView.FindViewById(id); }
-        public T FindViewById<T>(int id) where T : View { return DecorView.FindViewById<T>(id); }
-
         public void AddFlags(WindowManagerFlags flags) { Flags |= flags; }
         public void ClearFlags(WindowManagerFlags flags) { Flags &= ~flags; }
         public void SetSoftInputMode(SoftInput mode) { SoftInputMode = mode; }

@@ -9,11 +9,7 @@ namespace Android.Widget
     public abstract partial class CompoundButton : TextView
     {
         private bool isChecked;
-
-        public CompoundButton(Context context) : base(context) { }
         public CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public CompoundButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public CompoundButton(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
 
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
 
@@ -53,13 +49,9 @@ namespace Android.Widget
 
     public partial class Switch : CompoundButton
     {
-        public Switch(Context context) : base(context) { }
         public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public Switch(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public Switch(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
 
         public Drawable ThumbDrawable { get; set; } = new GradientDrawable();
-        public Drawable TrackDrawable { get; set; } = new GradientDrawable();
     }
 
     public partial class ProgressBar : Android.Views.View

@@ -13,11 +13,7 @@ namespace Android.Widget
 
     public partial class LinearLayout : ViewGroup
     {
-        public LinearLayout(Context context) : base(context) { }
         public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
-        protected LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public Orientation Orientation { get; set; }
 
@@ -37,11 +33,8 @@ namespace Android.Widget
         public new partial class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
-            public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
-            public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
 
             public float Weight { get; set; }
-            public int Gravity { get; set; } = -1;
         }
     }
 
@@ -51,7 +44,6 @@ namespace Android.Widget
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public RelativeLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         public RelativeLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
-        protected RelativeLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         internal override ViewGroup.LayoutParams StandInLayoutParams(int pWidth, int pHeight) { return new MarginLayoutParams(pWidth, pHeight); }
         internal override bool StandInCheckLayoutParams(ViewGroup.LayoutParams pParams) { return pParams is MarginLayoutParams; }
@@ -62,7 +54,6 @@ namespace Android.Widget
         public FrameLayout(Context context) : base(context) { }
         public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         internal override ViewGroup.LayoutParams StandInLayoutParams(int pWidth, int pHeight) { return new LayoutParams(pWidth, pHeight); }
@@ -72,10 +63,6 @@ namespace Android.Widget
         public new partial class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
-            public LayoutParams(int width, int height, int gravity) : base(width, height) { Gravity = gravity; }
-            public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
-
-            public int Gravity { get; set; } = -1;
         }
     }
 
@@ -83,16 +70,11 @@ namespace Android.Widget
     {
         public ImageView(Context context) : base(context) { }
         public ImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public ImageView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public ImageView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
-        protected ImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        /// <summary>The drawable resource last set (SetImageResource or android:src), else 0.</summary>
+        /// <summary>The drawable resource last set (android:src), else 0.</summary>
         public int ImageResource { get; private set; }
         public Bitmap ImageBitmap { get; private set; }
         public Drawable Drawable { get; private set; }
-
-        public virtual void SetImageResource(int resId) { ImageResource = resId; ImageBitmap = null; Drawable = null; }
         public virtual void SetImageBitmap(Bitmap bm) { ImageResource = 0; ImageBitmap = bm; Drawable = null; }
         public virtual void SetImageDrawable(Drawable drawable) { ImageResource = 0; ImageBitmap = null; Drawable = drawable; }
 

@@ -18,9 +18,6 @@ namespace Android.Widget
         #region Constructors
         public TextView(Context context) : base(context) { }
         public TextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public TextView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public TextView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
-        protected TextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         #endregion
 
         #region Text
@@ -38,12 +35,6 @@ namespace Android.Widget
             }
         }
 
-        public Java.Lang.ICharSequence TextFormatted
-        {
-            get { return new Java.Lang.String(text); }
-            set { Text = value?.ToString(); }
-        }
-
         public string Hint { get; set; }
         public float TextSize { get; set; } = 14f;
         public ImeAction ImeOptions { get; set; }
@@ -53,32 +44,11 @@ namespace Android.Widget
         #endregion
 
         #region Editor action
-        public event EventHandler<EditorActionEventArgs> EditorAction;
-
         public void SetOnEditorActionListener(IOnEditorActionListener l) { onEditorActionListener = l; }
-
-        /// <summary>The keyboard's action key (e.g. Search): the listener, else the EditorAction handlers.</summary>
-        public virtual void OnEditorAction(ImeAction actionCode)
-        {
-            if (onEditorActionListener != null)
-            {
-                onEditorActionListener.OnEditorAction(this, actionCode, null);
-                return;
-            }
-            EditorAction?.Invoke(this, new EditorActionEventArgs(false, actionCode, null));
-        }
 
         public interface IOnEditorActionListener
         {
             bool OnEditorAction(TextView v, [GeneratedEnum] ImeAction actionId, KeyEvent e);
-        }
-
-        public partial class EditorActionEventArgs : EventArgs
-        {
-            public EditorActionEventArgs(bool handled, ImeAction actionId, KeyEvent e) { Handled = handled; ActionId = actionId; Event = e; }
-            public bool Handled { get; set; }
-            public ImeAction ActionId { get; private set; }
-            public KeyEvent Event { get; private set; }
         }
         #endregion
 
@@ -93,9 +63,6 @@ namespace Android.Widget
 
     public partial class EditText : TextView
     {
-        public EditText(Context context) : base(context) { }
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public EditText(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
     }
 }

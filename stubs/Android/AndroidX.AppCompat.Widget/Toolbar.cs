@@ -1,4 +1,4 @@
-// Stand-in for AndroidX.AppCompat.Widget.Toolbar and PopupMenu (Xamarin AndroidX binding); title, menu and icon kept, no rendering.
+// Stand-in for AndroidX.AppCompat.Widget.Toolbar and PopupMenu (Xamarin AndroidX binding); title and icon kept, no rendering.
 using System;
 using Android.Content;
 using Android.Graphics.Drawables;
@@ -17,7 +17,6 @@ namespace AndroidX.AppCompat.Widget
 
         public string Title { get; set; }
         public Drawable NavigationIcon { get; set; }
-        public IMenu Menu { get; } = new StandIn.Menu();
 
         internal override void StandInApplyAttributes(StandIn.AttributeSet pAttrs)
         {
@@ -28,13 +27,5 @@ namespace AndroidX.AppCompat.Widget
 
     public partial class PopupMenu : Java.Lang.Object
     {
-        public PopupMenu(Context context, View anchor) { Anchor = anchor; }
-
-        public View Anchor { get; private set; }
-        public IMenu Menu { get; } = new StandIn.Menu();
-        public bool IsShowing { get; private set; }
-
-        public void Show() { IsShowing = true; }
-        public void Dismiss() { IsShowing = false; }
     }
 }

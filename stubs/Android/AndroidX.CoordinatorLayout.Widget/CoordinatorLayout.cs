@@ -9,10 +9,7 @@ namespace AndroidX.CoordinatorLayout.Widget
 {
     public partial class CoordinatorLayout : ViewGroup
     {
-        public CoordinatorLayout(Context context) : base(context) { }
         public CoordinatorLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public CoordinatorLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected CoordinatorLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         internal override ViewGroup.LayoutParams StandInLayoutParams(int pWidth, int pHeight) { return new ViewGroup.MarginLayoutParams(pWidth, pHeight); }
         internal override bool StandInCheckLayoutParams(ViewGroup.LayoutParams pParams) { return pParams is ViewGroup.MarginLayoutParams; }

@@ -45,24 +45,9 @@ namespace AndroidX.Fragment.App
 
         public Context Context => Activity;
 
-        public Resources Resources => Activity.Resources;
-
         public View View { get; internal set; }
 
         public string Tag { get; internal set; }
-
-        public int Id => mContainerId;
-
-        public bool IsAdded => mAdded;
-
-        public bool IsResumed => mResumed;
-
-        public Fragment ParentFragment => mManager?.mParent;
-
-        /// <summary>The manager this fragment is added to.</summary>
-        public FragmentManager ParentFragmentManager => mManager;
-
-        public FragmentManager FragmentManager => mManager;
 
         /// <summary>Manages the fragments placed inside this fragment's view.</summary>
         public FragmentManager ChildFragmentManager => mChildManager ??= new FragmentManager(null, this);

@@ -46,11 +46,7 @@ namespace AndroidX.Fragment.App
 
         public IBackStackEntry GetBackStackEntryAt(int index) => mBackStack[index];
 
-        public IList<Fragment> Fragments => mAdded.ToList();
-
         public Fragment FindFragmentByTag(string tag) => mAdded.LastOrDefault(f => f.Tag == tag) ?? mActive.LastOrDefault(f => f.Tag == tag);
-
-        public Fragment FindFragmentById(int id) => mAdded.LastOrDefault(f => f.mContainerId == id);
 
         /// <summary>Runs the committed transactions now; true when there was one.</summary>
         public bool ExecutePendingTransactions()
@@ -72,8 +68,6 @@ namespace AndroidX.Fragment.App
             return vDid;
         }
 
-        public void PopBackStack() => StandIn.UiThread.Post(() => PopBackStackImmediate());
-
         /// <summary>Reverses the last back stack entry now; false when the back stack is empty.</summary>
         public bool PopBackStackImmediate()
         {
@@ -88,19 +82,6 @@ namespace AndroidX.Fragment.App
                 else Add(vOp.Fragment, vOp.ContainerId, vOp.Fragment.Tag);
             }
             return true;
-        }
-
-        public void PopBackStack(string name, int flags) => StandIn.UiThread.Post(() => PopBackStackImmediate(name, flags));
-
-        /// <summary>Pops down to the entry named name (and that entry too when flags is 1, POP_BACK_STACK_INCLUSIVE).</summary>
-        public bool PopBackStackImmediate(string name, int flags)
-        {
-            int vIndex = name == null ? mBackStack.Count : mBackStack.FindLastIndex(e => e.Name == name);
-            if (vIndex < 0) return false;
-            if ((flags & 1) == 0) vIndex++;
-            bool vDid = false;
-            while (mBackStack.Count > vIndex) vDid |= PopBackStackImmediate();
-            return vDid;
         }
         #endregion
 

@@ -32,8 +32,6 @@ namespace AndroidX.Fragment.App
             return this;
         }
 
-        public FragmentTransaction Add(int containerViewId, Fragment fragment) => Add(containerViewId, fragment, null);
-
         public FragmentTransaction Add(Fragment fragment, string tag) => Add(0, fragment, tag);
 
         public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag)
@@ -41,8 +39,6 @@ namespace AndroidX.Fragment.App
             mOps.Add(new Op { Fragment = fragment, ContainerId = containerViewId, Tag = tag, Add = true, Replace = true });
             return this;
         }
-
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Replace(containerViewId, fragment, null);
 
         public FragmentTransaction Remove(Fragment fragment)
         {
@@ -66,9 +62,5 @@ namespace AndroidX.Fragment.App
         }
 
         public int CommitAllowingStateLoss() => Commit();
-
-        public void CommitNow() => mManager.Run(this);
-
-        public void CommitNowAllowingStateLoss() => CommitNow();
     }
 }

@@ -20,9 +20,7 @@ namespace AndroidX.RecyclerView.Widget
         internal SnapHelper StandInSnapHelper;
 
         #region Constructors
-        public RecyclerView(Context context) : base(context) { }
         public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public RecyclerView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
         #endregion
 
         #region Adapter and layout manager
@@ -52,10 +50,6 @@ namespace AndroidX.RecyclerView.Widget
 
         #region Scrolling
         public void AddOnScrollListener(OnScrollListener listener) { scrollListeners.Add(listener); }
-        public void RemoveOnScrollListener(OnScrollListener listener) { scrollListeners.Remove(listener); }
-        public void ClearOnScrollListeners() { scrollListeners.Clear(); }
-
-        public void ScrollToPosition(int position) { StandInScrollTo(position); }
         public void SmoothScrollToPosition(int position) { StandInScrollTo(position); }
 
         /// <summary>The user swipes a paging list by pPages pages (host hook); false when the list does not page.</summary>

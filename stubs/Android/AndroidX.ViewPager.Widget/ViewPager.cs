@@ -9,7 +9,6 @@ namespace AndroidX.ViewPager.Widget
 {
     public partial class ViewPager : ViewGroup
     {
-        public const int ScrollStateIdle = 0;
         public const int ScrollStateDragging = 1;
         public const int ScrollStateSettling = 2;
 
@@ -41,12 +40,6 @@ namespace AndroidX.ViewPager.Widget
                 adapter?.StandInPagers.Add(this);
                 StandInPostPopulate();
             }
-        }
-
-        public int CurrentItem
-        {
-            get { return currentItem; }
-            set { SetCurrentItem(value, true); }
         }
 
         /// <summary>
@@ -110,15 +103,12 @@ namespace AndroidX.ViewPager.Widget
         #region Nested types
         public interface IOnPageChangeListener
         {
-            void OnPageScrollStateChanged(int state);
-            void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels);
             void OnPageSelected(int position);
         }
 
         public partial class SimpleOnPageChangeListener : Java.Lang.Object, IOnPageChangeListener
         {
             public virtual void OnPageScrollStateChanged(int state) { }
-            public virtual void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels) { }
             public virtual void OnPageSelected(int position) { }
         }
 

@@ -9,17 +9,11 @@ namespace Com.Airbnb.Lottie
 {
     public partial class LottieAnimationView : ImageView
     {
-        public LottieAnimationView(Context context) : base(context) { }
         public LottieAnimationView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public LottieAnimationView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected LottieAnimationView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         /// <summary>The asset name last given to SetAnimation.</summary>
         public string AnimationName { get; private set; }
-        public bool IsAnimating { get; private set; }
 
         public void SetAnimation(string assetName) { AnimationName = assetName; }
-        public void PlayAnimation() { IsAnimating = true; }
-        public void CancelAnimation() { IsAnimating = false; }
     }
 }

@@ -9,9 +9,7 @@ namespace Google.Android.Material.AppBar
 {
     public partial class AppBarLayout : LinearLayout
     {
-        public AppBarLayout(Context context) : base(context) { Orientation = Orientation.Vertical; }
         public AppBarLayout(Context context, IAttributeSet attrs) : base(context, attrs) { Orientation = Orientation.Vertical; }
-        protected AppBarLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 }
 

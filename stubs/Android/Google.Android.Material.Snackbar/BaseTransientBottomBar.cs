@@ -23,7 +23,6 @@ namespace Google.Android.Material.Snackbar
         {
             public const int DismissEventAction = 1;
             public const int DismissEventTimeout = 2;
-            public const int DismissEventManual = 3;
             public const int DismissEventConsecutive = 4;
 
             public virtual void OnDismissed(Java.Lang.Object transientBottomBar, int @event) { }

@@ -54,8 +54,6 @@ namespace Google.Android.Material.Snackbar
             if (duration != LengthIndefinite) StandIn.UiThread.Post(() => StandInDismiss(BaseCallback.DismissEventTimeout), duration == LengthShort ? 1500 : 2750);
         }
 
-        public void Dismiss() { StandInDismiss(BaseCallback.DismissEventManual); }
-
         /// <summary>The user taps the action: runs its handler, then the snackbar goes.</summary>
         public void PerformAction()
         {

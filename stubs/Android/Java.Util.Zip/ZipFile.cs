@@ -30,8 +30,6 @@ namespace Java.Util.Zip
             mEntry = pEntry;
         }
 
-        public string Name => mEntry.FullName;
-
         /// <summary>Modification time in milliseconds since the epoch.</summary>
         public long Time => mEntry.LastWriteTime.ToUnixTimeMilliseconds();
     }

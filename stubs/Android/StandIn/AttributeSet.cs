@@ -20,12 +20,6 @@ namespace StandIn
         /// <summary>The layout or menu element these attributes come from.</summary>
         public XElement Element { get; private set; }
 
-        public int AttributeCount => attributes.Count;
-
-        public string GetAttributeName(int index) { return attributes[index].Name.LocalName; }
-
-        public string GetAttributeValue(int index) { return attributes[index].Value; }
-
         public string GetAttributeValue(string namespaceURI, string attribute)
         {
             return (string)Element.Attribute(XName.Get(attribute, namespaceURI ?? string.Empty));

@@ -50,9 +50,6 @@ namespace StandIn
             LocationChanged?.Invoke();
         }
 
-        /// <summary>The user answers a permission: updates Granted, then answers the pending request if it asks for it.</summary>
-        public static void AnswerPermission(string pPermission, bool pGranted) => AnswerPermission(new[] { pPermission }, pGranted);
-
         public static void AnswerPermission(string[] pPermissions, bool pGranted)
         {
             foreach (string p in pPermissions)

@@ -10,8 +10,6 @@ namespace StandIn
     {
         private readonly List<MenuItem> items = new List<MenuItem>();
 
-        public IReadOnlyList<MenuItem> Items => items;
-
         public IMenuItem Add(int groupId, int itemId, int order, string title)
         {
             var vItem = new MenuItem(groupId, itemId, order, title);
@@ -51,7 +49,6 @@ namespace StandIn
         public string ShowAsAction { get; set; }
 
         public IMenuItem SetTitle(Java.Lang.ICharSequence title) { Title = title?.ToString(); return this; }
-        public IMenuItem SetTitle(string title) { Title = title; return this; }
         public IMenuItem SetEnabled(bool enabled) { IsEnabled = enabled; return this; }
         public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
         public IMenuItem SetIcon(Drawable icon) { Icon = icon; return this; }

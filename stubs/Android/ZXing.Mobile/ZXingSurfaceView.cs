@@ -22,7 +22,6 @@ namespace ZXing.Mobile
 
         public MobileBarcodeScanningOptions ScanningOptions { get; private set; }
         public bool IsTorchOn { get; private set; }
-        public bool IsAnalyzing => scanResultHandler != null;
 
         public void StartScanning(Action<Result> scanResultHandler, MobileBarcodeScanningOptions options = null)
         {
