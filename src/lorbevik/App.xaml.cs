@@ -28,7 +28,7 @@ namespace LorbeVik
             }
             catch (Exception e)
             {
-
+				MainPage = new ContentPage { Content = new Label { Text = e.Message } };
             }
 		}
 

@@ -16,7 +16,7 @@ namespace LorbeVik
 						WidthRequest = boxSize,
 						HeightRequest = boxSize
 					};
-					Children.Add(box, row, column);
+					Children.Add(box, column, row);
 				}
 			}
 		}

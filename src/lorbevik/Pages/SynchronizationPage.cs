@@ -19,7 +19,7 @@ namespace LorbeVik.Pages
 			var main_layout = MainPage.CreateBaseLayout();
 			this.Content = main_layout;
 
-			if (main_fields == null)
+			if (main_fields == null || !loading)
 			{
 				main_fields = CreateMain();
 			}
@@ -104,27 +104,31 @@ namespace LorbeVik.Pages
 				LorbevikDataJson data = null;
 
 				loading = true;
-				jsonString = await http.GetStringAsync ("https://fiches.example/data/");
+				try {
+					jsonString = await http.GetStringAsync ("https://fiches.example/data/");
 
-				Device.BeginInvokeOnMainThread (() => {
-					progress_connecting.ProgressTo(0.5, 250, Easing.Linear);
-				});
+					Device.BeginInvokeOnMainThread (() => {
+						progress_connecting.ProgressTo(0.5, 250, Easing.Linear);
+					});
 
-				data = await Task.Run(() => JsonConvert.DeserializeObject<LorbevikDataJson>
-					(jsonString)).ConfigureAwait(false);
+					data = await Task.Run(() => JsonConvert.DeserializeObject<LorbevikDataJson>
+						(jsonString)).ConfigureAwait(false);
 
-				Device.BeginInvokeOnMainThread (() => {
-					progress_connecting.ProgressTo(1.0, 250, Easing.Linear);
-					label_connecting.TextColor = Color.Green;
-				});
+					Device.BeginInvokeOnMainThread (() => {
+						progress_connecting.ProgressTo(1.0, 250, Easing.Linear);
+						label_connecting.TextColor = Color.Green;
+					});
 
-				if (App.db == null) 
-					App.db = new LorbevikDataBase ();
+					if (App.db == null) 
+						App.db = new LorbevikDataBase ();
 
-				//Parse Data
-				ParseData(data);
-
-				loading = false;
+					//Parse Data
+					ParseData(data);
+				} catch (Exception) {
+					Device.BeginInvokeOnMainThread (() => label_connecting.TextColor = Color.Red);
+				} finally {
+					loading = false;
+				}
 			}
 		}
 
@@ -139,17 +143,19 @@ namespace LorbeVik.Pages
 				try {
 					App.db.SaveBrand (brand);
 					i++;
+					int done = i, total = cnt;
 
 
 					Device.BeginInvokeOnMainThread (() => {
-						progress_brand.ProgressTo(1.0 * i / cnt, 250, Easing.Linear);
-						label_brand.Text = Translate.SynchronizationBrandLabel+" "+i+"/"+cnt;
+						progress_brand.ProgressTo(1.0 * done / total, 250, Easing.Linear);
+						label_brand.Text = Translate.SynchronizationBrandLabel+" "+done+"/"+total;
 
-						if (i == cnt)
+						if (done == total)
 							label_brand.TextColor = Color.Green;
 					});
 				
 				} catch (Exception) {
+					Device.BeginInvokeOnMainThread (() => label_brand.TextColor = Color.Red);
 				}
 			}
 
@@ -160,15 +166,17 @@ namespace LorbeVik.Pages
 				try {
 					App.db.SaveGallery (galerie);
 					i++;
+					int done = i, total = cnt;
 
 					Device.BeginInvokeOnMainThread (() => {
-						progress_gallery.ProgressTo(1.0 * i / cnt, 250, Easing.Linear);
-						label_gallery.Text = Translate.SynchronizationGalleryLabel+" "+i+"/"+cnt;
+						progress_gallery.ProgressTo(1.0 * done / total, 250, Easing.Linear);
+						label_gallery.Text = Translate.SynchronizationGalleryLabel+" "+done+"/"+total;
 
-						if (i == cnt)
+						if (done == total)
 							label_gallery.TextColor = Color.Green;
 					});
 				} catch (Exception) {
+					Device.BeginInvokeOnMainThread (() => label_gallery.TextColor = Color.Red);
 				}
 			}
 
@@ -179,15 +187,17 @@ namespace LorbeVik.Pages
 				try {
 					App.db.SaveFiche (fiche);
 					i++;
+					int done = i, total = cnt;
 
 					Device.BeginInvokeOnMainThread (() => {
-						progress_fiche.ProgressTo(1.0 * i / cnt, 250, Easing.Linear);
-						label_fiche.Text = Translate.SynchronizationFicheLabel+" "+i+"/"+cnt;
+						progress_fiche.ProgressTo(1.0 * done / total, 250, Easing.Linear);
+						label_fiche.Text = Translate.SynchronizationFicheLabel+" "+done+"/"+total;
 
-						if (i == cnt)
+						if (done == total)
 							label_fiche.TextColor = Color.Green;
 					});
 				} catch (Exception) {
+					Device.BeginInvokeOnMainThread (() => label_fiche.TextColor = Color.Red);
 				}
 			}
 
@@ -198,15 +208,17 @@ namespace LorbeVik.Pages
 				try {
 					App.db.SaveFicheVues (fiche);
 					i++;
+					int done = i, total = cnt;
 
 					Device.BeginInvokeOnMainThread (() => {
-						progress_fichevues.ProgressTo(1.0 * i / cnt, 250, Easing.Linear);
-						label_fichevues.Text = Translate.SynchronizationFicheVuesLabel+" "+i+"/"+cnt;
+						progress_fichevues.ProgressTo(1.0 * done / total, 250, Easing.Linear);
+						label_fichevues.Text = Translate.SynchronizationFicheVuesLabel+" "+done+"/"+total;
 
-						if (i == cnt)
+						if (done == total)
 							label_fichevues.TextColor = Color.Green;
 					});
 				} catch (Exception) {
+					Device.BeginInvokeOnMainThread (() => label_fichevues.TextColor = Color.Red);
 				}
 			}
 
@@ -217,15 +229,17 @@ namespace LorbeVik.Pages
 				try {
 					App.db.SaveReference (reference);
 					i++;
+					int done = i, total = cnt;
 
 					Device.BeginInvokeOnMainThread (() => {
-						progress_references.ProgressTo(1.0 * i / cnt, 250, Easing.Linear);
-						label_references.Text = Translate.SynchronizationReferenceLabel+" "+i+"/"+cnt;
+						progress_references.ProgressTo(1.0 * done / total, 250, Easing.Linear);
+						label_references.Text = Translate.SynchronizationReferenceLabel+" "+done+"/"+total;
 
-						if (i == cnt)
+						if (done == total)
 							label_references.TextColor = Color.Green;
 					});
 				} catch (Exception) {
+					Device.BeginInvokeOnMainThread (() => label_references.TextColor = Color.Red);
 				}
 			}
 
