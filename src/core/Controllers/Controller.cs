@@ -164,7 +164,7 @@ namespace core.Controllers
                 // The shared theme is rebuilt before the view is told, so OnThemeChanged reads the
                 // new colours.
                 PCL.theme = Modules.Theme.Initialize(PCL.Core);
-                view.OnThemeChanged();
+                view?.OnThemeChanged();
             }
         }
 

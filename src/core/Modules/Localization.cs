@@ -160,10 +160,10 @@ namespace core.Modules
 			catch (Exception e)
 			{
 				PCL.logger.Error(this, $"Exception ({e.Message}) during localization database initialization.");
+				database.Close();
+				return false;
 			}
 
-			// Reached after both success and a caught error; the method returns true in both
-			// cases.
 			database.Close();
 
 			return true;
@@ -176,8 +176,7 @@ namespace core.Modules
 			if (database == null)
 				return false;
 
-			// Compared against FileTime values below, while loading stores Unix timestamps, so the
-			// two scales differ.
+			// Compared against Unix timestamps below, the scale loading stores the version in.
 			long lastestVersion = LocalizationVersion;
 
 			try
@@ -191,12 +190,13 @@ namespace core.Modules
 						continue;
 
 					// Les traductions dont la date de mise à jour est supérieur à la version sont mises à jour
-					if (l.UpdatedAt.ToFileTimeUtc() > lastestVersion)
+					if (l.UpdatedAt.ToUnixTimestamp() > lastestVersion)
 					{
 						// Delete then insert acts as an upsert by key inside one transaction.
 						database.Execute("DELETE FROM LOCALIZATIONS WHERE key = ?", l.Key);
-						// Column order must match the table: key, FR, DE, EN, ES, date.
-						database.Execute("INSERT INTO LOCALIZATIONS VALUES (?, ?, ?, ?, ?, ?)", l.Key, l.Fr, l.De, l.En, l.Es, l.UpdatedAt.ToFileTimeUtc());
+						// Column order must match the table: key, FR, DE, EN, ES, date, the date in
+						// the ticks that loading reads.
+						database.Execute("INSERT INTO LOCALIZATIONS VALUES (?, ?, ?, ?, ?, ?)", l.Key, l.Fr, l.De, l.En, l.Es, l.UpdatedAt.Ticks);
 					}
 				}
 
@@ -205,13 +205,15 @@ namespace core.Modules
 			catch (Exception e)
 			{
 				PCL.logger.Error(this, $"Exception during update of localizations: {e.Message}");
-				// On error no partial changes are kept.
+				// On error no partial changes are kept, and the dictionary stays as it was.
 				database.Rollback();
+				database.Close();
+				return false;
 			}
 
 			database.Close();
 
-			// Reloads the dictionary from the database, even after a rollback.
+			// Reloads the dictionary from the database.
 			return InitializeDatabase(CurrentLanguage);
 		}
 

@@ -78,6 +78,8 @@ namespace core.Modules {
             } catch (Exception ex) {
                 PCL.logger.Error(this, "Exception (" + ex.Message + ") during InitializeBusinessDatabase.");
                 return false;
+            } finally {
+                connection.Close();
             }
 
             return true;
@@ -112,6 +114,8 @@ namespace core.Modules {
             } catch (Exception ex) {
                 PCL.logger.Error(this, "Exception (" + ex.Message + ") during LoadBusinessDatabase.");
                 return false;
+            } finally {
+                connection.Close();
             }
 
             return true;
@@ -161,6 +165,8 @@ namespace core.Modules {
             } catch (Exception ex) {
                 PCL.logger.Error(this, "Exception (" + ex.Message + ") during ClearBusinessDatabase.");
                 return false;
+            } finally {
+                connection.Close();
             }
 
             return true;
@@ -176,6 +182,8 @@ namespace core.Modules {
                 return false;
             }
 
+            // Old files are deleted only once the transaction has committed.
+            var vOldFiles = new List<string>();
             try {
                 connection.BeginTransaction();
                 foreach (var brand in pbrands) {
@@ -195,11 +203,10 @@ namespace core.Modules {
                                 if (sameFad == null) {
                                     var fpath = GetFilenamePath("files/" + fad.FileName);
 
-                                    // The row goes first and the file second. A file that fails to
-                                    // delete is only logged, and the database change still
-                                    // commits.
+                                    // The row goes now and the file after the commit. A file that
+                                    // fails to delete is only logged.
                                     DeleteFadIfExists(connection, fad);
-                                    DeleteFile(fpath);
+                                    vOldFiles.Add(fpath);
                                 }
                             }
                         }
@@ -211,7 +218,7 @@ namespace core.Modules {
                                     var fpath = GetFilenamePath("files/" + erg.FileName);
 
                                     DeleteErgIfExists(connection, erg);
-                                    DeleteFile(fpath);
+                                    vOldFiles.Add(fpath);
                                 }
                             }
                         }
@@ -236,9 +243,11 @@ namespace core.Modules {
                     connection.Insert(lorbevik);
                 }
                 connection.Commit();
+                vOldFiles.ForEach(x => DeleteFile(x));
             } catch (Exception ex) {
                 PCL.logger.Error(this, "Exception (" + ex.Message + ") during UpdateBusinessDatabase.");
                 connection.Rollback();
+                connection.Close();
                 return false;
             }
 
@@ -288,6 +297,7 @@ namespace core.Modules {
             } catch (Exception ex) {
                 PCL.logger.Error(this, "Exception (" + ex.Message + ") during business AddScan.");
                 connection.Rollback();
+                connection.Close();
                 return false;
             }
 
@@ -311,6 +321,8 @@ namespace core.Modules {
             } catch (Exception ex) {
                 PCL.logger.Error(this, "Exception (" + ex.Message + ") during business GetLorbevik.");
                 return null;
+            } finally {
+                connection.Close();
             }
         }
 
@@ -328,6 +340,8 @@ namespace core.Modules {
             } catch (Exception ex) {
                 PCL.logger.Error(this, "Exception (" + ex.Message + ") during business GetScans.");
                 return null;
+            } finally {
+                connection.Close();
             }
         }
 
@@ -347,6 +361,7 @@ namespace core.Modules {
             } catch (Exception ex) {
                 PCL.logger.Error(this, "Exception (" + ex.Message + ") during business AddVehicleFavorite.");
                 connection.Rollback();
+                connection.Close();
                 return false;
             }
 
@@ -374,6 +389,7 @@ namespace core.Modules {
             } catch (Exception ex) {
                 PCL.logger.Error(this, "Exception (" + ex.Message + ") during business DeleteVehicleFavorite.");
                 connection.Rollback();
+                connection.Close();
                 return false;
             }
 
@@ -443,9 +459,9 @@ namespace core.Modules {
                         foreach (ZipArchiveEntry entry in archive.Entries) {
                             // Only the first path segment gets its directory created here. For
                             // "docs/a.pdf" that is "docs/" under the destination before the file
-                            // is written.
+                            // is written; a top-level "a.pdf" needs none.
                             var path = entry.FullName.Split("/");
-                            if (path[0] != null) {
+                            if (path.Length > 1) {
                                 var dirPath = GetPathInsideFolder(pDestinationPath, path[0] + "/");
                                 if (!Directory.Exists(dirPath)) {
                                     Directory.CreateDirectory(dirPath);

@@ -252,7 +252,7 @@ namespace core.Services
             if (this.ServiceQueue.IsExecutingBackgroundService())
                 return false;
 
-            this.CancellationTokenSource.Cancel();
+            this.CancellationTokenSource?.Cancel();
 
             return true;
         }

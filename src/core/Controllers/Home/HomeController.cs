@@ -293,6 +293,7 @@ namespace core.Controllers.Home
 		void OnGetAppUpdateBusinessError(GetAppUpdateRequest pRequest, GetAppUpdateResponse pResponse)
 		{
 			logger.Debug(nameof(OnGetAppUpdateBusinessError));
+			OnGetAppUpdateTechnicalError(pResponse.Message);
 		}
 
 		void OnGetAppUpdateTechnicalError(String pError)

@@ -61,13 +61,13 @@ namespace core.Controllers.Vehicles
         }
 
         /// <summary>
-        /// The collections are rebuilt from storage, but the filter criteria are kept and not
-        /// applied again here.
+        /// The collections are rebuilt from storage, and a running search or filter is applied
+        /// again to the new vehicles.
         /// </summary>
         public void Refresh()
         {
             OriginalVehicles = new VehicleCollection(PCL.storage.Vehicles.Values.OrderBy(x => x.Model).AsEnumerable());
-            FilteredVehciles = new VehicleCollection(PCL.storage.Vehicles.Values.OrderBy(x => x.Model).AsEnumerable());
+            FilteredVehciles = IsFiltering ? new VehicleCollection(OriginalVehicles.Filter(SearchText, SelectedEnergies, MinYear)) : new VehicleCollection(PCL.storage.Vehicles.Values.OrderBy(x => x.Model).AsEnumerable());
         }
 
         public void OnClear()
