@@ -142,6 +142,7 @@ namespace Host
                     break;
                 case "grant": Device.AnswerPermission(Permissions(vArg), true); break;
                 case "deny": Device.AnswerPermission(Permissions(vArg), false); break;
+                case "cancel": Device.CancelPermission(Permissions(vArg)); break;
                 case "noapp":
                     if (vArg.Length == 0) throw new ActionException("usage: noapp <scheme | type | all>");
                     Device.NoApp.Add(vArg);
@@ -149,9 +150,10 @@ namespace Host
                 case "offline": Device.Online = false; break;
                 case "online": Device.Online = true; break;
                 case "location":
-                    string[] vParts = vArg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                    if (vParts.Length != 2 || !double.TryParse(vParts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out double vLat) || !double.TryParse(vParts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double vLon)) throw new ActionException("usage: location <lat> <lon>");
-                    Device.SetLocation(vLat, vLon);
+                    bool vNetwork = vArg.StartsWith("network ");
+                    string[] vParts = (vNetwork ? vArg.Substring(8) : vArg).Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    if (vParts.Length != 2 || !double.TryParse(vParts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out double vLat) || !double.TryParse(vParts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out double vLon)) throw new ActionException("usage: location [network] <lat> <lon>");
+                    Device.SetLocation(vLat, vLon, vNetwork);
                     break;
                 case "wait":
                     if (!int.TryParse(vArg, out int vMs)) throw new ActionException("usage: wait <ms>");

@@ -1,7 +1,7 @@
 // Stand-in for Android.Locations.LocationManager/Location (Xamarin.Android binding): the position the host sets.
 namespace Android.Locations
 {
-    /// <summary>Both providers are enabled only while the host has given the device a location.</summary>
+    /// <summary>Both providers are enabled only while the host has given the device a location; GPS may have no fix yet.</summary>
     public partial class LocationManager : Java.Lang.Object
     {
         public const string GpsProvider = "gps";
@@ -12,7 +12,7 @@ namespace Android.Locations
         public Location GetLastKnownLocation(string provider)
         {
             var vLocation = StandIn.Device.Location;
-            return vLocation == null ? null : new Location(provider) { Latitude = vLocation.Value.Latitude, Longitude = vLocation.Value.Longitude };
+            return vLocation == null || (provider == GpsProvider && StandIn.Device.GpsWithoutFix) ? null : new Location(provider) { Latitude = vLocation.Value.Latitude, Longitude = vLocation.Value.Longitude };
         }
     }
 

@@ -18,6 +18,8 @@ namespace StandIn
         public static bool Online = true;
         public static HashSet<string> Granted = new HashSet<string>();
         public static (double Latitude, double Longitude)? Location;
+        /// <summary>The GPS provider is on but has no fix yet: only the network provider knows Location.</summary>
+        public static bool GpsWithoutFix;
         /// <summary>Link schemes (fb, https...) and content types (message/rfc822...) no installed app takes; "all" for none at all.</summary>
         public static HashSet<string> NoApp = new HashSet<string>();
 
@@ -44,9 +46,10 @@ namespace StandIn
         }
 
         /// <summary>Moves the device and tells the listeners.</summary>
-        public static void SetLocation(double pLatitude, double pLongitude)
+        public static void SetLocation(double pLatitude, double pLongitude, bool pGpsWithoutFix = false)
         {
             Location = (pLatitude, pLongitude);
+            GpsWithoutFix = pGpsWithoutFix;
             LocationChanged?.Invoke();
         }
 
@@ -61,6 +64,15 @@ namespace StandIn
             PendingPermission = null;
             var vResults = vPending.Value.Permissions.Select(p => Granted.Contains(p) ? Android.Content.PM.Permission.Granted : Android.Content.PM.Permission.Denied).ToArray();
             vPending.Value.Activity.OnRequestPermissionsResult(vPending.Value.RequestCode, vPending.Value.Permissions, vResults);
+        }
+
+        /// <summary>The user leaves the permission request without answering: as Android, the results are empty and nothing is granted.</summary>
+        public static void CancelPermission(string[] pPermissions)
+        {
+            var vPending = PendingPermission;
+            if (vPending == null || !vPending.Value.Permissions.Any(pPermissions.Contains)) return;
+            PendingPermission = null;
+            vPending.Value.Activity.OnRequestPermissionsResult(vPending.Value.RequestCode, new string[0], new Android.Content.PM.Permission[0]);
         }
 
         /// <summary>
