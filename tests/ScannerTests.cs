@@ -104,6 +104,41 @@ namespace lorbevik.Tests
         }
 
         [Fact]
+        public void CancelledRequestsAreDeniedAndTheNetworkFixIsPostedWhileGpsHasNone()
+        {
+            using var lServer = new Server();
+            using var lDevice = Device.OnHomeWithData(lServer);
+            lDevice.Do("location network 48.85 2.35");
+            lDevice.Do("tap floating_action_touchable_view");
+            lDevice.Do("cancel camera");
+            string lScreen = lDevice.Screen();
+            Assert.Contains("snackbar: \"Camera access is needed to scan QR codes.\"", lScreen);
+            Assert.DoesNotContain("ZXingSurfaceView", lScreen);
+
+            // The location request is cancelled: the scan is posted with empty coordinates.
+            lDevice.Do("tap floating_action_touchable_view");
+            lDevice.Do("grant camera");
+            lDevice.WaitFor("ZXingSurfaceView");
+            lDevice.Do("cancel location");
+            lDevice.Do("scan lorbevik://lorbevik?ref=LV0001");
+            lDevice.WaitFor("Vehicle found");
+            lDevice.Do("tap \"SHOW\"");
+            lDevice.WaitFor("\"Rescue sheets\"");
+            Assert.Contains("\"RI\":\"1\",\"LT\":\"\"", WaitForScan(lServer));
+
+            // Location granted, GPS without a fix: the network's fix is posted.
+            lDevice.Do("back");
+            lDevice.WaitFor("ZXingSurfaceView");
+            lDevice.Do("grant location");
+            lDevice.Do("scan lorbevik://lorbevik?ref=LV0002");
+            lDevice.WaitFor("Vehicle found");
+            lDevice.Do("tap \"SHOW\"");
+            lDevice.WaitFor("\"Rescue sheets\"");
+            for (int i = 0; i < 100 && !lServer.Scans.Contains("\"RI\":\"2\""); i++) Thread.Sleep(100);
+            Assert.Contains("\"RI\":\"2\",\"LT\":\"48.85\",\"LG\":\"2.35\"", lServer.Scans);
+        }
+
+        [Fact]
         public void DeniedPermissionsAreReported()
         {
             using var lServer = new Server();

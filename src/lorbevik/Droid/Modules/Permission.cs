@@ -53,9 +53,8 @@ namespace lorbevik.Droid.Modules
         /// <param name="grantResults">Result arry for permission grant</param>
         public void OnRequestCameraPermissionsResult(Android.Content.PM.Permission[] grantResults)
         {
-            // An empty result array passes TrueForAll, so a cancelled request with no results
-            // calls the granted callback.
-            if (System.Array.TrueForAll(grantResults, result => result == Android.Content.PM.Permission.Granted))
+            // A cancelled request comes back with an empty result array, which counts as denied.
+            if (grantResults.Length > 0 && System.Array.TrueForAll(grantResults, result => result == Android.Content.PM.Permission.Granted))
             {
                 CameraGrantedCallback?.Invoke();
             }
@@ -71,8 +70,8 @@ namespace lorbevik.Droid.Modules
         /// <param name="grantResults">Result arry for permission grant</param>
         public void OnRequestFlashlightPermissionsResult(Android.Content.PM.Permission[] grantResults)
         {
-            // An empty result array counts as granted, the same as for the camera.
-            if (System.Array.TrueForAll(grantResults, result => result == Android.Content.PM.Permission.Granted))
+            // An empty result array counts as denied, the same as for the camera.
+            if (grantResults.Length > 0 && System.Array.TrueForAll(grantResults, result => result == Android.Content.PM.Permission.Granted))
             {
                 FlashlightGrantedCallback?.Invoke();
             }
@@ -88,9 +87,9 @@ namespace lorbevik.Droid.Modules
         /// <param name="grantResults">Result arry for permission grant</param>
         public void OnRequestLocationPermissionsResult(Android.Content.PM.Permission[] grantResults)
         {
-            // Both location permissions must be granted; granting only the coarse one calls the
-            // denied callback.
-            if (System.Array.TrueForAll(grantResults, result => result == Android.Content.PM.Permission.Granted))
+            // Both location permissions must be granted; granting only the coarse one, or a
+            // cancelled request with an empty result array, calls the denied callback.
+            if (grantResults.Length > 0 && System.Array.TrueForAll(grantResults, result => result == Android.Content.PM.Permission.Granted))
             {
                 LocationGrantedCallback?.Invoke();
             }

@@ -45,8 +45,8 @@ namespace lorbevik.Droid.Controllers.Scanner
         #region Location
 
         /// <summary>
-        /// Reports only a last-known fix and never subscribes for updates. GPS is preferred; if the
-        /// chosen provider is enabled but has no cached fix, neither callback is invoked.
+        /// Reports only a last-known fix and never subscribes for updates. GPS is preferred; the
+        /// network provider is tried when GPS is disabled or has no cached fix.
         /// </summary>
         public override void StartLocation(Action<decimal, decimal> pOnLocationUpdate, Action pOnLocationFailed)
         {
@@ -61,19 +61,23 @@ namespace lorbevik.Droid.Controllers.Scanner
                     _Location = locationManager.GetLastKnownLocation(LocationManager.GpsProvider);
 
                     if (_Location != null)
+                    {
                         pOnLocationUpdate(Convert.ToDecimal(_Location.Latitude), Convert.ToDecimal(_Location.Longitude));
-                    return;
+                        return;
+                    }
                 }
-                else if (locationManager.IsProviderEnabled(LocationManager.NetworkProvider) == true)
+                if (locationManager.IsProviderEnabled(LocationManager.NetworkProvider) == true)
                 {
                     _Location = locationManager.GetLastKnownLocation(LocationManager.NetworkProvider);
 
                     if (_Location != null)
+                    {
                         pOnLocationUpdate(Convert.ToDecimal(_Location.Latitude), Convert.ToDecimal(_Location.Longitude));
-                    return;
+                        return;
+                    }
                 }
             }
-            // Reached only when there is no location service or both providers are disabled.
+            // Reached when there is no location service or no enabled provider has a cached fix.
             pOnLocationFailed();
         }
 
