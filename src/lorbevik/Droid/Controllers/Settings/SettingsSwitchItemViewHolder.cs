@@ -60,10 +60,11 @@ namespace lorbevik.Droid.Controllers.Settings
             Separator.Visibility = pElement.IsBottomSection ? ViewStates.Gone : ViewStates.Visible;
 
             // Switch
-            Switch.Checked = pElement.IsSwitched;
-            // Removing the handler before adding it keeps exactly one subscription, however often
-            // the holder is rebound.
+            // The handler is off while the bound state is set, so a rebind reports no change;
+            // removing it before adding it keeps exactly one subscription, however often the
+            // holder is rebound.
             Switch.CheckedChange -= OnSwitchChanged;
+            Switch.Checked = pElement.IsSwitched;
             Switch.CheckedChange += OnSwitchChanged;
 
             // Theme
