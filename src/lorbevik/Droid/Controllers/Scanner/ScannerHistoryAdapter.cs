@@ -142,7 +142,7 @@ namespace lorbevik.Droid.Controllers.Scanner
 
         public override bool HasStableIds
         {
-            get { return true; }
+            get { return false; }
         }
 
         #endregion

@@ -150,7 +150,7 @@ namespace lorbevik.Droid.Controllers.Vehicles.adapters
 
         Java.Lang.Object[] ISectionIndexer.GetSections()
         {
-            string[] sections = Elements.GetIndexer();
+            string[] sections = Elements == null ? new string[0] : Elements.GetIndexer();
             Java.Lang.Object[] result = new Java.Lang.Object[sections.Length];
             for (int i = 0; i < result.Length; ++i)
                 result[i] = new Java.Lang.String(sections[i]);
@@ -186,10 +186,10 @@ namespace lorbevik.Droid.Controllers.Vehicles.adapters
         }
 
         /// <summary>
-        /// Ids are positions, so they stay stable only while the collection is unchanged between
-        /// refreshes.
+        /// Ids are positions, which an update can give to other groups and items, so they are not
+        /// stable.
         /// </summary>
-        public override bool HasStableIds => true;
+        public override bool HasStableIds => false;
 
         #endregion
     }
