@@ -110,6 +110,14 @@ namespace lorbevik.Droid.Controllers
 
         }
 
+        public override void OnDestroyView()
+        {
+            // The loader sits on the activity root, outside this view, so it leaves with the view;
+            // OnCreateView adds a new one.
+            (Loader?.Parent as ViewGroup)?.RemoveView(Loader);
+            base.OnDestroyView();
+        }
+
         public override void OnDestroy()
         {
             PCL.Device.DettackKeyboardListener(this);
@@ -194,6 +202,8 @@ namespace lorbevik.Droid.Controllers
                 if (Content == null && Loader == null)
                 {
                     core.PCL.logger.Debug(this, "SetDataLoaded called before view ready");
+                    // Recorded so OnCreateView shows the content once the view is built.
+                    RemoteDataLoaded = true;
                     return;
                 }
 
@@ -233,9 +243,9 @@ namespace lorbevik.Droid.Controllers
 
         public void UnblockUserInterface()
         {
-            // If the view exists and nothing is blocked, this returns without touching flags or
-            // the loader.
-            if (Content != null && Loader != null && !IsUserInterfaceBlocked)
+            // If the view exists and nothing is blocked, or the view is not built yet, this returns
+            // without touching flags or the loader.
+            if (Loader == null || (Content != null && !IsUserInterfaceBlocked))
             {
                 IsUserInterfaceBlocked = false;
                 return;
