@@ -193,9 +193,8 @@ namespace lorbevik.Droid.Modules
             }
             else
             {
-                // This replaces all the other visibility flags with the light status bar flag
-                // alone.
-                PCL.CurrentActivity.Window.DecorView.SystemUiVisibility = (StatusBarVisibility)SystemUiFlags.LightStatusBar;
+                // The light status bar flag is added to the saved visibility flags.
+                PCL.CurrentActivity.Window.DecorView.SystemUiVisibility = statusBarVisibility | (StatusBarVisibility)SystemUiFlags.LightStatusBar;
             }
 
             PCL.CurrentActivity.Window.SetStatusBarColor(vBackgroundColor);
@@ -588,8 +587,8 @@ namespace lorbevik.Droid.Modules
         {
             core.PCL.logger.Debug(this, "StopChain method.");
 
-            // Check if the current activity is finishing.
-            if (PCL.CurrentActivity.IsFinishing)
+            // Check that the current activity is not already finishing.
+            if (!PCL.CurrentActivity.IsFinishing)
             {
                 // Check if the current activity is one of the child activities.
                 if (PCL.CurrentActivity != PCL.PrimaryActivity)
