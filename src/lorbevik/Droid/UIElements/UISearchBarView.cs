@@ -190,8 +190,8 @@ namespace lorbevik.Droid.UIElements
         public bool IsActive { get => currentState == SearchState.WRITE || currentState == SearchState.WRITECLEAR; }
 
         /// <summary>
-        /// Subscribes to text changes only on the way into editing; the IsActive check keeps the
-        /// handler from being added twice.
+        /// Subscribes to text changes only on the way into editing; MoveTo already subscribed
+        /// through SafeErase, so the handler is removed before it is added to keep one.
         /// </summary>
         void EditingStarted()
         {
@@ -200,6 +200,7 @@ namespace lorbevik.Droid.UIElements
             OnSearchStarted?.Invoke();
 
             MoveTo(SearchState.WRITE);
+            InputEditText.TextChanged -= OnTextChanged;
             InputEditText.TextChanged += OnTextChanged;
             InputEditText.Focusable = true;
             InputEditText.FocusableInTouchMode = true;

@@ -43,15 +43,15 @@ namespace lorbevik.Droid.UIElements {
         public UIToolbarLarge(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
 
         /// <summary>
-        /// Runs on every Attach, so each attach looks the views up again and replaces SearchBarView
-        /// with a new wrapper whose search callbacks are cleared to null.
+        /// Runs on every Attach, so each attach looks the views up again; SearchBarView is built once,
+        /// so only one wrapper handles the search bar's clicks.
         /// </summary>
         protected void Initialize(BaseActivity activity) {
 
             AppBarLayout = ((Activity)activity).FindViewById<AppBarLayout>(Resource.Id.uitoolbarlayout_app_bar_layout);
             TitleTextView = AppBarLayout.FindViewById<TextView>(Resource.Id.uitoolbarlayout_title_text_view);
 
-            SearchBarView = new UISearchBarView(AppBarLayout.FindViewById(Resource.Id.uitoolbarlayout_search_bar)) {
+            SearchBarView ??= new UISearchBarView(AppBarLayout.FindViewById(Resource.Id.uitoolbarlayout_search_bar)) {
 
                 OnSearchStarted = null,
                 OnSearchEnded = null

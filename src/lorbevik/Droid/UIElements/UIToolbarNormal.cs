@@ -48,7 +48,7 @@ namespace lorbevik.Droid.UIElements {
             // below is looked up inside the app bar layout.
             TitleTextView = FindViewById<TextView>(Resource.Id.uitoolbarlayout_title_text_view);
 
-            SearchBarView = new UISearchBarView(AppBarLayout.FindViewById(Resource.Id.uitoolbarlayout_search_bar)) {
+            SearchBarView ??= new UISearchBarView(AppBarLayout.FindViewById(Resource.Id.uitoolbarlayout_search_bar)) {
 
                 OnSearchStarted = null,
                 OnSearchEnded = null
