@@ -24,10 +24,10 @@ namespace lorbevik.Droid.Utils
         protected int Type { get; private set; }
         protected bool NotifyOnceInitialized { get; private set; }
         /// <summary>
-        /// Starts at 0, not -1, so a first position of 0 is taken as already known and is not
-        /// reported.
+        /// Starts at -1 (no position), so the first position found, 0 included, is reported when
+        /// pNotifyOnceInitialized is set.
         /// </summary>
-        protected int CurrentPosition { get; private set; }
+        protected int CurrentPosition { get; private set; } = -1;
 
         protected Action<int> OnPositionChanged { get; private set; }
 

@@ -13,8 +13,9 @@ namespace lorbevik.Droid.Utils
         /// <param name="pWidth">Target width</param>
         public static void ResizeToWidth(this TextView pTextView, int pWidth, int pMaxTextSize)
         {
-            // The size starts at the maximum and goes down by 1 until the text fits.
+            // The size starts at the maximum and goes down by 1 until the text fits, or size 1.
             int vCurrrentTextSize = pMaxTextSize;
+            pTextView.TextSize = vCurrrentTextSize;
 
             bool vMustResize = true;
             while (vMustResize)
@@ -22,9 +23,9 @@ namespace lorbevik.Droid.Utils
                 // Compute UI.
                 pTextView.Measure(0, 0);
 
-                // There is no lower bound; if no size makes the text narrower than pWidth the size
-                // keeps falling below zero.
-                if (pTextView.MeasuredWidth >= pWidth)
+                // Size 1 is the lower bound, reached when no size makes the text narrower than
+                // pWidth (e.g. a width of 0 before layout).
+                if (pTextView.MeasuredWidth >= pWidth && vCurrrentTextSize > 1)
                 {
                     vCurrrentTextSize -= 1;
                     // Setting TextSize this way uses sp units.
