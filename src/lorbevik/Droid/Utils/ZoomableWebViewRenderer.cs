@@ -6,7 +6,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using URLhtml = System.Uri;
 
-[assembly: ExportRenderer(typeof (WebView), typeof (ZoomableWebViewRenderer))]
+[assembly: ExportRenderer(typeof (Xamarin.Forms.WebView), typeof (ZoomableWebViewRenderer))]
 
 namespace LorbeVik.Droid.Utils
 {
