@@ -111,6 +111,8 @@ namespace lorbevik.Droid.UIElements
                 }
 
                 indexbarPaint.Color = this.indexColor;
+                // The labels fade with the bar's state.
+                indexbarPaint.Alpha = (int)(255 * this.AlphaRate);
                 indexbarPaint.TextSize = 10 * this.scaledDensity;
 
                 // The bar height is truncated to whole pixels before being split evenly, e.g. 520

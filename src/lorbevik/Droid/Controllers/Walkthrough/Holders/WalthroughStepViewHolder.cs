@@ -62,9 +62,11 @@ namespace lorbevik.Droid.Controllers.Walkthrough.Holders
             Description.LayoutParameters = descriptionMargins;
 
             // File is a name without extension, so "intro" loads the asset intro.json. With no
-            // file the recycled view keeps its previous animation.
+            // file the recycled view's previous animation is cleared.
             if (!string.IsNullOrEmpty(pStep.File))
                 AnimationView.SetAnimation(pStep.File + ".json");
+            else
+                AnimationView.SetImageDrawable(null);
         }
 
         #endregion
