@@ -4,7 +4,6 @@ using LorbeVik;
 using LorbeVik.Droid.Utils;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
-using URLhtml = System.Uri;
 
 [assembly: ExportRenderer(typeof (Xamarin.Forms.WebView), typeof (ZoomableWebViewRenderer))]
 
