@@ -11,10 +11,9 @@ namespace LorbeVik.Droid.Utils
     {
         public async Task<string> ScanAsync()
         {
-            var mScannerView = new MobileBarcodeScanner(Xamarin.Forms.Forms.Context);
-            mScannerView.UseCustomOverlay = false;
+            var scanner = new MobileBarcodeScanner(Xamarin.Forms.Forms.Context);
+            scanner.UseCustomOverlay = false;
 
-            var scanner = mScannerView;
             Result result = await scanner.Scan();
             return result?.ToString();
         }
