@@ -33,21 +33,21 @@ namespace LorbeVik.Droid
 
         public static void UpdateIdValues()
         {
-            Acr.XamForms.BarCodeScanner.Droid.Resource.Id.contentFrame = 2131034112;
-            Acr.XamForms.BarCodeScanner.Droid.Resource.Layout.zxingscanneractivitylayout = 2130903040;
-            Acr.XamForms.BarCodeScanner.Droid.Resource.Layout.zxingscannerfragmentlayout = 2130903041;
-            Acr.XamForms.BarCodeScanner.Droid.Resource.String.ApplicationName = 2130968577;
-            Acr.XamForms.BarCodeScanner.Droid.Resource.String.Hello = 2130968576;
-            AutoMapper.Android.Resource.String.ApplicationName = 2130968577;
-            AutoMapper.Android.Resource.String.Hello = 2130968576;
-            ModernHttpClient.Resource.String.library_name = 2130968578;
-            PCLStorage.Resource.String.ApplicationName = 2130968577;
-            PCLStorage.Resource.String.Hello = 2130968576;
-            SQLite.Net.Platform.XamarinAndroid.Resource.String.ApplicationName = 2130968577;
-            SQLite.Net.Platform.XamarinAndroid.Resource.String.Hello = 2130968576;
-            ZXing.Mobile.Resource.Id.contentFrame = 2131034112;
-            ZXing.Mobile.Resource.Layout.zxingscanneractivitylayout = 2130903040;
-            ZXing.Mobile.Resource.Layout.zxingscannerfragmentlayout = 2130903041;
+            Acr.XamForms.BarCodeScanner.Droid.Resource.Id.contentFrame = Resource.Id.contentFrame;
+            Acr.XamForms.BarCodeScanner.Droid.Resource.Layout.zxingscanneractivitylayout = Resource.Layout.zxingscanneractivitylayout;
+            Acr.XamForms.BarCodeScanner.Droid.Resource.Layout.zxingscannerfragmentlayout = Resource.Layout.zxingscannerfragmentlayout;
+            Acr.XamForms.BarCodeScanner.Droid.Resource.String.ApplicationName = Resource.String.ApplicationName;
+            Acr.XamForms.BarCodeScanner.Droid.Resource.String.Hello = Resource.String.Hello;
+            AutoMapper.Android.Resource.String.ApplicationName = Resource.String.ApplicationName;
+            AutoMapper.Android.Resource.String.Hello = Resource.String.Hello;
+            ModernHttpClient.Resource.String.library_name = Resource.String.library_name;
+            PCLStorage.Resource.String.ApplicationName = Resource.String.ApplicationName;
+            PCLStorage.Resource.String.Hello = Resource.String.Hello;
+            SQLite.Net.Platform.XamarinAndroid.Resource.String.ApplicationName = Resource.String.ApplicationName;
+            SQLite.Net.Platform.XamarinAndroid.Resource.String.Hello = Resource.String.Hello;
+            ZXing.Mobile.Resource.Id.contentFrame = Resource.Id.contentFrame;
+            ZXing.Mobile.Resource.Layout.zxingscanneractivitylayout = Resource.Layout.zxingscanneractivitylayout;
+            ZXing.Mobile.Resource.Layout.zxingscannerfragmentlayout = Resource.Layout.zxingscannerfragmentlayout;
         }
 
         public class Attribute
