@@ -204,9 +204,9 @@ namespace LorbeVik.Pages
 			ICollection<FicheVues> v = Mapper.Map<ICollection<FicheVues>> (data.fichevues);
 			cnt = v.Count;
 			i = 0;
-			foreach (FicheVues fiche in v) {
+			foreach (FicheVues fichevues in v) {
 				try {
-					App.db.SaveFicheVues (fiche);
+					App.db.SaveFicheVues (fichevues);
 					i++;
 					int done = i, total = cnt;
 
