@@ -23,10 +23,10 @@ namespace LorbeVik.Pages
                 c++;
             }
         }
-        void prevBtn2_Clicked(object sender, EventArgs e)
+        void prevBtn_Clicked(object sender, EventArgs e)
         {
         }
-        void nextBtn1_Clicked(object sender, EventArgs e)
+        void nextBtn_Clicked(object sender, EventArgs e)
         {
         }
 
