@@ -199,7 +199,7 @@ namespace lorbevik.Droid.Controllers.Vehicles
 
             // A new adapter on each bind, so a recycled row never shows the attributes of the
             // vehicle it showed before.
-            RecyclerView.SetAdapter(new VehcilesAttributesAdapter(pVehicle.GetAttributes()));
+            RecyclerView.SetAdapter(new VehiclesAttributesAdapter(pVehicle.GetAttributes()));
         }
 
         #endregion

@@ -181,7 +181,7 @@ namespace lorbevik.Droid.Controllers.Vehicles.Modals
             RecyclerView.SetLayoutManager(layoutManager);
             RecyclerView.RemoveItemDecoration(RecyclerViewItemDecoration);
             RecyclerView.AddItemDecoration(RecyclerViewItemDecoration);
-            RecyclerView.SetAdapter(new VehcilesAttributesAdapter(Vehicle.GetAttributes()));
+            RecyclerView.SetAdapter(new VehiclesAttributesAdapter(Vehicle.GetAttributes()));
         }
 
         #endregion

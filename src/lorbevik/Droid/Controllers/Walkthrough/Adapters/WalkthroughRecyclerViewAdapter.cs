@@ -38,7 +38,7 @@ namespace lorbevik.Droid.Controllers.Walkthrough.Adapters
         {
             // Only one view type exists, so this check always passes for holders this adapter
             // creates.
-            if (holder is WalthroughStepViewHolder f)
+            if (holder is WalkthroughStepViewHolder f)
             {
                 f.SetData(steps[position]);
             }
@@ -48,7 +48,7 @@ namespace lorbevik.Droid.Controllers.Walkthrough.Adapters
         {
             // Parent is passed with attachToRoot false so the layout keeps its size parameters
             // while the RecyclerView attaches it.
-            return new WalthroughStepViewHolder(LayoutInflater.From(context).Inflate(Resource.Layout.walkthrough_step_layout, parent, false));
+            return new WalkthroughStepViewHolder(LayoutInflater.From(context).Inflate(Resource.Layout.walkthrough_step_layout, parent, false));
         }
 
         #endregion

@@ -15,7 +15,7 @@ namespace lorbevik.Droid.Controllers.Vehicles
     /// Lists the vehicle attribute labels; each element holds the label, the text color and the
     /// background color.
     /// </summary>
-    internal class VehcilesAttributesAdapter : RecyclerView.Adapter
+    internal class VehiclesAttributesAdapter : RecyclerView.Adapter
     {
         #region Attributes
         /// <summary>
@@ -26,7 +26,7 @@ namespace lorbevik.Droid.Controllers.Vehicles
         #endregion
 
         #region COnstructor
-        public VehcilesAttributesAdapter(List<Tuple<string,Tuple<int, int, int>,Tuple<int, int, int> >> pElements) => this.elements = pElements;
+        public VehiclesAttributesAdapter(List<Tuple<string,Tuple<int, int, int>,Tuple<int, int, int> >> pElements) => this.elements = pElements;
         #endregion
         
         #region Properties
@@ -37,12 +37,12 @@ namespace lorbevik.Droid.Controllers.Vehicles
         #endregion
 
         #region Methods
-        public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup pParent, int pViewType) => new VehcilesAttributeViewHolder(LayoutInflater.From(pParent.Context).Inflate(Resource.Layout.VehicleAttributeViewHolder, pParent, false));
+        public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup pParent, int pViewType) => new VehiclesAttributeViewHolder(LayoutInflater.From(pParent.Context).Inflate(Resource.Layout.VehicleAttributeViewHolder, pParent, false));
         
         public override void OnBindViewHolder(RecyclerView.ViewHolder pHolder, int pPosition)
         {
             // Only attribute holders are bound; any other holder type is left unchanged.
-            if (pHolder is VehcilesAttributeViewHolder vehcileAttributeViewHolder) vehcileAttributeViewHolder.SetData(this.elements[pPosition]);
+            if (pHolder is VehiclesAttributeViewHolder vehicleAttributeViewHolder) vehicleAttributeViewHolder.SetData(this.elements[pPosition]);
         }
         #endregion
     }

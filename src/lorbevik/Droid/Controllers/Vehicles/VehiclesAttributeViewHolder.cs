@@ -14,7 +14,7 @@ namespace lorbevik.Droid.Controllers.Vehicles
     /// <summary>
     /// Shows one attribute label inside a rounded, colored chip.
     /// </summary>
-    internal class VehcilesAttributeViewHolder : RecyclerView.ViewHolder
+    internal class VehiclesAttributeViewHolder : RecyclerView.ViewHolder
     {
         #region Properties
         protected LinearLayout ContainerView { get; private set; }
@@ -22,7 +22,7 @@ namespace lorbevik.Droid.Controllers.Vehicles
         #endregion
         
         #region Constructor
-        public VehcilesAttributeViewHolder(View pView) : base(pView)
+        public VehiclesAttributeViewHolder(View pView) : base(pView)
         {
             this.ContainerView = pView.FindViewById<LinearLayout>(Resource.Id.VehicleAttributeContainerView);
             this.TextView = pView.FindViewById<TextView>(Resource.Id.VehicleAttributeTextView);

@@ -12,7 +12,7 @@ namespace lorbevik.Droid.Controllers.Walkthrough.Holders
     /// <summary>
     /// Shows one onboarding step: title, description and a Lottie animation, sized per device type.
     /// </summary>
-    internal sealed class WalthroughStepViewHolder : RecyclerView.ViewHolder
+    internal sealed class WalkthroughStepViewHolder : RecyclerView.ViewHolder
     {
         #region Properties
 
@@ -24,7 +24,7 @@ namespace lorbevik.Droid.Controllers.Walkthrough.Holders
 
         #region Constructors
 
-        public WalthroughStepViewHolder(View pView) : base(pView)
+        public WalkthroughStepViewHolder(View pView) : base(pView)
         {
             Title = pView.FindViewById<TextView>(Resource.Id.step_title_label);
             Description = pView.FindViewById<TextView>(Resource.Id.step_description_label);
