@@ -5,11 +5,11 @@ namespace lorbevik.Droid.Controllers.Scanner
     /// </summary>
     internal sealed class ScannerHistory_P : ScannerHistoryView
     {
-        protected override int Layout { get { return 2131427391; } }
+        protected override int Layout { get { return Resource.Layout.view_scanner_history_p; } }
     }
 
     internal sealed class ScannerHistory_T : ScannerHistoryView
     {
-        protected override int Layout { get { return 2131427392; } }
+        protected override int Layout { get { return Resource.Layout.view_scanner_history_t; } }
     }
 }

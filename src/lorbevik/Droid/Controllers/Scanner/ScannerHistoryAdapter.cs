@@ -75,7 +75,7 @@ namespace lorbevik.Droid.Controllers.Scanner
         {
             if (convertView == null)
             {
-                convertView = Context.LayoutInflater.Inflate(2131427434, null);
+                convertView = Context.LayoutInflater.Inflate(Resource.Layout.vehicle_search_header_layout, null);
                 VehicleSearchHeaderViewHolder holder = new VehicleSearchHeaderViewHolder(convertView);
                 convertView.Tag = holder;
             }
@@ -93,7 +93,7 @@ namespace lorbevik.Droid.Controllers.Scanner
         {
             if (convertView == null)
             {
-                convertView = Context.LayoutInflater.Inflate(core.PCL.device.IsPhone ? 2131427435 : 2131427436, null);
+                convertView = Context.LayoutInflater.Inflate(core.PCL.device.IsPhone ? Resource.Layout.vehicle_search_item_layout : Resource.Layout.vehicle_search_item_layout_alt, null);
                 VehicleSearchItemViewHolder holder = new VehicleSearchItemViewHolder(convertView);
                 convertView.Tag = holder;
             }

@@ -94,7 +94,7 @@ namespace lorbevik.Droid.Controllers.Scanner
 
         private void InflateTitleView()
         {
-            TitleTextView = Content.FindViewById<TextView>(2131230802);
+            TitleTextView = Content.FindViewById<TextView>(Resource.Id.title_textview);
             TitleTextView.Text = TitleValue;
         }
 
@@ -120,10 +120,10 @@ namespace lorbevik.Droid.Controllers.Scanner
 
         private void InflateDataEmptyStateView()
         {
-            DataEmptyStateView = Content.FindViewById<RelativeLayout>(2131230741);
-            DataEmptyStateImageView = DataEmptyStateView.FindViewById<ImageView>(2131230746);
-            DataEmptyStateTitleText = DataEmptyStateView.FindViewById<TextView>(2131230747);
-            DataEmptyStateDescriptionText = DataEmptyStateView.FindViewById<TextView>(2131230745);
+            DataEmptyStateView = Content.FindViewById<RelativeLayout>(Resource.Id.empty_state_container);
+            DataEmptyStateImageView = DataEmptyStateView.FindViewById<ImageView>(Resource.Id.empty_state_imageview);
+            DataEmptyStateTitleText = DataEmptyStateView.FindViewById<TextView>(Resource.Id.empty_state_title_textview);
+            DataEmptyStateDescriptionText = DataEmptyStateView.FindViewById<TextView>(Resource.Id.empty_state_description_textview);
 
             DataEmptyStateTitleText.Text = "ScannerHistoryDataEmptyStateTitle".Translate();
             DataEmptyStateDescriptionText.Text = "ScannerHistoryDataEmptyStateDescription".Translate();
@@ -146,7 +146,7 @@ namespace lorbevik.Droid.Controllers.Scanner
 
         private void InflateExpandableListView()
         {
-            ExpandableListView = Content.FindViewById<ExpandableListView>(2131230748);
+            ExpandableListView = Content.FindViewById<ExpandableListView>(Resource.Id.expandable_list_view);
             // Subscribed once at inflation; Reload does not subscribe again, so a tap opens the
             // vehicle only once.
             ExpandableListView.ChildClick += OnVehicleSelected;

@@ -18,12 +18,12 @@ namespace lorbevik.Droid.Controllers.Scanner
     /// </summary>
     internal sealed class ScannerView_T : ScannerView
     {
-        protected override int Layout { get { return 2131427394; } }
+        protected override int Layout { get { return Resource.Layout.view_scanner_t; } }
     }
 
     internal sealed class ScannerView_P : ScannerView
     {
-        protected override int Layout { get { return 2131427393; } }
+        protected override int Layout { get { return Resource.Layout.view_scanner_p; } }
     }
 
     /// <summary>
@@ -110,10 +110,10 @@ namespace lorbevik.Droid.Controllers.Scanner
 
         private void InflateBottomView()
         {
-            BottomView = Content.FindViewById<RelativeLayout>(2131230730);
-            FlashLightTouchableView = Content.FindViewById<UITouchableView>(2131230757);
-            FlashLightTouchableImageView = Content.FindViewById<ImageView>(2131230756);
-            InformationsTextView = Content.FindViewById<TextView>(2131230765);
+            BottomView = Content.FindViewById<RelativeLayout>(Resource.Id.bottom_view);
+            FlashLightTouchableView = Content.FindViewById<UITouchableView>(Resource.Id.flash_light_touchable_view);
+            FlashLightTouchableImageView = Content.FindViewById<ImageView>(Resource.Id.flash_light_imageview);
+            InformationsTextView = Content.FindViewById<TextView>(Resource.Id.informations_textview);
 
             InformationsTextView.Text = "ScannerInformations".Translate();
 
@@ -152,7 +152,7 @@ namespace lorbevik.Droid.Controllers.Scanner
 
         private void InflateZXingSurfaceView()
         {
-            SurfaceContainerView = Content.FindViewById<FrameLayout>(2131230797);
+            SurfaceContainerView = Content.FindViewById<FrameLayout>(Resource.Id.surface_container_view);
 
             // The surface is created in code and added to the layout container, not declared in
             // the layout.
@@ -199,8 +199,8 @@ namespace lorbevik.Droid.Controllers.Scanner
 
         private void InflateToolbarView()
         {
-            ToolbarLeftActionTouchableView = Content.FindViewById<UITouchableView>(2131230807);
-            ToolbarLeftActionTouchableImageView = Content.FindViewById<ImageView>(2131230806);
+            ToolbarLeftActionTouchableView = Content.FindViewById<UITouchableView>(Resource.Id.toolbar_left_action_touchable_view);
+            ToolbarLeftActionTouchableImageView = Content.FindViewById<ImageView>(Resource.Id.toolbar_left_action_imageview);
 
             ToolbarLeftActionTouchableView.UserInteractionEnabled = true;
             // The close button goes through the same back path, so scanning also stops there.

@@ -45,7 +45,7 @@ namespace lorbevik.Droid.Controllers.VehiclesFavorites
         {
             // Phone and tablet use different item layouts, chosen per device when each holder is
             // created.
-            return new VehicleSearchItemViewHolder(LayoutInflater.From(parent.Context).Inflate(device.IsPhone ? 2131427435 : 2131427436, parent, false));
+            return new VehicleSearchItemViewHolder(LayoutInflater.From(parent.Context).Inflate(device.IsPhone ? Resource.Layout.vehicle_search_item_layout : Resource.Layout.vehicle_search_item_layout_alt, parent, false));
         }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)

@@ -93,9 +93,7 @@ namespace lorbevik.Droid.Controllers.VehiclesFavorites
 
         private void InflateTitleView()
         {
-            // The title view is looked up by a raw resource id, which must match the generated id
-            // for the layout.
-            TitleTextView = Content.FindViewById<TextView>(2131230802);
+            TitleTextView = Content.FindViewById<TextView>(Resource.Id.title_textview);
             TitleTextView.Text = TitleValue;
         }
 
