@@ -301,17 +301,16 @@ namespace lorbevik.Droid.Controllers
         // display snackbar
         public virtual void DisplaySnackbar(string pText)
         {
-            // Content's layout must contain an mCoordinator CoordinatorLayout; duration 0 is the
-            // short length.
+            // Content's layout must contain an mCoordinator CoordinatorLayout.
             Snackbar
-                .Make(Content.FindViewById<CoordinatorLayout>(Resource.Id.mCoordinator), pText, 0)
+                .Make(Content.FindViewById<CoordinatorLayout>(Resource.Id.mCoordinator), pText, Snackbar.LengthLong)
                 .Show();
         }
 
         public virtual void DisplaySnackbar(string pText, string pActionText, Action pActionCallback)
         {
             var snackBar = Snackbar
-                .Make(Content.FindViewById<CoordinatorLayout>(Resource.Id.mCoordinator), pText, 0);
+                .Make(Content.FindViewById<CoordinatorLayout>(Resource.Id.mCoordinator), pText, Snackbar.LengthLong);
 
             snackBar.SetAction(pActionText, (obj) =>
             {

@@ -162,7 +162,7 @@ namespace lorbevik.Droid.Controllers.Walkthrough
 
         private void InflateRecyclerView()
         {
-            var linearManager = new LinearLayoutManager(Context, 0, false);
+            var linearManager = new LinearLayoutManager(Context, LinearLayoutManager.Horizontal, false);
             RecyclerView = Content.FindViewById<RecyclerView>(Resource.Id.recyclerview);
             RecyclerView.HasFixedSize = true;
             RecyclerView.SetLayoutManager(linearManager);

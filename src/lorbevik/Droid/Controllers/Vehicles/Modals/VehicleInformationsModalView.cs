@@ -176,7 +176,7 @@ namespace lorbevik.Droid.Controllers.Vehicles.Modals
             VehicleYearsTextView.Text = Vehicle.GetYearsValue().ToUpper();
 
             // Orientation 0 is horizontal, so attributes scroll sideways in one row.
-            var layoutManager = new LinearLayoutManager(PCL.CurrentActivity, 0, false);
+            var layoutManager = new LinearLayoutManager(PCL.CurrentActivity, LinearLayoutManager.Horizontal, false);
             RecyclerView.HasFixedSize = true;
             RecyclerView.SetLayoutManager(layoutManager);
             RecyclerView.RemoveItemDecoration(RecyclerViewItemDecoration);

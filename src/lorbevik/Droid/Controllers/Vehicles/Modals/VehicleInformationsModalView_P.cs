@@ -6,6 +6,7 @@ using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 using core.Models;
+using Google.Android.Material.BottomSheet;
 
 
 namespace lorbevik.Droid.Controllers.Vehicles.Modals
@@ -16,7 +17,7 @@ namespace lorbevik.Droid.Controllers.Vehicles.Modals
 		{
 			get { return Resource.Layout.VehicleInformationModal_P; }
 		}
-		protected override int State { get { return 3; } }
+		protected override int State { get { return BottomSheetBehavior.StateExpanded; } }
 
 		/// <summary>
 		/// All three arguments go unchanged to the base constructor.

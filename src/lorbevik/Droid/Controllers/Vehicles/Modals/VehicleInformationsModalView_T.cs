@@ -6,6 +6,7 @@ using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 using core.Models;
+using Google.Android.Material.BottomSheet;
 
 namespace lorbevik.Droid.Controllers.Vehicles.Modals
 {
@@ -15,7 +16,7 @@ namespace lorbevik.Droid.Controllers.Vehicles.Modals
 		{
 			get { return Resource.Layout.VehicleInformationModal_T; }
 		}
-		protected override int State { get { return 3; } }
+		protected override int State { get { return BottomSheetBehavior.StateExpanded; } }
 
 		/// <summary>
 		/// Adds no setup beyond the base constructor.
