@@ -45,7 +45,7 @@ namespace lorbevik.Droid.Controllers.Scanner
 
         public override int GroupCount
         {
-            get { return Elements == null ? 0 : (int)Elements.Count; }
+            get { return Elements == null ? 0 : Elements.Count; }
         }
 
         /// <summary>

@@ -30,12 +30,12 @@ namespace lorbevik.Droid.Controllers.Settings
         public SettingsButtonItemViewHolder(View pView) : base(pView)
         {
             TouchableView = pView.FindViewById<UITouchableView>(Resource.Id.item_settings_navigation_item_cell_layout);
-            TitleTextView = (TextView)pView.FindViewById<TextView>(Resource.Id.item_settings_title_label);
-            DescriptionTextView = (TextView)pView.FindViewById<TextView>(Resource.Id.item_settings_button_item_description_text_view);
-            ImageView = (ImageView)pView.FindViewById<ImageView>(Resource.Id.item_settings_navigation_item_arrow_image_view);
-            Separator = (View)pView.FindViewById(Resource.Id.item_settings_separator);
-            ButtonTouchableView = (UITouchableView)pView.FindViewById<UITouchableView>(Resource.Id.item_settings_button_item_button_touchable_view);
-            ButtonTextView = (TextView)pView.FindViewById<TextView>(Resource.Id.item_settings_button_item_button_text_view);
+            TitleTextView = pView.FindViewById<TextView>(Resource.Id.item_settings_title_label);
+            DescriptionTextView = pView.FindViewById<TextView>(Resource.Id.item_settings_button_item_description_text_view);
+            ImageView = pView.FindViewById<ImageView>(Resource.Id.item_settings_navigation_item_arrow_image_view);
+            Separator = pView.FindViewById(Resource.Id.item_settings_separator);
+            ButtonTouchableView = pView.FindViewById<UITouchableView>(Resource.Id.item_settings_button_item_button_touchable_view);
+            ButtonTextView = pView.FindViewById<TextView>(Resource.Id.item_settings_button_item_button_text_view);
         }
 
         public void SetData(SettingsButtonItem pElement)

@@ -26,9 +26,9 @@ namespace lorbevik.Droid.Controllers.Settings
         public SettingsDescriptionItemViewHolder(View pView) : base(pView)
         {
             TouchableView = pView.FindViewById<UITouchableView>(Resource.Id.item_settings_navigation_item_cell_layout);
-            TitleTextView = (TextView)pView.FindViewById<TextView>(Resource.Id.item_settings_title_label);
-            Separator = (View)pView.FindViewById(Resource.Id.item_settings_separator);
-            DescriptionTextView = (TextView)pView.FindViewById<TextView>(Resource.Id.item_settings_button_item_description_text_view);
+            TitleTextView = pView.FindViewById<TextView>(Resource.Id.item_settings_title_label);
+            Separator = pView.FindViewById(Resource.Id.item_settings_separator);
+            DescriptionTextView = pView.FindViewById<TextView>(Resource.Id.item_settings_button_item_description_text_view);
         }
 
         /// <summary>

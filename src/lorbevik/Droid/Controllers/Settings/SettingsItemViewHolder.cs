@@ -26,8 +26,8 @@ namespace lorbevik.Droid.Controllers.Settings
         /// </summary>
         public SettingsItemViewHolder(View pView) : base(pView)
         {
-            Title = (TextView)pView.FindViewById<TextView>(Resource.Id.item_settings_title);
-            Separator = (View)pView.FindViewById(Resource.Id.item_settings_separator);
+            Title = pView.FindViewById<TextView>(Resource.Id.item_settings_title);
+            Separator = pView.FindViewById(Resource.Id.item_settings_separator);
         }
 
         /// <summary>

@@ -32,10 +32,10 @@ namespace lorbevik.Droid.Controllers.Settings
         public SettingsNavigationDescriptionItemViewHolder(View pView) : base(pView)
         {
             TouchableView = pView.FindViewById<UITouchableView>(Resource.Id.item_settings_navigation_item_cell_layout);
-            TitleTextView = (TextView)pView.FindViewById<TextView>(Resource.Id.item_settings_title_label);
-            ImageView = (ImageView)pView.FindViewById<ImageView>(Resource.Id.item_settings_navigation_item_arrow_image_view);
-            Separator = (View)pView.FindViewById(Resource.Id.item_settings_separator);
-            DescriptionTextView = (TextView)pView.FindViewById<TextView>(Resource.Id.item_settings_button_item_description_text_view);
+            TitleTextView = pView.FindViewById<TextView>(Resource.Id.item_settings_title_label);
+            ImageView = pView.FindViewById<ImageView>(Resource.Id.item_settings_navigation_item_arrow_image_view);
+            Separator = pView.FindViewById(Resource.Id.item_settings_separator);
+            DescriptionTextView = pView.FindViewById<TextView>(Resource.Id.item_settings_button_item_description_text_view);
         }
 
         public void SetData(SettingsNavigationDescriptionItem pElement)

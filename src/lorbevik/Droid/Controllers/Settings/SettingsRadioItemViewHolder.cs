@@ -27,9 +27,9 @@ namespace lorbevik.Droid.Controllers.Settings
         public SettingsRadioItemViewHolder(View pView) : base(pView)
         {
             TouchableView = pView.FindViewById<UITouchableView>(Resource.Id.item_settings_navigation_item_cell_layout);
-            TitleTextView = (TextView)pView.FindViewById<TextView>(Resource.Id.item_settings_title_label);
-            ImageView = (ImageView)pView.FindViewById<ImageView>(Resource.Id.item_settings_navigation_item_arrow_image_view);
-            Separator = (View)pView.FindViewById(Resource.Id.item_settings_separator);
+            TitleTextView = pView.FindViewById<TextView>(Resource.Id.item_settings_title_label);
+            ImageView = pView.FindViewById<ImageView>(Resource.Id.item_settings_navigation_item_arrow_image_view);
+            Separator = pView.FindViewById(Resource.Id.item_settings_separator);
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace lorbevik.Droid.Controllers.Settings
         public SettingsSectionViewHolder(View pView) : base(pView)
         {
             TouchableView = pView.FindViewById<UITouchableView>(Resource.Id.item_settings_navigation_item_cell_layout);
-            TitleTextView = (TextView)pView.FindViewById<TextView>(Resource.Id.item_settings_title_label);
+            TitleTextView = pView.FindViewById<TextView>(Resource.Id.item_settings_title_label);
         }
 
         /// <summary>

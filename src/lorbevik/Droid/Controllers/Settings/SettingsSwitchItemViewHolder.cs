@@ -32,8 +32,8 @@ namespace lorbevik.Droid.Controllers.Settings
         public SettingsSwitchItemViewHolder(View pView) : base(pView)
         {
             TouchableView = pView.FindViewById<UITouchableView>(Resource.Id.item_settings_navigation_item_cell_layout);
-            TitleTextView = (TextView)pView.FindViewById<TextView>(Resource.Id.item_settings_title_label);
-            Separator = (View)pView.FindViewById(Resource.Id.item_settings_separator);
+            TitleTextView = pView.FindViewById<TextView>(Resource.Id.item_settings_title_label);
+            Separator = pView.FindViewById(Resource.Id.item_settings_separator);
             Switch = pView.FindViewById<Switch>(Resource.Id.item_settings_switch_item_switch);
         }
 

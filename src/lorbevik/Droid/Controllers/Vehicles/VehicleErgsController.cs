@@ -17,7 +17,7 @@ namespace lorbevik.Droid.Controllers.Vehicles
         /// <summary>
         /// Tablets get VehicleErgs_T and phones VehicleErgs_P.
         /// </summary>
-        private static IView BuildView() => core.PCL.device.IsTablet ? new VehicleErgs_T() as IView : new VehicleErgs_P();
+        private static IView BuildView() => core.PCL.device.IsTablet ? new VehicleErgs_T() : new VehicleErgs_P();
         #endregion
     }
 }

@@ -18,7 +18,7 @@ namespace lorbevik.Droid.Controllers.Vehicles
         /// <summary>
         /// Tablets get the _T layout and phones the _P layout; both share VehicleFadsView.
         /// </summary>
-        private static IView BuildView() => core.PCL.device.IsTablet ? new VehicleFads_T() as IView : new VehicleFads_P();
+        private static IView BuildView() => core.PCL.device.IsTablet ? new VehicleFads_T() : new VehicleFads_P();
         #endregion
     }
 }

@@ -38,7 +38,7 @@ namespace lorbevik.Droid.Controllers.VehiclesFavorites
 
         public override int ItemCount
         {
-            get { return elements == null ? 0 : (int)elements.Count; }
+            get { return elements == null ? 0 : elements.Count; }
         }
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)

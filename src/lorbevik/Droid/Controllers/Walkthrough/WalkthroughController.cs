@@ -15,7 +15,7 @@ namespace lorbevik.Droid.Controllers.Walkthrough
         {
             return PCL.device.IsTablet
                  ? new WalkthroughView_T()
-                 : (core.Interfaces.Controllers.Walkthrough.IWalkthroughView)new WalkthroughView_P();
+                 : new WalkthroughView_P();
         }
     }
 }
