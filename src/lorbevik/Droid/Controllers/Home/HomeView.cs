@@ -199,14 +199,14 @@ namespace lorbevik.Droid.Controllers.Home
             BottomNavigationView.Background = lGradientDrawable;
 
             // The first state matches unchecked items and the second matches checked ones.
-            ColorStateList cCcolorStateList = new ColorStateList(new int[][]
+            ColorStateList cColorStateList = new ColorStateList(new int[][]
                                                                     {
                                                                     new int[] { -global::Android.Resource.Attribute.StateChecked },
                                                                     new int[] { global::Android.Resource.Attribute.StateChecked }
                                                                     },
                                                                     new int[] { core.PCL.theme.BottomNavigationBarItemUnSelectedPrimary.ToColor(), core.PCL.theme.BottomNavigationBarItemSelectedPrimary.ToColor() });
-            BottomNavigationView.ItemIconTintList = cCcolorStateList;
-            BottomNavigationView.ItemTextColor = cCcolorStateList;
+            BottomNavigationView.ItemIconTintList = cColorStateList;
+            BottomNavigationView.ItemTextColor = cColorStateList;
         }
 
         private void InflateBottomNavigationView()

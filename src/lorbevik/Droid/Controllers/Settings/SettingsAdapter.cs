@@ -117,8 +117,8 @@ namespace lorbevik.Droid.Controllers.Settings
                     View settingsDescriptionItemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.element_settings_description_item, parent, false);
                     return new SettingsDescriptionItemViewHolder(settingsDescriptionItemView);
                 case 4:
-                    View settingsNavigationDescriptionItemItem = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.element_settings_navigation_description_item, parent, false);
-                    return new SettingsNavigationDescriptionItemViewHolder(settingsNavigationDescriptionItemItem);
+                    View settingsNavigationDescriptionItemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.element_settings_navigation_description_item, parent, false);
+                    return new SettingsNavigationDescriptionItemViewHolder(settingsNavigationDescriptionItemView);
                 case 5:
                     View settingsButtonItemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.element_settings_button_item, parent, false);
                     return new SettingsButtonItemViewHolder(settingsButtonItemView);

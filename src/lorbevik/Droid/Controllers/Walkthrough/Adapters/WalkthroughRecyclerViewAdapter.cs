@@ -38,9 +38,9 @@ namespace lorbevik.Droid.Controllers.Walkthrough.Adapters
         {
             // Only one view type exists, so this check always passes for holders this adapter
             // creates.
-            if (holder is WalkthroughStepViewHolder f)
+            if (holder is WalkthroughStepViewHolder stepViewHolder)
             {
-                f.SetData(steps[position]);
+                stepViewHolder.SetData(steps[position]);
             }
         }
 
