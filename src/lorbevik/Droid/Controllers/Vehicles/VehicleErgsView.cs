@@ -97,7 +97,7 @@ namespace lorbevik.Droid.Controllers.Vehicles
         }
 
         /// <summary>
-        /// Must leave VehicleInformationsModalView set for ShowDataUpdateModal to show.
+        /// Must leave VehicleInformationsModalView set for ShowVehicleInformationsModal to show.
         /// </summary>
         public abstract void InflateModalsView();
 
@@ -222,10 +222,10 @@ namespace lorbevik.Droid.Controllers.Vehicles
             return base.OnOptionsItemSelected(pItem);
         }
         
-        private void OnToolbarFirstRightActionClick() => this.ShowDataUpdateModal();
+        private void OnToolbarFirstRightActionClick() => this.ShowVehicleInformationsModal();
         
         // Actions Methods
-        public void ShowDataUpdateModal()
+        public void ShowVehicleInformationsModal()
         {
             // Reuses the modal built in InflateModalsView; GetModalView decides which instance to
             // show.

@@ -97,7 +97,7 @@ namespace lorbevik.Droid.Controllers.Vehicles
         }
 
         /// <summary>
-        /// Must leave VehicleInformationsModalView set, because ShowDataUpdateModal passes it to
+        /// Must leave VehicleInformationsModalView set, because ShowVehicleInformationsModal passes it to
         /// GetModalView and calls Show on the result.
         /// </summary>
         public abstract void InflateModalsView();
@@ -246,12 +246,12 @@ namespace lorbevik.Droid.Controllers.Vehicles
             return base.OnOptionsItemSelected(pItem);
         }
 
-        private void OnToolbarFirstRightActionClick() => this.ShowDataUpdateModal();
+        private void OnToolbarFirstRightActionClick() => this.ShowVehicleInformationsModal();
         
         private void OnToolbarSecondRightActionClick() => this.Controller.OnToolbarErgClick();
         
         // Actions Methods
-        public void ShowDataUpdateModal()
+        public void ShowVehicleInformationsModal()
         {
             // Reuses the modal built in InflateModalsView; GetModalView decides which instance to
             // show.
