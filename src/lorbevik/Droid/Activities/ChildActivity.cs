@@ -11,7 +11,6 @@ using Android.Views;
 using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
 using Android.Widget;
-using Rc = lorbevik.Droid.Resource;
 using lorbevik.Droid.Controllers;
 using core.Utils;
 using ScreenOrientation = Android.Content.PM.ScreenOrientation;
@@ -43,8 +42,8 @@ namespace lorbevik.Droid.Activities
 
             // Pending controllers run before the layout is set.
             PCL.Navigation.ExecutePendingControllers();
-            SetContentView(Rc.Layout.layout_auxiliary);
-            Root = FindViewById<ViewGroup>(Rc.Id.ACTIVITY_MAIN_ROOT);
+            SetContentView(Resource.Layout.layout_auxiliary);
+            Root = FindViewById<ViewGroup>(Resource.Id.ACTIVITY_MAIN_ROOT);
             RequestedOrientation = ScreenOrientation.Nosensor;
         }
         public override void Finish()
@@ -57,11 +56,11 @@ namespace lorbevik.Droid.Activities
                 PCL.CurrentActivity.PostResume();
             }
             // Slide animations for the closing transition.
-            OverridePendingTransition(Rc.Animation.slide_increase_anim, Rc.Animation.slide_decrease_anim);
+            OverridePendingTransition(Resource.Animation.slide_increase_anim, Resource.Animation.slide_decrease_anim);
         }
         protected override void ResizeFragContainer()
         {
-            FrameLayout fragmentContainer = FindViewById<FrameLayout>(Rc.Id.ACTIVITY_MAIN_CONTAINER_FRAGMENT);
+            FrameLayout fragmentContainer = FindViewById<FrameLayout>(Resource.Id.ACTIVITY_MAIN_CONTAINER_FRAGMENT);
             if (fragmentContainer != null)
             {
                 FrameLayout.LayoutParams rpms = new FrameLayout.LayoutParams(-1, -1);

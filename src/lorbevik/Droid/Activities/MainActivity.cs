@@ -17,7 +17,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
-using Rc = lorbevik.Droid.Resource;
 using core.Interfaces.Controllers;
 using core.Utils;
 using lorbevik.Droid.Modules;
@@ -75,9 +74,9 @@ namespace lorbevik.Droid.Activities
             // Passing null rather than the saved bundle stops Android from restoring fragments of
             // a previous instance on top of the fresh navigation.
             base.OnCreate(null);
-            SetContentView(Rc.Layout.layout_core);
-            container = FindViewById(Rc.Id.ACTIVITY_MAIN_CONTAINER);
-            Root = FindViewById<ViewGroup>(Rc.Id.ACTIVITY_MAIN_ROOT);
+            SetContentView(Resource.Layout.layout_core);
+            container = FindViewById(Resource.Id.ACTIVITY_MAIN_CONTAINER);
+            Root = FindViewById<ViewGroup>(Resource.Id.ACTIVITY_MAIN_ROOT);
             // The handler detaches itself after its setup has run once.
             container.LayoutChange += OnWindowSizeCalculated;
             if (androidCore == null) androidCore = new PCL(this);
@@ -105,7 +104,7 @@ namespace lorbevik.Droid.Activities
         }
         protected override void ResizeFragContainer()
         {
-            var fragmentContainer = FindViewById<FrameLayout>(Rc.Id.ACTIVITY_MAIN_CONTAINER_FRAGMENT);
+            var fragmentContainer = FindViewById<FrameLayout>(Resource.Id.ACTIVITY_MAIN_CONTAINER_FRAGMENT);
             if (fragmentContainer != null)
             {
                 // -1 is MATCH_PARENT for both width and height.
