@@ -67,7 +67,7 @@ namespace lorbevik.Droid.Controllers
                 (PCL.CurrentActivity as Android.App.Activity).Window.SetSoftInputMode(SoftInput.AdjustPan | SoftInput.StateAlwaysHidden);
 
             InitializeLoadingView(pInflater, pContainer, pInstance);
-            PCL.Device.AttackKeyboardListener(this);
+            PCL.Device.AttachKeyboardListener(this);
 
             InflateToolbar();
             HandleToolbarLeftAction();
@@ -120,7 +120,7 @@ namespace lorbevik.Droid.Controllers
 
         public override void OnDestroy()
         {
-            PCL.Device.DettackKeyboardListener(this);
+            PCL.Device.DetachKeyboardListener(this);
             Popup?.Hide();
             Popup = null;
             // controller must be set before destruction, since it is used here without a null
@@ -331,7 +331,7 @@ namespace lorbevik.Droid.Controllers
             // The previous toolbar is detached before another one is chosen, so only one stays
             // attached to the activity.
             if (PCL.CurrentActivity.Toolbar != null)
-                PCL.CurrentActivity.Toolbar.Dettach();
+                PCL.CurrentActivity.Toolbar.Detach();
 
             PCL.Navigation.InflateStatusBarViewTheme(this);
 

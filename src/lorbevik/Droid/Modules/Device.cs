@@ -335,7 +335,7 @@ namespace lorbevik.Droid.Modules
         /// <summary>
         /// Adding the same listener twice returns false and leaves the list unchanged.
         /// </summary>
-        public bool AttackKeyboardListener(IKeyboardListener pListener)
+        public bool AttachKeyboardListener(IKeyboardListener pListener)
         {
             if (IsKeyboardListenerRegistered(pListener))
             {
@@ -349,7 +349,7 @@ namespace lorbevik.Droid.Modules
         /// <summary>
         /// Returns false when the listener was never registered.
         /// </summary>
-        public bool DettackKeyboardListener(IKeyboardListener pListener)
+        public bool DetachKeyboardListener(IKeyboardListener pListener)
         {
             if (!IsKeyboardListenerRegistered(pListener))
             {

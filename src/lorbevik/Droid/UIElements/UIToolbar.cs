@@ -38,7 +38,7 @@ namespace lorbevik.Droid.UIElements
             SearchBarView.Hide();
         }
 
-        public virtual void Dettach()
+        public virtual void Detach()
         {
             Visibility = Android.Views.ViewStates.Gone;
         }

@@ -1,9 +1,9 @@
 /*
  * Shows the large top bar for an activity. On Attach it looks up the app bar layout in the
  * activity's view tree and takes the title text view and search bar from inside that layout. It
- * then lets the base toolbar attach and makes the layout visible. Dettach reverses this: the base
+ * then lets the base toolbar attach and makes the layout visible. Detach reverses this: the base
  * detaches first, then the layout collapses to Gone. AppBarLayout is assigned only during Attach,
- * so Dettach and SetBackgroundColor need at least one earlier Attach.
+ * so Detach and SetBackgroundColor need at least one earlier Attach.
  */
 using System;
 using Android.App;
@@ -69,9 +69,9 @@ namespace lorbevik.Droid.UIElements {
 
         }
 
-        public override void Dettach() {
+        public override void Detach() {
 
-            base.Dettach();
+            base.Detach();
             AppBarLayout.Visibility = ViewStates.Gone;
 
         }

@@ -1,8 +1,8 @@
 /*
  * Shows the normal top bar for an activity, using the same attach and detach sequence as the large
  * variant but a different app bar layout id. Attach resolves the views, lets the base toolbar
- * attach, then makes the layout visible. Dettach lets the base detach, then sets the layout to
- * Gone. AppBarLayout is assigned only in Attach, so Dettach and SetBackgroundColor need a prior
+ * attach, then makes the layout visible. Detach lets the base detach, then sets the layout to
+ * Gone. AppBarLayout is assigned only in Attach, so Detach and SetBackgroundColor need a prior
  * Attach.
  */
 using System;
@@ -66,9 +66,9 @@ namespace lorbevik.Droid.UIElements {
 
         }
 
-        public override void Dettach() {
+        public override void Detach() {
 
-            base.Dettach();
+            base.Detach();
             AppBarLayout.Visibility = ViewStates.Gone;
 
         }

@@ -189,7 +189,7 @@ namespace lorbevik.Droid.Controllers.Scanner
             PCL.CurrentActivity.Window.SetStatusBarColor(Android.Graphics.Color.Black);
 
             if (PCL.CurrentActivity.Toolbar != null)
-                PCL.CurrentActivity.Toolbar.Dettach();
+                PCL.CurrentActivity.Toolbar.Detach();
         }
 
         private void InflateToolbarViewTheme()
