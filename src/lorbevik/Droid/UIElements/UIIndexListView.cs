@@ -124,12 +124,12 @@ namespace lorbevik.Droid.UIElements
 
         public void ShowIndexer()
         {
-            // The scroller is only created through SetAdapter, so this and HiderIndexer must be
+            // The scroller is only created through SetAdapter, so this and HideIndexer must be
             // called after an adapter is set.
             indexScroller.Show();
         }
 
-        public void HiderIndexer()
+        public void HideIndexer()
         {
             indexScroller.Hide();
         }

@@ -100,8 +100,8 @@ namespace lorbevik.Droid.UIElements
                     // sides, e.g. a 117 px text height and 10 px padding give 137 px; it is
                     // centred in the list.
                     float previewSize = 2 * this.previewPadding + previewTextPaint.Descent() - previewTextPaint.Ascent();
-                    RectF previewRect = new RectF((this.lstViewWidth - previewSize) / 2, (this.listViewHeight - previewSize) / 2,
-                        (this.lstViewWidth - previewSize) / 2 + previewSize, (this.listViewHeight - previewSize) / 2 + previewSize);
+                    RectF previewRect = new RectF((this.listViewWidth - previewSize) / 2, (this.listViewHeight - previewSize) / 2,
+                        (this.listViewWidth - previewSize) / 2 + previewSize, (this.listViewHeight - previewSize) / 2 + previewSize);
 
                     pCanvas.DrawRoundRect(previewRect, 5 * this.density, 5 * this.density, previewPaint);
                     // The text is centred horizontally in the box, and its baseline sits one
@@ -220,7 +220,7 @@ namespace lorbevik.Droid.UIElements
 
         public void OnSizeChanged(int w, int h, int oldw, int oldh)
         {
-            this.lstViewWidth = w;
+            this.listViewWidth = w;
             this.listViewHeight = h;
 
             // The bar hugs the right edge: it is indexbarWidth wide, ends indexbarMargin from the
@@ -252,10 +252,10 @@ namespace lorbevik.Droid.UIElements
             {
                 this.sectionIndexer = (ISectionIndexer)adapter;
 
-                Java.Lang.Object[] sections1 = this.sectionIndexer.GetSections();
-                this.sections = new string[sections1.Length];
-                for (int i = 0; i < sections1.Length; i++)
-                    this.sections[i] = sections1[i].ToString();
+                Java.Lang.Object[] sectionObjects = this.sectionIndexer.GetSections();
+                this.sections = new string[sectionObjects.Length];
+                for (int i = 0; i < sectionObjects.Length; i++)
+                    this.sections[i] = sectionObjects[i].ToString();
             }
         }
 
@@ -351,7 +351,7 @@ namespace lorbevik.Droid.UIElements
         private readonly float density;
         private readonly float scaledDensity;
         private int state = STATE_HIDDEN;
-        private int lstViewWidth;
+        private int listViewWidth;
         private int listViewHeight;
 
         private ISectionIndexer sectionIndexer = null;
