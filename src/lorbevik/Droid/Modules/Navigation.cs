@@ -251,10 +251,10 @@ namespace lorbevik.Droid.Modules
             List<Controller> vControllers = new List<Controller>();
 
             // Get current view of all activities.
-            foreach (BaseActivity vActifity in PCL.Activities)
+            foreach (BaseActivity vActivity in PCL.Activities)
             {
                 // Get current view.
-                foreach (Fragment vFragment in vActifity.navigationStack)
+                foreach (Fragment vFragment in vActivity.navigationStack)
                 {
                     Controller vController = (vFragment as View).GetController();
                     if (vController != null && !vControllers.Contains(vController))

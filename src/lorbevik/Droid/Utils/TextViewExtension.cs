@@ -14,8 +14,8 @@ namespace lorbevik.Droid.Utils
         public static void ResizeToWidth(this TextView pTextView, int pWidth, int pMaxTextSize)
         {
             // The size starts at the maximum and goes down by 1 until the text fits, or size 1.
-            int vCurrrentTextSize = pMaxTextSize;
-            pTextView.TextSize = vCurrrentTextSize;
+            int vCurrentTextSize = pMaxTextSize;
+            pTextView.TextSize = vCurrentTextSize;
 
             bool vMustResize = true;
             while (vMustResize)
@@ -25,11 +25,11 @@ namespace lorbevik.Droid.Utils
 
                 // Size 1 is the lower bound, reached when no size makes the text narrower than
                 // pWidth (e.g. a width of 0 before layout).
-                if (pTextView.MeasuredWidth >= pWidth && vCurrrentTextSize > 1)
+                if (pTextView.MeasuredWidth >= pWidth && vCurrentTextSize > 1)
                 {
-                    vCurrrentTextSize -= 1;
+                    vCurrentTextSize -= 1;
                     // Setting TextSize this way uses sp units.
-                    pTextView.TextSize = vCurrrentTextSize;
+                    pTextView.TextSize = vCurrentTextSize;
                     continue;
                 }
 
