@@ -53,13 +53,13 @@ namespace lorbevik.Droid.Modules
             bool isTablet = ((PCL.Context.Resources.Configuration.ScreenLayout
                                 & Android.Content.Res.ScreenLayout.SizeMask) >= Android.Content.Res.ScreenLayout.SizeLarge);
 
-            var widthPixel = PCL.Context.Resources.DisplayMetrics.Xdpi;
-            var heightPixel = PCL.Context.Resources.DisplayMetrics.Ydpi;
+            var widthDpi = PCL.Context.Resources.DisplayMetrics.Xdpi;
+            var heightDpi = PCL.Context.Resources.DisplayMetrics.Ydpi;
             // Diagonal in inches from the pixel size and the physical dpi on each axis. For
             // example, 1080x2340 at 400 dpi gives 2.7 and 5.85 inches, and sqrt(7.29 + 34.22) is
             // about 6.44, so that device counts as a phone.
-            inch = Math.Sqrt(Math.Pow((double)Width / (double)widthPixel, 2) +
-                                 Math.Pow((double)Height / (double)heightPixel, 2));
+            inch = Math.Sqrt(Math.Pow((double)Width / (double)widthDpi, 2) +
+                                 Math.Pow((double)Height / (double)heightDpi, 2));
 
             // A tablet needs at least 8 inches and one of the two flags. Every other device is
             // marked as a phone, so exactly one of the two is set.
@@ -394,18 +394,18 @@ namespace lorbevik.Droid.Modules
 
         public void OnShowKeyboard()
         {
-            foreach (var pListener in this.keyboardListeners)
+            foreach (var listener in this.keyboardListeners)
             {
                 // The null-conditional call skips any null entries in the list.
-                pListener?.OnKeyboardShow();
+                listener?.OnKeyboardShow();
             }
         }
 
         public void OnHideKeyboard()
         {
-            foreach (var pListener in this.keyboardListeners)
+            foreach (var listener in this.keyboardListeners)
             {
-                pListener?.OnKeyboardHide();
+                listener?.OnKeyboardHide();
             }
         }
 
