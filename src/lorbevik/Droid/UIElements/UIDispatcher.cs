@@ -13,7 +13,7 @@ namespace lorbevik.Droid.UIElements
     /// </summary>    
     public class UIDispatcher : FrameLayout
     {
-        public UIDispatcher(IntPtr a, JniHandleOwnership b) : base(a, b) { }
+        public UIDispatcher(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public UIDispatcher(Context context) : base(context) { }
         public UIDispatcher(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public UIDispatcher(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }

@@ -21,7 +21,7 @@ namespace lorbevik.Droid.UIElements
         public UISearchBarView SearchBarView { get; protected set; }
         public Android.Widget.TextView TitleTextView { get; protected set; }
 
-        public UIToolbar(IntPtr a, Android.Runtime.JniHandleOwnership b) : base(a, b) { }
+        public UIToolbar(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public UIToolbar(Context context) : base(context) { }
         public UIToolbar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public UIToolbar(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }

@@ -37,7 +37,7 @@ namespace lorbevik.Droid.UIElements {
 
         public AppBarLayout AppBarLayout { get; private set; }
 
-        public UIToolbarLarge(IntPtr a, JniHandleOwnership b) : base(a, b) { }
+        public UIToolbarLarge(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public UIToolbarLarge(Context context) : base(context) { }
         public UIToolbarLarge(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public UIToolbarLarge(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }

@@ -35,7 +35,7 @@ namespace lorbevik.Droid.UIElements {
 
         public AppBarLayout AppBarLayout { get; private set; }
 
-        public UIToolbarNormal(IntPtr a, JniHandleOwnership b) : base(a, b) { }
+        public UIToolbarNormal(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public UIToolbarNormal(Context context) : base(context) { }
         public UIToolbarNormal(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public UIToolbarNormal(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
