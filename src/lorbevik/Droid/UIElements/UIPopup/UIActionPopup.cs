@@ -53,10 +53,9 @@ namespace lorbevik.Droid.UIElements.UIPopup
             FirstActionTouchableView = this.Content.FindViewById<UITouchableView>(Resource.Id.firstaction);
             FirstActionTitleTextView = this.Content.FindViewById<TextView>(Resource.Id.firstactiontitle);
 
-            IPopup? b = popup;
             // Other popup types, including those routed here as BuildPopup's fallback, give null
             // and leave the layout's own text.
-            IActionPopup? actionPopup = b as IActionPopup;
+            IActionPopup? actionPopup = popup as IActionPopup;
             if (actionPopup != null)
             {
                 TitleTextView.Text = actionPopup.Title;

@@ -64,10 +64,9 @@ namespace lorbevik.Droid.UIElements.UIPopup
             SecondActionTouchableView = this.Content.FindViewById<UITouchableView>(Resource.Id.secondaction);
             SecondActionTitleTextView = this.Content.FindViewById<TextView>(Resource.Id.secondactiontitle);
 
-            IPopup? b = popup;
             // Any popup data that is not an IActionsPopup gives null here, so no text is set and
             // no button is wired.
-            IActionsPopup? actionsPopup = b as IActionsPopup;
+            IActionsPopup? actionsPopup = popup as IActionsPopup;
             if (actionsPopup != null)
             {
                 TitleTextView.Text = actionsPopup.Title;

@@ -56,10 +56,9 @@ namespace lorbevik.Droid.UIElements.UIPopup
             FirstActionTouchableView = this.Content.FindViewById<UITouchableView>(Resource.Id.firstaction);
             FirstActionTitleTextView = this.Content.FindViewById<TextView>(Resource.Id.firstactiontitle);
 
-            IPopup? b = popup;
             // The as-cast yields null for other popup types, which skips all text and button
             // setup.
-            IImageActionPopup? actionPopup = b as IImageActionPopup;
+            IImageActionPopup? actionPopup = popup as IImageActionPopup;
             if (actionPopup != null)
             {
                 TitleTextView.Text = actionPopup.Title;
