@@ -57,7 +57,7 @@ namespace lorbevik.Droid.Utils
         /// <returns></returns>
         public virtual PagerViewAdapter<T> AddViews(List<IView> pChildViews)
         {
-            Views.AddRange((IEnumerable<IView>)pChildViews);
+            Views.AddRange(pChildViews);
             return this;
         }
 
