@@ -63,8 +63,8 @@ namespace lorbevik.Droid.Activities
             FrameLayout fragmentContainer = FindViewById<FrameLayout>(Resource.Id.ACTIVITY_MAIN_CONTAINER_FRAGMENT);
             if (fragmentContainer != null)
             {
-                FrameLayout.LayoutParams rpms = new FrameLayout.LayoutParams(-1, -1);
-                fragmentContainer.LayoutParameters = rpms;
+                FrameLayout.LayoutParams layoutParams = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+                fragmentContainer.LayoutParameters = layoutParams;
             }
         }
 

@@ -107,9 +107,8 @@ namespace lorbevik.Droid.Activities
             var fragmentContainer = FindViewById<FrameLayout>(Resource.Id.ACTIVITY_MAIN_CONTAINER_FRAGMENT);
             if (fragmentContainer != null)
             {
-                // -1 is MATCH_PARENT for both width and height.
-                var rpms = new FrameLayout.LayoutParams(-1, -1);
-                fragmentContainer.LayoutParameters = rpms;
+                var layoutParams = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+                fragmentContainer.LayoutParameters = layoutParams;
             }
         }
         // True until the home screen has shown the exit toast. It goes back to true after
