@@ -150,7 +150,7 @@ namespace lorbevik.Droid.Activities
                     var toast = Toast.MakeText(this, "MainActivityBackPressed".Translate(), ToastLength.Short);
                     // Toast.View is only touched below API 30, where a text toast still has a view
                     // to tint gray with white text.
-                    if ((int)Android.OS.Build.VERSION.SdkInt < 30)
+                    if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.R)
                     {
                         toast.View.Background.SetColorFilter(Color.Gray, PorterDuff.Mode.SrcIn);
                         toast.View.FindViewById<TextView>(Android.Resource.Id.Message).SetTextColor(Color.White);
