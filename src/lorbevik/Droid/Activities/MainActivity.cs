@@ -17,7 +17,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
-using Rc = lorbevik.Droid.Resource;
 using core.Interfaces.Controllers;
 using core.Utils;
 using lorbevik.Droid.Modules;
@@ -75,9 +74,9 @@ namespace lorbevik.Droid.Activities
             // Passing null rather than the saved bundle stops Android from restoring fragments of
             // a previous instance on top of the fresh navigation.
             base.OnCreate(null);
-            SetContentView(Rc.Layout.layout_core);
-            container = FindViewById(Rc.Id.ACTIVITY_MAIN_CONTAINER);
-            Root = FindViewById<ViewGroup>(Rc.Id.ACTIVITY_MAIN_ROOT);
+            SetContentView(Resource.Layout.layout_core);
+            container = FindViewById(Resource.Id.ACTIVITY_MAIN_CONTAINER);
+            Root = FindViewById<ViewGroup>(Resource.Id.ACTIVITY_MAIN_ROOT);
             // The handler detaches itself after its setup has run once.
             container.LayoutChange += OnWindowSizeCalculated;
             if (androidCore == null) androidCore = new PCL(this);
@@ -105,12 +104,11 @@ namespace lorbevik.Droid.Activities
         }
         protected override void ResizeFragContainer()
         {
-            var fragmentContainer = FindViewById<FrameLayout>(Rc.Id.ACTIVITY_MAIN_CONTAINER_FRAGMENT);
+            var fragmentContainer = FindViewById<FrameLayout>(Resource.Id.ACTIVITY_MAIN_CONTAINER_FRAGMENT);
             if (fragmentContainer != null)
             {
-                // -1 is MATCH_PARENT for both width and height.
-                var rpms = new FrameLayout.LayoutParams(-1, -1);
-                fragmentContainer.LayoutParameters = rpms;
+                var layoutParams = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+                fragmentContainer.LayoutParameters = layoutParams;
             }
         }
         // True until the home screen has shown the exit toast. It goes back to true after
@@ -152,7 +150,7 @@ namespace lorbevik.Droid.Activities
                     var toast = Toast.MakeText(this, "MainActivityBackPressed".Translate(), ToastLength.Short);
                     // Toast.View is only touched below API 30, where a text toast still has a view
                     // to tint gray with white text.
-                    if ((int)Android.OS.Build.VERSION.SdkInt < 30)
+                    if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.R)
                     {
                         toast.View.Background.SetColorFilter(Color.Gray, PorterDuff.Mode.SrcIn);
                         toast.View.FindViewById<TextView>(Android.Resource.Id.Message).SetTextColor(Color.White);

@@ -1,8 +1,8 @@
 /*
  * Shows the normal top bar for an activity, using the same attach and detach sequence as the large
  * variant but a different app bar layout id. Attach resolves the views, lets the base toolbar
- * attach, then makes the layout visible. Dettach lets the base detach, then sets the layout to
- * Gone. AppBarLayout is assigned only in Attach, so Dettach and SetBackgroundColor need a prior
+ * attach, then makes the layout visible. Detach lets the base detach, then sets the layout to
+ * Gone. AppBarLayout is assigned only in Attach, so Detach and SetBackgroundColor need a prior
  * Attach.
  */
 using System;
@@ -35,7 +35,7 @@ namespace lorbevik.Droid.UIElements {
 
         public AppBarLayout AppBarLayout { get; private set; }
 
-        public UIToolbarNormal(IntPtr a, JniHandleOwnership b) : base(a, b) { }
+        public UIToolbarNormal(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public UIToolbarNormal(Context context) : base(context) { }
         public UIToolbarNormal(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public UIToolbarNormal(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
@@ -66,9 +66,9 @@ namespace lorbevik.Droid.UIElements {
 
         }
 
-        public override void Dettach() {
+        public override void Detach() {
 
-            base.Dettach();
+            base.Detach();
             AppBarLayout.Visibility = ViewStates.Gone;
 
         }
