@@ -53,7 +53,7 @@ namespace core.Modules
             });
         }
 
-        public Task WaintAndRunTask(Action pCallback, int pWaitingDuration)
+        public Task WaitAndRunTask(Action pCallback, int pWaitingDuration)
         {
             return Task.Run(async () => {
                 Stopwatch watch = Stopwatch.StartNew();
@@ -92,7 +92,7 @@ namespace core.Modules
         public abstract void RunOnUIThread(Action pCallback);
 
         /// <summary>
-        /// Schedules the callback after a delay in platform code; unlike WaintAndRunTask it takes a
+        /// Schedules the callback after a delay in platform code; unlike WaitAndRunTask it takes a
         /// double.
         /// </summary>
         public abstract void DelayExecution(double pMilliSeconds, Action pCallback);

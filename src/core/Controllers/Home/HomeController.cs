@@ -279,7 +279,7 @@ namespace core.Controllers.Home
 
 			// After 5000 ms, DataUpdatedEvent fires, which navigates to the first page, and then
 			// the modal is hidden and marked closed.
-			tools.WaintAndRunTask(() =>
+			tools.WaitAndRunTask(() =>
 			{
 				tools.RunOnUIThread(() =>
 				{
