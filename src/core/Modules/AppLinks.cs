@@ -163,9 +163,9 @@ namespace core.Modules
                 .Require(VEHICLES_SEARCH_MIN_YEAR_DEEPLINK_PARAMETER, false)
                 .Execute((AppLink pAppLink, string pParameters) => {
                     PCL.navigation.RedirectToHome(() => {
-                        PCL.FireEvent(new AppLinkVehiclesSearchEvent(pAppLink.GetDeppLinkArgument(pParameters, VEHICLES_SEARCH_MODEL_DEEPLINK_PARAMETER),
-                            pAppLink.GetDeppLinkArgument(pParameters, VEHICLES_SEARCH_ENERGY_DEEPLINK_PARAMETER),
-                            pAppLink.GetDeppLinkArgument(pParameters, VEHICLES_SEARCH_MIN_YEAR_DEEPLINK_PARAMETER)));
+                        PCL.FireEvent(new AppLinkVehiclesSearchEvent(pAppLink.GetDeepLinkArgument(pParameters, VEHICLES_SEARCH_MODEL_DEEPLINK_PARAMETER),
+                            pAppLink.GetDeepLinkArgument(pParameters, VEHICLES_SEARCH_ENERGY_DEEPLINK_PARAMETER),
+                            pAppLink.GetDeepLinkArgument(pParameters, VEHICLES_SEARCH_MIN_YEAR_DEEPLINK_PARAMETER)));
                     });
                     return true;
                 }));
@@ -175,7 +175,7 @@ namespace core.Modules
                 .Require(LORBEVIK_REFERENCE_DEEPLINK_PARAMETER, true)
                 .Execute((AppLink pAppLink, string pParameters) => {
                     PCL.navigation.RedirectToHome(() => {
-                        PCL.FireEvent(new AppLinkLorbevikEvent(pAppLink.GetDeppLinkArgument(pParameters, LORBEVIK_REFERENCE_DEEPLINK_PARAMETER)));
+                        PCL.FireEvent(new AppLinkLorbevikEvent(pAppLink.GetDeepLinkArgument(pParameters, LORBEVIK_REFERENCE_DEEPLINK_PARAMETER)));
                     });
                     return true;
                 }));

@@ -86,7 +86,7 @@ namespace core.Utils
 		}
 
 		// Méthode pour récupérer à partir d'un deeplink, la valeur récupérée à partir d'un argument donné
-		public string GetDeppLinkArgument(string pParameters, string pArgs)
+		public string GetDeepLinkArgument(string pParameters, string pArgs)
 		{
 			// The deep link is rebuilt from the name and raw parameter string only so Uri can
 			// extract the query.
@@ -116,7 +116,7 @@ namespace core.Utils
 			foreach (var arg in this.arguments)
 			{
 				// On extrait la valeur de l'argument en fonction du type de url utilisée
-				var value = (this.IsUniversalLink) ? GetUniversalLinkArgument(pValue, arg.Name) : GetDeppLinkArgument(pValue, arg.Name);
+				var value = (this.IsUniversalLink) ? GetUniversalLinkArgument(pValue, arg.Name) : GetDeepLinkArgument(pValue, arg.Name);
 
 				// An empty value counts the same as a missing one.
 				if (!string.IsNullOrEmpty(value))
