@@ -45,7 +45,7 @@ namespace core.Interfaces.Controllers
 
     internal interface IScannerView : IView, IToolbarHidden, IToolbar
     {
-        void ToogleFlashLight();
+        void ToggleFlashLight();
         void StopScanning();
     }
 

@@ -37,7 +37,7 @@ namespace lorbevik.Droid.Controllers.Scanner
 
         public override void OnFlashlightGranted()
         {
-            (view as IScannerView).ToogleFlashLight();
+            (view as IScannerView).ToggleFlashLight();
         }
 
         #endregion

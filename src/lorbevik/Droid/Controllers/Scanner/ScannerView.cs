@@ -129,7 +129,7 @@ namespace lorbevik.Droid.Controllers.Scanner
         /// The icon is chosen from the torch state before toggling, so it shows the state the torch
         /// is about to enter.
         /// </summary>
-        public void ToogleFlashLight()
+        public void ToggleFlashLight()
         {
             if (ZXingSurfaceView.IsTorchOn == true)
             {
