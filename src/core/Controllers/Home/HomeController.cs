@@ -1,6 +1,6 @@
 /*
  * Base home-screen controller that holds the four tab sub-controllers, which subclasses create in
- * IntializeControllers. It checks the app session on focus, drives the data update and routes
+ * InitializeControllers. It checks the app session on focus, drives the data update and routes
  * app-link and other events. The update path runs from the session success, to an UpdatePopup
  * firing DataUpdateEvent, to CatchEvent opening the modal, to GetAppUpdateRequest. On success the
  * update zip is extracted, its JSON is read into the database, flags are set, and five seconds
@@ -60,7 +60,7 @@ namespace core.Controllers.Home
 		/// Must assign all four controller properties, because GetControllers returns them and
 		/// CatchEvent calls them without null checks.
 		/// </summary>
-		protected abstract void IntializeControllers();
+		protected abstract void InitializeControllers();
 
 		public HomeController(IView pView) : base(pView)
 		{
@@ -78,7 +78,7 @@ namespace core.Controllers.Home
 			// The base initialization runs before the sub-controllers are created.
 			base.Initialize();
 
-			IntializeControllers();
+			InitializeControllers();
 		}
 
 		public override void OnFocus()
@@ -312,7 +312,7 @@ namespace core.Controllers.Home
 		{
 			// Camera permission is requested on every scanner click; a grant opens the scanner,
 			// and a denial shows a snackbar whose action opens the device settings.
-			permission.RequestCamera(OnCameradGranted, OnCameraDenied);
+			permission.RequestCamera(OnCameraGranted, OnCameraDenied);
 		}
 
 		public void OnCameraDenied()
@@ -327,7 +327,7 @@ namespace core.Controllers.Home
 			);
 		}
 
-		public void OnCameradGranted()
+		public void OnCameraGranted()
 		{
 			navigation.NavigateToScanner();
 		}

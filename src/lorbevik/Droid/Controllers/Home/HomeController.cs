@@ -26,7 +26,7 @@ namespace lorbevik.Droid.Controllers.Home
             base.Initialize();
         }
 
-        protected override void IntializeControllers()
+        protected override void InitializeControllers()
         {
             VehiclesController = new Vehicles.VehiclesController();
             ScannerHistoryController = new Scanner.ScannerHistoryController();
