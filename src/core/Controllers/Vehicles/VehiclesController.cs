@@ -23,7 +23,7 @@ namespace core.Controllers.Vehicles
         /// <summary>
         /// The list of filtered vehicles by brand.
         /// </summary>
-        public VehicleCollection FilteredVehciles { get; private set; }
+        public VehicleCollection FilteredVehicles { get; private set; }
 
         /// <summary>
         /// List of selected energies.
@@ -52,10 +52,10 @@ namespace core.Controllers.Vehicles
         {
             OnClearCallback = pOnClearCallback;
             OnFilterCallback = pOnFilterCallback;
-            // Two separate collections are built so that filtering replaces FilteredVehciles
+            // Two separate collections are built so that filtering replaces FilteredVehicles
             // without touching OriginalVehicles.
             OriginalVehicles = new VehicleCollection(PCL.storage.Vehicles.Values.OrderBy(x => x.Model).AsEnumerable());
-            FilteredVehciles = new VehicleCollection(PCL.storage.Vehicles.Values.OrderBy(x => x.Model).AsEnumerable());
+            FilteredVehicles = new VehicleCollection(PCL.storage.Vehicles.Values.OrderBy(x => x.Model).AsEnumerable());
             Energies = Enum.GetValues(typeof(EVehicleEnergy)).Cast<EVehicleEnergy>().ToList();
             SelectedEnergies = new List<EVehicleEnergy>();
         }
@@ -67,7 +67,7 @@ namespace core.Controllers.Vehicles
         public void Refresh()
         {
             OriginalVehicles = new VehicleCollection(PCL.storage.Vehicles.Values.OrderBy(x => x.Model).AsEnumerable());
-            FilteredVehciles = IsFiltering ? new VehicleCollection(OriginalVehicles.Filter(SearchText, SelectedEnergies, MinYear)) : new VehicleCollection(PCL.storage.Vehicles.Values.OrderBy(x => x.Model).AsEnumerable());
+            FilteredVehicles = IsFiltering ? new VehicleCollection(OriginalVehicles.Filter(SearchText, SelectedEnergies, MinYear)) : new VehicleCollection(PCL.storage.Vehicles.Values.OrderBy(x => x.Model).AsEnumerable());
         }
 
         public void OnClear()
@@ -75,14 +75,14 @@ namespace core.Controllers.Vehicles
             IsFiltering = false;
             // Clearing keeps the search text and only drops the energy and year criteria from the
             // result; the selections themselves stay stored.
-            FilteredVehciles = new VehicleCollection(OriginalVehicles.Filter(SearchText));
+            FilteredVehicles = new VehicleCollection(OriginalVehicles.Filter(SearchText));
             OnClearCallback?.Invoke();
         }
 
         public void OnFilter()
         {
             IsFiltering = true;
-            FilteredVehciles = new VehicleCollection(OriginalVehicles.Filter(SearchText, SelectedEnergies, MinYear));
+            FilteredVehicles = new VehicleCollection(OriginalVehicles.Filter(SearchText, SelectedEnergies, MinYear));
             OnFilterCallback?.Invoke();
         }
 
@@ -174,12 +174,12 @@ namespace core.Controllers.Vehicles
                 if (tempEvent.Energy.HasValue) VehiclesFilter.SelectedEnergies.Add((EVehicleEnergy)tempEvent.Energy.Value);
                 VehiclesFilter.OnSearch(tempEvent.Model);
                 View.ManageSearchView(true);
-                if (VehiclesFilter.FilteredVehciles != null && VehiclesFilter.FilteredVehciles.Count > 0)
+                if (VehiclesFilter.FilteredVehicles != null && VehiclesFilter.FilteredVehicles.Count > 0)
                 {
                     // The app opens the rescue sheets directly only when exactly one vehicle matches.
-                    if (VehiclesFilter.FilteredVehciles.Sum(x => x.Value.Count()) == 1)
+                    if (VehiclesFilter.FilteredVehicles.Sum(x => x.Value.Count()) == 1)
                     {
-                        PCL.navigation.NavigateToVehicleFads(VehiclesFilter.FilteredVehciles.ElementAt(0).Value.ElementAt(0));
+                        PCL.navigation.NavigateToVehicleFads(VehiclesFilter.FilteredVehicles.ElementAt(0).Value.ElementAt(0));
                     }
                 }
             }

@@ -177,7 +177,7 @@ namespace lorbevik.Droid.Controllers.Vehicles
         {
             // Shown only when a search returns nothing while vehicles do exist; with no vehicles,
             // the data panel covers that case instead.
-            SearchEmptyStateView.Visibility = Controller.VehiclesFilter.FilteredVehciles.Count <= 0 &&
+            SearchEmptyStateView.Visibility = Controller.VehiclesFilter.FilteredVehicles.Count <= 0 &&
                                                   Controller.VehiclesFilter.OriginalVehicles.Count > 0 ? ViewStates.Visible : ViewStates.Gone;
         }
 
@@ -200,10 +200,10 @@ namespace lorbevik.Droid.Controllers.Vehicles
             // The adapter is built once and then only fed the new filtered list, so scroll state
             // and bindings carry over between reloads.
             if (Adapter == null) {
-                Adapter = new VehiclesAdapter(PCL.CurrentActivity, Controller.VehiclesFilter.FilteredVehciles, OnVehicleSelected);
+                Adapter = new VehiclesAdapter(PCL.CurrentActivity, Controller.VehiclesFilter.FilteredVehicles, OnVehicleSelected);
                 IndexListView.SetAdapter(Adapter);
             } else {
-                Adapter.Update(Controller.VehiclesFilter.FilteredVehciles);
+                Adapter.Update(Controller.VehiclesFilter.FilteredVehicles);
 
                 // The list view may be a new instance after Reload, so the kept adapter is
                 // attached again when the view has none.
@@ -215,7 +215,7 @@ namespace lorbevik.Droid.Controllers.Vehicles
             // While filtering, the list hides on an empty result so the search panel can show;
             // otherwise it follows the full list, leaving room for the data panel.
             if (Controller.VehiclesFilter.IsFiltering) {
-                IndexListView.Visibility = Controller.VehiclesFilter.FilteredVehciles.Count > 0 ? ViewStates.Visible : ViewStates.Gone;
+                IndexListView.Visibility = Controller.VehiclesFilter.FilteredVehicles.Count > 0 ? ViewStates.Visible : ViewStates.Gone;
             } else {
                 IndexListView.Visibility = Controller.VehiclesFilter.OriginalVehicles.Count > 0 ? ViewStates.Visible : ViewStates.Gone;
             }
