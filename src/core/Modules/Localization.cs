@@ -117,7 +117,7 @@ namespace core.Modules
 				// stay partly loaded.
 				this.localizations = new Dictionary<string, string>();
 				var entries = database.Query<core.Models.Localization>("SELECT * FROM LOCALIZATIONS");
-				long lastestVersion = LocalizationVersion;
+				long latestVersion = LocalizationVersion;
 
 				foreach (var l in entries)
 				{
@@ -147,15 +147,15 @@ namespace core.Modules
 					this.localizations.Add(l.Key, value);
 
 					// La version correspond à la date de mise à jour la plus récente
-					if (l.UpdatedAt.ToUnixTimestamp() > lastestVersion)
-						lastestVersion = l.UpdatedAt.ToUnixTimestamp();
+					if (l.UpdatedAt.ToUnixTimestamp() > latestVersion)
+						latestVersion = l.UpdatedAt.ToUnixTimestamp();
 				}
 
 				PCL.logger.Info(this, $"Loaded ({this.localizations.Count}) entries in ({pLanguage}) into localization dictionnary.");
 
 				// The stored version only ever increases.
-				if (lastestVersion > LocalizationVersion)
-					LocalizationVersion = lastestVersion;
+				if (latestVersion > LocalizationVersion)
+					LocalizationVersion = latestVersion;
 			}
 			catch (Exception e)
 			{
@@ -177,7 +177,7 @@ namespace core.Modules
 				return false;
 
 			// Compared against Unix timestamps below, the scale loading stores the version in.
-			long lastestVersion = LocalizationVersion;
+			long latestVersion = LocalizationVersion;
 
 			try
 			{
@@ -190,7 +190,7 @@ namespace core.Modules
 						continue;
 
 					// Les traductions dont la date de mise à jour est supérieur à la version sont mises à jour
-					if (l.UpdatedAt.ToUnixTimestamp() > lastestVersion)
+					if (l.UpdatedAt.ToUnixTimestamp() > latestVersion)
 					{
 						// Delete then insert acts as an upsert by key inside one transaction.
 						database.Execute("DELETE FROM LOCALIZATIONS WHERE key = ?", l.Key);

@@ -26,8 +26,8 @@ namespace core.Controllers.Settings {
         private void BuildSettingsElements(){
             // The stored value is read with .Value, so both boolean keys here must hold a value or
             // the read throws.
-            var updateIsAvavilable = PCL.storage.GetBooleanValue("UPDATE_AVAILABLE_KEY").Value;
-            var dataUpdateAvailableText = updateIsAvavilable ? "SettingsItemDataUpdateAvailable".Translate() : "SettingsItemDataUpdateNotAvailable".Translate();
+            var updateIsAvailable = PCL.storage.GetBooleanValue("UPDATE_AVAILABLE_KEY").Value;
+            var dataUpdateAvailableText = updateIsAvailable ? "SettingsItemDataUpdateAvailable".Translate() : "SettingsItemDataUpdateNotAvailable".Translate();
             // IDs are per-type positions, not unique: sections and the first item both use 0, and
             // item 5 is absent.
             this.Elements = new List<SettingsElement> {
@@ -47,7 +47,7 @@ namespace core.Controllers.Settings {
 
                 new SettingsSection(2, ESettingsSection.Data.I18n()),
                 new SettingsDescriptionItem(6, ESettingsItem.DataLastUpdate.I18n(), PCL.storage.GetLastUpdateDate().ToString("yyyy-MM-dd HH:mm:ss"), false),
-                new SettingsButtonItem(7, ESettingsItem.DataUpdate.I18n(), dataUpdateAvailableText, "SettingsItemDataUpdateButtonText".Translate(), updateIsAvavilable, pOnButtonClick: () => PCL.FireEvent(new DataUpdateEvent())),
+                new SettingsButtonItem(7, ESettingsItem.DataUpdate.I18n(), dataUpdateAvailableText, "SettingsItemDataUpdateButtonText".Translate(), updateIsAvailable, pOnButtonClick: () => PCL.FireEvent(new DataUpdateEvent())),
                 new SettingsNavigationItem(8, ESettingsItem.DataManagement.I18n(), true, pOnClick: () => PCL.navigation.NavigateToSettingsDataManagement(), pIsTopSection: false, pIsBottomSection: true),
 
                 new SettingsSection(3, ESettingsSection.Community.I18n()),

@@ -23,9 +23,9 @@ namespace core.Controllers.Settings {
             };
         }
 
-        private void OnHomeUpdatePopupClick(bool pToogled){
+        private void OnHomeUpdatePopupClick(bool pToggled){
             // Saved immediately on toggle; nothing else is notified.
-            PCL.storage.SetBooleanValue("UPDATE_POPUP_KEY", pToogled);
+            PCL.storage.SetBooleanValue("UPDATE_POPUP_KEY", pToggled);
         }
     }
 }
