@@ -176,7 +176,7 @@ namespace core.Modules {
         /// Applies one update batch inside a single transaction. Any exception rolls back every
         /// table and returns false. The in-memory dictionaries are not reloaded here.
         /// </summary>
-        public bool UpdateBusinessDatabase(List<Brand> pbrands, List<Vehicle> pVehicle, List<Fad> pFads, List<Erg> pErgs, List<Models.Lorbevik> pLorbeviks) {
+        public bool UpdateBusinessDatabase(List<Brand> pBrands, List<Vehicle> pVehicles, List<Fad> pFads, List<Erg> pErgs, List<Models.Lorbevik> pLorbeviks) {
             var connection = OpenDatabase("business.sqlite", false);
             if (connection == null) {
                 return false;
@@ -186,13 +186,13 @@ namespace core.Modules {
             var vOldFiles = new List<string>();
             try {
                 connection.BeginTransaction();
-                foreach (var brand in pbrands) {
+                foreach (var brand in pBrands) {
                     // Delete followed by Insert acts as an upsert keyed on the primary key, so a
                     // record already present is replaced instead of raising a constraint error.
                     connection.Delete(brand);
                     connection.Insert(brand);
                 }
-                foreach (var vehicle in pVehicle) {
+                foreach (var vehicle in pVehicles) {
                     // Delete vehicle's old files if any
                     if (PCL.storage.GetBooleanValue("FIRST_UPDATE_DONE_KEY").Value) {
                         if (Fads.ContainsKey(vehicle.Id)) {
