@@ -241,18 +241,18 @@ namespace core.Controllers.Home
 
 			var lLorbeviksJSON = File.ReadAllText(storage.GetFilenamePath("tmp/lorbeviks.json"));
 			var lVehiclesJSON = File.ReadAllText(storage.GetFilenamePath("tmp/vehicles.json"));
-			var lBrands = File.ReadAllText(storage.GetFilenamePath("tmp/brands.json"));
-			var lFads = File.ReadAllText(storage.GetFilenamePath("tmp/fads.json"));
-			var lErgs = File.ReadAllText(storage.GetFilenamePath("tmp/ergs.json"));
+			var lBrandsJSON = File.ReadAllText(storage.GetFilenamePath("tmp/brands.json"));
+			var lFadsJSON = File.ReadAllText(storage.GetFilenamePath("tmp/fads.json"));
+			var lErgsJSON = File.ReadAllText(storage.GetFilenamePath("tmp/ergs.json"));
 			var lData = File.ReadAllText(storage.GetFilenamePath("tmp/data.json"));
 
 			var lLorbeviks = JsonConvert.DeserializeObject<List<Models.Lorbevik>>(lLorbeviksJSON);
 			var lVehicles = JsonConvert.DeserializeObject<List<Models.Vehicle>>(lVehiclesJSON);
 			// The timestamp saved below comes from data.json in the zip, not from pResponse.
 			var lResults = JsonConvert.DeserializeObject<GetAppUpdateResponse>(lData);
-			var lBrandsObject = JsonConvert.DeserializeObject<List<Models.Brand>>(lBrands);
-			var lFadsObject = JsonConvert.DeserializeObject<List<Models.Fad>>(lFads);
-			var lErgsObject = JsonConvert.DeserializeObject<List<Models.Erg>>(lErgs);
+			var lBrandsObject = JsonConvert.DeserializeObject<List<Models.Brand>>(lBrandsJSON);
+			var lFadsObject = JsonConvert.DeserializeObject<List<Models.Fad>>(lFadsJSON);
+			var lErgsObject = JsonConvert.DeserializeObject<List<Models.Erg>>(lErgsJSON);
 
 			if (!storage.UpdateBusinessDatabase(lBrandsObject, lVehicles, lFadsObject, lErgsObject, lLorbeviks))
 			{
