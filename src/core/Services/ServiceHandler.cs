@@ -74,7 +74,7 @@ namespace core.Services
                     this.CancellationTokenSource = new CancellationTokenSource();
                     this.CancellationToken = CancellationTokenSource.Token;
 
-                    V lV = null;
+                    V lResponse = null;
 
                     try
                     {
@@ -86,20 +86,20 @@ namespace core.Services
                         switch (pHttpMethod)
                         {
                             case EHttpMethod.Get:
-                                lV = await GetAsync<T, V>(pUrl, pRequest, pKey, CancellationToken) as V;
+                                lResponse = await GetAsync<T, V>(pUrl, pRequest, pKey, CancellationToken) as V;
                                 break;
                             case EHttpMethod.Put:
-                                lV = await PutAsync<T, V>(pUrl, pKey, CancellationToken) as V;
+                                lResponse = await PutAsync<T, V>(pUrl, pKey, CancellationToken) as V;
                                 break;
                             case EHttpMethod.Post:
-                                lV = await PostAsync<T, V>(pUrl, pRequest, pKey, CancellationToken) as V;
+                                lResponse = await PostAsync<T, V>(pUrl, pRequest, pKey, CancellationToken) as V;
                                 break;
                             case EHttpMethod.Delete:
-                                lV = await DeleteAsync<T, V>(pUrl, pKey, CancellationToken) as V;
+                                lResponse = await DeleteAsync<T, V>(pUrl, pKey, CancellationToken) as V;
                                 break;
                         }
 
-                        serviceResponseHandler.SetResponse(lV);
+                        serviceResponseHandler.SetResponse(lResponse);
 
                     }
 
@@ -158,7 +158,7 @@ namespace core.Services
 
                     try
                     {
-                        PCL.logger.Info(this, "Invoking Service callback with ResponseHandler (" + lV + ")");
+                        PCL.logger.Info(this, "Invoking Service callback with ResponseHandler (" + lResponse + ")");
                         
                         // Cancelled requests never reach the callback, so the caller gets no
                         // result at all for them.
