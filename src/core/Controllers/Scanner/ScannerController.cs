@@ -81,21 +81,21 @@ namespace core.Controllers.Scanner {
         /// </summary>
         public void OnScan(Result pResult) {
             if(pResult == null || string.IsNullOrEmpty(pResult.Text)){ return; }
-            string pUrl = pResult.Text;
+            string url = pResult.Text;
             // Encoding first lets text with spaces or other characters pass the well-formed URI
             // checks below; the text is decoded again before the Uri is built, and a decoded text
             // that is no Uri keeps the generic error.
-            pUrl = pUrl.EncodeUrl();
+            url = url.EncodeUrl();
             this.popup = new ScannerErrorPopup { Description = "ScannerErrorPopupDescription".Translate() };
-            if(Uri.IsWellFormedUriString(pUrl, UriKind.RelativeOrAbsolute)){
-                if(!Uri.IsWellFormedUriString(pUrl, UriKind.Absolute)){
+            if(Uri.IsWellFormedUriString(url, UriKind.RelativeOrAbsolute)){
+                if(!Uri.IsWellFormedUriString(url, UriKind.Absolute)){
                     // A relative form such as "rk.mb-qr.com/x" has no scheme and would fail new
                     // Uri, so https is assumed.
-                    pUrl = "https://" + pUrl;
+                    url = "https://" + url;
                 }
 
-                pUrl = pUrl.DecodeUrl();
-                var data = Uri.TryCreate(pUrl, UriKind.Absolute, out var uri) ? GetUriData(uri) : null;
+                url = url.DecodeUrl();
+                var data = Uri.TryCreate(url, UriKind.Absolute, out var uri) ? GetUriData(uri) : null;
                 if(data?.Item1 == true){
                     this.lorbevik = PCL.storage.GetLorbevik(data.Item2);
                     // The code was recognised but no vehicle matched yet, so the popup switches to
