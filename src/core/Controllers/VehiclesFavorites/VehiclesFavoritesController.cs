@@ -26,16 +26,16 @@ namespace core.Controllers.VehiclesFavorites
             base.Initialize();
             // Every vehicle scans the whole favourite list, so the cost is vehicles times
             // favourites; a duplicate favourite entry does not duplicate the vehicle.
-            VehiclesFavorites = ((IEnumerable<Vehicle>)PCL.storage.Vehicles.Values)
-                                .Where(x => ((IEnumerable<VehicleFavorite>)PCL.storage.VehiclesFavorites)
+            VehiclesFavorites = PCL.storage.Vehicles.Values
+                                .Where(x => PCL.storage.VehiclesFavorites
                                        .Any(y => y.VehicleId == x.Id))
                                 .ToList();
         }
 
         public void Reload()
         {
-            VehiclesFavorites = ((IEnumerable<Vehicle>)PCL.storage.Vehicles.Values)
-                                .Where(x => ((IEnumerable<VehicleFavorite>)PCL.storage.VehiclesFavorites)
+            VehiclesFavorites = PCL.storage.Vehicles.Values
+                                .Where(x => PCL.storage.VehiclesFavorites
                                        .Any(y => y.VehicleId == x.Id))
                                 .ToList();
 
