@@ -1,6 +1,6 @@
 /*
  * Base home-screen controller that holds the four tab sub-controllers, which subclasses create in
- * IntializeControllers. It checks the app session on focus, drives the data update and routes
+ * InitializeControllers. It checks the app session on focus, drives the data update and routes
  * app-link and other events. The update path runs from the session success, to an UpdatePopup
  * firing DataUpdateEvent, to CatchEvent opening the modal, to GetAppUpdateRequest. On success the
  * update zip is extracted, its JSON is read into the database, flags are set, and five seconds
@@ -60,7 +60,7 @@ namespace core.Controllers.Home
 		/// Must assign all four controller properties, because GetControllers returns them and
 		/// CatchEvent calls them without null checks.
 		/// </summary>
-		protected abstract void IntializeControllers();
+		protected abstract void InitializeControllers();
 
 		public HomeController(IView pView) : base(pView)
 		{
@@ -78,7 +78,7 @@ namespace core.Controllers.Home
 			// The base initialization runs before the sub-controllers are created.
 			base.Initialize();
 
-			IntializeControllers();
+			InitializeControllers();
 		}
 
 		public override void OnFocus()
@@ -241,18 +241,18 @@ namespace core.Controllers.Home
 
 			var lLorbeviksJSON = File.ReadAllText(storage.GetFilenamePath("tmp/lorbeviks.json"));
 			var lVehiclesJSON = File.ReadAllText(storage.GetFilenamePath("tmp/vehicles.json"));
-			var lBrands = File.ReadAllText(storage.GetFilenamePath("tmp/brands.json"));
-			var lFads = File.ReadAllText(storage.GetFilenamePath("tmp/fads.json"));
-			var lErgs = File.ReadAllText(storage.GetFilenamePath("tmp/ergs.json"));
+			var lBrandsJSON = File.ReadAllText(storage.GetFilenamePath("tmp/brands.json"));
+			var lFadsJSON = File.ReadAllText(storage.GetFilenamePath("tmp/fads.json"));
+			var lErgsJSON = File.ReadAllText(storage.GetFilenamePath("tmp/ergs.json"));
 			var lData = File.ReadAllText(storage.GetFilenamePath("tmp/data.json"));
 
 			var lLorbeviks = JsonConvert.DeserializeObject<List<Models.Lorbevik>>(lLorbeviksJSON);
 			var lVehicles = JsonConvert.DeserializeObject<List<Models.Vehicle>>(lVehiclesJSON);
 			// The timestamp saved below comes from data.json in the zip, not from pResponse.
 			var lResults = JsonConvert.DeserializeObject<GetAppUpdateResponse>(lData);
-			var lBrandsObject = JsonConvert.DeserializeObject<List<Models.Brand>>(lBrands);
-			var lFadsObject = JsonConvert.DeserializeObject<List<Models.Fad>>(lFads);
-			var lErgsObject = JsonConvert.DeserializeObject<List<Models.Erg>>(lErgs);
+			var lBrandsObject = JsonConvert.DeserializeObject<List<Models.Brand>>(lBrandsJSON);
+			var lFadsObject = JsonConvert.DeserializeObject<List<Models.Fad>>(lFadsJSON);
+			var lErgsObject = JsonConvert.DeserializeObject<List<Models.Erg>>(lErgsJSON);
 
 			if (!storage.UpdateBusinessDatabase(lBrandsObject, lVehicles, lFadsObject, lErgsObject, lLorbeviks))
 			{
@@ -279,7 +279,7 @@ namespace core.Controllers.Home
 
 			// After 5000 ms, DataUpdatedEvent fires, which navigates to the first page, and then
 			// the modal is hidden and marked closed.
-			tools.WaintAndRunTask(() =>
+			tools.WaitAndRunTask(() =>
 			{
 				tools.RunOnUIThread(() =>
 				{
@@ -312,7 +312,7 @@ namespace core.Controllers.Home
 		{
 			// Camera permission is requested on every scanner click; a grant opens the scanner,
 			// and a denial shows a snackbar whose action opens the device settings.
-			permission.RequestCamera(OnCameradGranted, OnCameraDenied);
+			permission.RequestCamera(OnCameraGranted, OnCameraDenied);
 		}
 
 		public void OnCameraDenied()
@@ -327,7 +327,7 @@ namespace core.Controllers.Home
 			);
 		}
 
-		public void OnCameradGranted()
+		public void OnCameraGranted()
 		{
 			navigation.NavigateToScanner();
 		}
